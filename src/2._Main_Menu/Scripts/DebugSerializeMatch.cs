@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DebugSerializeMatch : MonoBehaviour {
+
+    public void CreateSerializeMatch()
+    {
+        
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SCUIRenderTexture : MonoBehaviour
+{
+    void OnEnable()
+    {
+
+    }
+
+   
+
+
+    public void Capture()
+    {
+        StartCoroutine(CaptureForOneFrame());
+    }
+
+    IEnumerator CaptureForOneFrame()
+    {
+        gameObject.SetActive(true);
+        yield return new WaitForEndOfFrame();
+        gameObject.SetActive(false);
+        yield return null;
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UIMilestonesButton : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

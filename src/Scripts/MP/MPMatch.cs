@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MPMatch
+{
+    public string MyPlayerID;
+}

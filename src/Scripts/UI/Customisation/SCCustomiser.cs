@@ -1,0 +1,9 @@
+using TMPro;
+
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class SCCustomiser
+{
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SCBag : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

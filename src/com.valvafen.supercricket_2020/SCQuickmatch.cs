@@ -1,0 +1,11 @@
+using SCDataTypes;
+using UnityEngine;
+
+/* QUICKMATCH 
+
+ */
+public class SCQuickmatch
+{
+    public static bool isPlaying;
+    public static long sessionNumber;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SCQuickmatchTier
+{
+    public int matchCount;
+    public int rewardAmount;
+}
