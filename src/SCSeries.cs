@@ -124,7 +124,7 @@ public class SCSeries
     #endregion
     #region === PRIVATE & PROTECTED METHODS ================================================================================
 
-    internal string GetTitle(bool isShort)
+    internal string GetTitle(bool isShort = false)
     {
         if (!isShort)
         {

@@ -41,7 +41,8 @@ public class SCGameBowler
         Waiting,
         RunningUp,
         Bowled,
-        Finished
+        Finished,
+        NotStarted = Waiting // SCGameControl: waiting before the run-up starts
     }
 
     public bool isAI = true;

@@ -9,7 +9,8 @@ public class SCPackSlotData
 		Queued,
 		Unlocking,
 		UnlockedAndReady,
-		Complete
+		Complete,
+		Locked = Queued // UIBagControl, UIPackItem: a won pack waiting in its slot to start unlocking
 	}
 
 	public string packID;

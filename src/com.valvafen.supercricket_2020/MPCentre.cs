@@ -93,7 +93,7 @@ public class MPCenter : MonoBehaviour
 
     public void CompleteTurn(SCMatch match)
     {
-        if (match.matchResult != SCMatch.eMatchResult.none)
+        if (match.matchResult != SCMatchData.SCMatchResult.Unresolved)
             FinishMatch(match);
     }
 

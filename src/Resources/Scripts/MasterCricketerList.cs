@@ -75,7 +75,7 @@ public class MasterCricketerList : MonoBehaviour {
     public Cricketer MakeCricketer(SCCricketer c)
     {
         string[] data = new string[] 
-        { c.firstname, c.lastname, c.intID.ToString(), c.batHand.ToString(), c.batOverall.ToString(), c.bowling.ToString(), c.bowlOverall.ToString(), c.shirtNo.ToString(), c.nationality.ToString(), c.preferredName.ToString(), c.keeper.ToString(),
+        { c.firstname, c.lastname, c.intID.ToString(), c.batHand.ToString(), c.batOverall.ToString(), c.bowling.ToString(), c.bowlOverall.ToString(), c.shirtNo.ToString(), SCData.nationality[c.nationality.ToString()].name, c.preferredName.ToString(), c.keeper.ToString(),
         c.legend.ToString(), c.isFemale.ToString()};
 
         return MakeCricketer(data);
@@ -375,7 +375,7 @@ public class MasterCricketerList : MonoBehaviour {
 
     public static bool IsBowlerRightHanded(string s)
     {
-        if (s.Trim().Substring(0, 1) == "L")
+        if (s.Trim().Substring(0, 1).ToUpper() == "L")
         {
             return false;
         }
@@ -387,7 +387,7 @@ public class MasterCricketerList : MonoBehaviour {
 
     public static bool IsBatterRightHanded(string s)
     {
-        if (s.Trim().Substring(0, 1) == "L")
+        if (s.Trim().Substring(0, 1).ToUpper() == "L")
         {
             return false;
         }

@@ -108,8 +108,14 @@ public class SCGameControl : MonoBehaviour
         tutorial.Setup(uiControl);
     }
 
+    private void Start()
+    {
+        Setup();
+    }
+
     private void Update()
     {
+        TimeManager.SetTargetDelta(Time.deltaTime);
         if (isSetup)
             UpdateLogic();
     }

@@ -22,6 +22,11 @@ public class SCAutoplayGameControl : MonoBehaviour
     SCTeam myTeam = null;
     SCTeam otherTeam = null;
 
+    private void Start()
+    {
+        Setup();
+    }
+
     public void Setup() { 
         if(SCMatchTracker.currentStaticMatch != null)
         {

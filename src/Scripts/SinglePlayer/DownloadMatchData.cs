@@ -163,7 +163,7 @@ public class DownloadMatchData
 
             var randTeamName = namesNotSub[UnityEngine.Random.Range(0, namesNotSub.Length)].id;
             var randTeamSubtitle = namesSub[UnityEngine.Random.Range(0, namesSub.Length)].id;
-            var cricketersForOVR = MasterCricketerList.GetCricketersForTeamByOverall(oppOverall).Select(r => r.intID)
+            var cricketersForOVR = MasterCricketerList.GetCricketersForTeamByOverall(oppOverall, 11, 5, 5, 1).Select(r => r.intID)
                 .ToList();
 
 

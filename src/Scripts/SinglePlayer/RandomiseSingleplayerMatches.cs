@@ -53,7 +53,7 @@ public class RandomiseSingleplayerMatches
 
                 var team =
                     MasterCricketerList.GetRandomCricketersByCriteria(11, SCData.playerCardType.bronze,
-                        new List<int>(), nationality);
+                        new List<int>(), nationality, false, false, false);
 
 
                 float
@@ -107,7 +107,7 @@ public class RandomiseSingleplayerMatches
             }
         }
 
-        randomMatches.Sort();
+        randomMatches.Sort((a, b) => a.target.CompareTo(b.target));
 
         SCMainData.file.progressData.randomisedMatches = randomMatches;
         SCMainData.SaveFile();

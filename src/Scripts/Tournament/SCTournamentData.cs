@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 
+namespace SCDataTypes
+{
 [Serializable]
 public class SCTournamentData
 {
@@ -16,4 +18,23 @@ public class SCTournamentData
     public int pointsPerLoss;
 
     public string iconResource;
+
+    public SCTournamentData()
+    {
+    }
+
+    public SCTournamentData(string id, string title, string[] teams, int groupCount, int groupMatchesAgainstEachTeam, int groupWinnerCount, int pointsPerWin, int pointsPerTie, int pointsPerLoss, string iconResource)
+    {
+        this.id = id;
+        this.title = title;
+        this.teams = teams;
+        this.groupCount = groupCount;
+        this.groupMatchesAgainstEachTeam = groupMatchesAgainstEachTeam;
+        this.groupWinnerCount = groupWinnerCount;
+        this.pointsPerWin = pointsPerWin;
+        this.pointsPerTie = pointsPerTie;
+        this.pointsPerLoss = pointsPerLoss;
+        this.iconResource = iconResource;
+    }
+}
 }

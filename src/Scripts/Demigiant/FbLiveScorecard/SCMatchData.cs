@@ -14,13 +14,18 @@ public class SCMatchData
         Unresolved,
         BattingTeamWon,
         BowlingTeamWon,
-        Tie
+        Tie,
+        NotOver = Unresolved,       // SCGameControl: no result yet
+        Batter = BattingTeamWon,    // SCGameControl debug win/lose: the batting side won
+        Bowler = BowlingTeamWon,    // ... the bowling side won
+        UserWin = BattingTeamWon,   // SCAutoplayGameControl sets UserWin when the batting side won
+        EnemyWin = BowlingTeamWon   // ... and EnemyWin when the bowling side won
     }
 
-    public enum eOnlineType { offline, online }
+    public enum eOnlineType { offline, online, local = offline }
     public eOnlineType onlineType = eOnlineType.online;
     
-    public enum eMatchType { aITargetChase, coopPartnership }
+    public enum eMatchType { aITargetChase, coopPartnership, solo = aITargetChase }
 
     #endregion
 

@@ -120,6 +120,7 @@ public class SCTeam
 
     public SCTeam(SCTeam copy)
     {
+        this.id = copy.id;
         this.name1 = copy.name1;
         this.name2 = copy.name2;
         this.colors = copy.colors;

@@ -192,7 +192,7 @@ public class Menu_CustomiseTeam : MenuGroup
 
         for (int i = 0; i < SCData.kitCustomisationItem.Length; i++)
         {
-            if (SCData.kitCustomisationItem[i].customisationType == SCCustomisationItem.eCustomisationType.kitColour)
+            if (SCData.kitCustomisationItem[i].customisationType == SCCustomisationItem.eCustomisationType.color)
             {
                 kc.Add(SCData.kitCustomisationItem[i]);
             }
@@ -213,7 +213,7 @@ public class Menu_CustomiseTeam : MenuGroup
             CreateLists();
         } else
         {
-            if (SCData.kitCustomisationItem[id].customisationType == SCCustomisationItem.eCustomisationType.kitColour)
+            if (SCData.kitCustomisationItem[id].customisationType == SCCustomisationItem.eCustomisationType.color)
             {
                 SetColor(selectedColor, SCData.kitCustomisationItem[id]);
             }

@@ -27,7 +27,7 @@ public class Menu_PopupReceiveGold : MenuGroup
 
 		playerCard.SetReward(reward, false);
 
-		if (reward.rewardType == SCReward.RewardType.Currency)
+		if (reward.rewardType == SCReward.eRewardType.Currency)
 		{
 			SCMainData.file.userData.AddCurrency(reward.CastCurrencyType(), reward.value);
 		}

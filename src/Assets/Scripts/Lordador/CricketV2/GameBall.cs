@@ -11,7 +11,8 @@ public class SCGameBall
 		Missed,
 		Hit,
 		HitBounced,
-		Fielded
+		Fielded,
+		Resting = Dead // SCGameFielder: a ball at rest, out of play, that is not fielded again
 	}
 
 	private Vector3 acceleration;

@@ -12,7 +12,7 @@ public class UITournamentMatch : MonoBehaviour
     {
         teamA.Set(tournamentMatchData.teamA.team);
         teamB.Set(tournamentMatchData.teamB.team);
-        txtVersus.text = tournamentMatchData.result == TournamentMatchData.Result.None ? "v" : "def.";
+        txtVersus.text = tournamentMatchData.result == TournamentMatchWinner.NotPlayed ? "v" : "def.";
     }
 
     internal void Clear()

@@ -53,7 +53,7 @@ public class UIPackInfoSpeedUp : MonoBehaviour
 			SCMainData.file.userData.ads.ShowRewarded(
 				onVideoWatched,
 				() => {
-					MenuSystemController.Instance.Question("Video failed", "The video didn't complete, so the unlock timer has not changed");
+					MenuSystemController.Instance.Question("Video failed", "The video didn't complete, so the unlock timer has not changed", null, null, true);
 				}
 			);
 		});

@@ -54,7 +54,7 @@ public class Menu_SeriesMap : MenuGroup
                 MenuSystemController.Instance.GoToQuickmatches();
             else
                 MenuSystemController.Instance.Question("Go online to play this mode",
-                    "This game mode requires an active internet connection to load the latest information.");
+                    "This game mode requires an active internet connection to load the latest information.", null, null, true);
         });
 
         var show = SCMainData.file.userData.Get(SCUserData.CurrencyType.Level) >= SCServerSettings.GetInt("ltur");

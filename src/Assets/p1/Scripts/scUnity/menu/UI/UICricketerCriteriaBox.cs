@@ -41,7 +41,7 @@ public class UICricketerCriteriaBox : MonoBehaviour
             str = "Level " + cc.criteriaValueString;
             icon.sprite = iconLevel;
         }
-        else if (cc.typeEnum == CricketerCriteria.CriteriaTypeEnum.Batsman)
+        else if (cc.typeEnum == CricketerCriteria.CriteriaTypeEnum.Batter)
         {
             string assetName = "bat";
             icon.sprite = Resources.Load<Sprite>(SCData.storage.icons.path + "/" + assetName);

@@ -1,0 +1,7 @@
+public enum SCCustomiseItemType
+{
+    skinColor,
+    hairColor,
+    hairStyle,
+    hatStyle,
+}

@@ -1,0 +1,7 @@
+public enum TournamentMatchWinner
+{
+    NotPlayed,
+    TeamA,
+    TeamB,
+    Tie
+}

@@ -1,0 +1,5 @@
+// Stand-in for UITweening (UI tween components): the game only imports its namespace.
+namespace UITweening
+{
+    internal static class Marker { }
+}
