@@ -61,12 +61,12 @@ public class MenuGroup : MonoBehaviour
     {
         timeInScreen += Time.deltaTime;
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, restPosition, speedOfTravel * Time.deltaTime);
+    }
 
-        //The device's back button
-        if (Input.GetKeyDown(KeyCode.Escape) && menuSystem != null && menuSystem.IsInFront(this))
-        {
-            PressBackButton();
-        }
+    //The device's back button, sent by MenuSystem to the menu in front
+    internal void PressDeviceBackButton()
+    {
+        PressBackButton();
     }
 
     /// <summary>
@@ -80,6 +80,12 @@ public class MenuGroup : MonoBehaviour
 
     protected virtual void PressBackButton()
     {
+        //A closed menu (a late callback) has no back button
+        if (!gameObject.activeInHierarchy)
+        {
+            return;
+        }
+
         if (hasBackButtonFunction)
         {
             if (backButtonFunction != null)

@@ -35,9 +35,21 @@ public class MenuSystem : MonoBehaviour
         Debug.Log("MenuSystem Setup: " + menus.Count + " menus");
     }
 
-    internal bool IsInFront(MenuGroup menu)
+    MenuGroup InFront
     {
-        return menu == (popups.Count > 0 ? popups[popups.Count - 1] : CurrentScreen);
+        get
+        {
+            return popups.Count > 0 ? popups[popups.Count - 1] : CurrentScreen;
+        }
+    }
+
+    void Update()
+    {
+        //The device's back button goes to the menu in front, once a press
+        if (Input.GetKeyDown(KeyCode.Escape) && InFront != null)
+        {
+            InFront.PressDeviceBackButton();
+        }
     }
 
     public void GoToMenu(Type type, params object[] parameters)
@@ -97,7 +109,7 @@ public class MenuSystem : MonoBehaviour
         menu.Open(parameters ?? new object[0]);
 
         //Opening may already have moved on to another menu
-        if (IsInFront(menu))
+        if (menu == InFront)
         {
             menu.Focus();
         }
@@ -139,10 +151,9 @@ public class MenuSystem : MonoBehaviour
         popups.RemoveAt(popups.Count - 1);
         popup.Close();
 
-        MenuGroup inFront = popups.Count > 0 ? popups[popups.Count - 1] : CurrentScreen;
-        if (makePrevMenuFocus && inFront != null)
+        if (makePrevMenuFocus && InFront != null)
         {
-            inFront.Focus();
+            InFront.Focus();
         }
     }
 

@@ -1,0 +1,59 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Points the game's data folder (save, PlayerPrefs, the backend stand-in's state) at a new temp folder,
+// and runs the start (host) as a player would, with its own data folder.
+public static class TestData
+{
+    public static string NewFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "sc-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static string UseNewFolder()
+    {
+        string dir = NewFolder();
+        Engine.Reset();
+        Application.SetPersistentDataPath(dir);
+        SCMainData.filePath = Path.Combine(dir, "save2.scu");
+        return dir;
+    }
+
+    // The cricketer list, loaded as the intro menu loads it.
+    public static void LoadCricketers()
+    {
+        if (!MasterCricketerList.IsLoaded)
+        {
+            new GameObject("MasterCricketerList").AddComponent<MasterCricketerList>().PopulateList();
+        }
+    }
+
+    // Runs `dotnet Host.dll` on the commands, in the data folder given; returns all it printed.
+    public static string RunHost(string dataDir, string commands, string refuseLogin = null)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+        psi.RedirectStandardInput = true;
+        psi.RedirectStandardOutput = true;
+        psi.RedirectStandardError = true;
+        psi.Environment["UNITY_PERSISTENT_DATA_PATH"] = dataDir;
+        if (refuseLogin != null)
+        {
+            psi.Environment["PLAYFAB_STANDIN_REFUSE_LOGIN"] = refuseLogin;
+        }
+        using (Process p = Process.Start(psi))
+        {
+            System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
+            p.StandardInput.Write(commands);
+            p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output + err.Result;
+        }
+    }
+}
