@@ -6,12 +6,25 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static readonly Dictionary<string, Action> Table = new Dictionary<string, Action>
     {
         { "Lobby", Lobby },
         { "ModeSelect", ModeSelect },
+        { "Match", Match },
+        { "Autoplay", Autoplay },
+    };
+
+    // Components that sit on the same object as another wherever it is made, as the game's prefabs hold them.
+    static readonly Dictionary<Type, Type[]> Companions = new Dictionary<Type, Type[]>
+    {
+        { typeof(UIPlayerCard), new[] { typeof(UnityEngine.UI.Button) } },
+        { typeof(UITournamentSelectButton), new[] { typeof(UnityEngine.UI.Button) } },
+        { typeof(UITournamentTeamSelectButton), new[] { typeof(UnityEngine.UI.Button) } },
+        { typeof(UITrophiesMatchComplete), new[] { typeof(CanvasGroup) } },
+        { typeof(UISquadCricketerDetails), new[] { typeof(CanvasGroup) } },
+        { typeof(UnityEngine.UI.Image), new[] { typeof(CanvasGroup) } },
     };
 
     // Builds the first scene and runs its first frame.
@@ -19,6 +32,7 @@ public static class Scenes
     {
         Engine.SceneNames = Table.Keys.ToList();
         Engine.SceneBuilder = Build;
+        Engine.Companions = Companions;
         Engine.LoadScene("Lobby");
         Engine.Frame();
     }
@@ -43,10 +57,23 @@ public static class Scenes
         return go;
     }
 
+    // A new object under parent holding the components given.
+    static GameObject Child(Transform parent, string name, params Type[] components)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent);
+        foreach (Type t in components)
+        {
+            go.AddComponent(t);
+        }
+        return go;
+    }
+
     // The menu scene: MenuSystemController with the MenuSystem and every menu (MenuGroup subclass) under it.
     static void Lobby()
     {
         Root<MenuSystemController>();
+        Root<MasterCricketerList>();
         GameObject menus = Root<MenuSystem>();
         foreach (Type t in typeof(MenuGroup).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MenuGroup)) && !t.IsAbstract).OrderBy(t => t.Name))
         {
@@ -58,7 +85,17 @@ public static class Scenes
         Root<MPCenter>();
         Root<SCMenuAudio>();
         Root<ThreeDeeMenuObjects>();
+        LobbyScreens(menus.transform);
+        LobbySquadScreens(menus.transform);
+        LobbyStoreScreens(menus.transform);
+        LobbyTournaments(menus.transform);
     }
+
+    // The parts of single menus that the code looks up (lists, prototypes, counts), menu by menu.
+    static partial void LobbyScreens(Transform menus);
+    static partial void LobbySquadScreens(Transform menus);
+    static partial void LobbyStoreScreens(Transform menus);
+    static partial void LobbyTournaments(Transform menus);
 
     static void ModeSelect()
     {

@@ -17,6 +17,9 @@ namespace UnityEngine
         public static Action<string> SceneBuilder;
         /// <summary>Scene names by build index, for SceneManager.LoadScene(int) and buildIndex.</summary>
         public static List<string> SceneNames = new List<string>();
+        /// <summary>Set by the host's scene table: components that sit on the same object as another wherever it is made
+        /// (as a prefab would hold them), e.g. a Button beside a list item that calls GetComponent&lt;Button&gt;().</summary>
+        public static Dictionary<Type, Type[]> Companions = new Dictionary<Type, Type[]>();
         internal static string activeScene = "";
 
         static readonly List<GameObject> objects = new List<GameObject>();
@@ -143,6 +146,9 @@ namespace UnityEngine
                 foreach (RequireComponent r in type.GetCustomAttributes<RequireComponent>(true))
                     foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
                         if (t != null && go.GetComponent(t) == null) go.AddComponent(t);
+            if (init && Companions.TryGetValue(type, out Type[] companions))
+                foreach (Type t in companions)
+                    if (go.GetComponent(t) == null) go.AddComponent(t);
             Component c;
             try { c = (Component)Activator.CreateInstance(type, true); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }

@@ -117,7 +117,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         float playingUntil = -1;
-        public AnimationClip clip { get; set; }
+        public AnimationClip clip { get; set; } = new AnimationClip();
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public string lastPlayed { get; private set; }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Time and Debug (the engine is not rebuilt here): one clock advanced by Engine.Frame;
 // Debug writes one line per call to the console.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -46,7 +47,9 @@ namespace UnityEngine
         public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception e)
         {
-            string at = e.StackTrace?.Split('\n')[0].Trim();
+            // the first frame in the game's own code, where the fault shows
+            string[] lines = e.StackTrace?.Split('\n').Select(l => l.Trim()).ToArray() ?? new string[0];
+            string at = lines.FirstOrDefault(l => !l.StartsWith("at System.") && !l.Contains("/stubs/")) ?? lines.FirstOrDefault();
             LogError($"{e.GetType().Name}: {e.Message}" + (string.IsNullOrEmpty(at) ? "" : " | " + at));
         }
         public static void LogException(Exception e, Object context) => LogException(e);
