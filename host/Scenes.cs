@@ -81,7 +81,11 @@ public static partial class Scenes
             menu.transform.SetParent(menus.transform);
             menu.AddComponent(t);
         }
-        Root<MenuTopBar>();
+        GameObject topBar = Root<MenuTopBar>();
+        foreach (string currency in new[] { "btnCash", "btnGold", "btnEnergy", "btnLevel" })
+        {
+            Child(topBar.transform, currency, typeof(UICurrencyButton));
+        }
         Root<MPCenter>();
         Root<SCMenuAudio>();
         Root<ThreeDeeMenuObjects>();

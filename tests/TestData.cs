@@ -25,6 +25,16 @@ public static class TestData
         return dir;
     }
 
+    // A new data folder holding a save whose tutorial is done, as the game leaves it after the first-run flows.
+    public static string FolderAfterTutorial()
+    {
+        string dir = UseNewFolder();
+        SCMainData.Setup();
+        SCMainData.file.progressData.tutorialProgress = SCProgressData.TutorialProgress.Complete;
+        SCMainData.SaveFile();
+        return dir;
+    }
+
     // The cricketer list, loaded as the intro menu loads it.
     public static void LoadCricketers()
     {

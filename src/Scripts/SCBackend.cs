@@ -224,6 +224,9 @@ public class SCBackend{
 		result.VirtualCurrency.TryGetValue(CashCode, out cash);
 
 		Debug.Log(string.Format("You have {0} Energy {1} Gold {2} Cash", morale, gold, cash));
+
+		if (onGetCurrencyData != null)
+			onGetCurrencyData(cash, gold, morale);
 	}
 
 

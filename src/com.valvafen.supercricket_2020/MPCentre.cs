@@ -46,7 +46,7 @@ public class MPCenter : MonoBehaviour
         }
     }
 
-    public void Setup(System.Action onCompleteAction, System.Action<string> onFailedAction)
+    public void Setup(System.Action onCompleteAction, System.Action<string> onFailedAction = null)
     {
         onSignInPass = onCompleteAction;
         onSignInFail = onFailedAction; 

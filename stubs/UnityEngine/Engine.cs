@@ -389,7 +389,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in Fields(target.GetType()))
                 {
-                    if (f.GetValue(target) != null || (f.DeclaringType.Assembly == stubs && !f.IsPublic && !f.IsDefined(typeof(SerializeField)))) continue;
+                    if (f.GetValue(target) != null || f.IsDefined(typeof(HideInInspector)) || (f.DeclaringType.Assembly == stubs && !f.IsPublic && !f.IsDefined(typeof(SerializeField)))) continue; // [HideInInspector]: no scene wires it
                     object v = MakeValue(f.FieldType, CleanName(f.Name), owner, target, depth);
                     if (v != null) f.SetValue(target, v);
                 }
@@ -408,6 +408,14 @@ namespace UnityEngine
                 if (typeof(Component).IsAssignableFrom(ft) || ft == typeof(GameObject))
                 {
                     if (owner == null) return null;
+                    // a child the scene table made under the owner with the field's name
+                    Transform named = owner.tr.Find(name);
+                    if (named != null)
+                    {
+                        if (ft == typeof(GameObject)) return named.go;
+                        Component held = named.go.GetComponent(ft);
+                        if (held != null) return held;
+                    }
                     if (ft.Assembly != stubs)
                     {
                         Object found = FindAll(ft, true).FirstOrDefault(o => !ReferenceEquals(o, self));

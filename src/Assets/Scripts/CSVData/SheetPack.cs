@@ -41,7 +41,7 @@ namespace SCDataTypes
 	
 		public void Init() {
 			_rows = new Pack[45];
-			_rows[0] = new Pack("IntroPack", "Intro Pack", 0, 0, 5, new string[] { "Tri15_India" }, 1, 0, false, "", false, false, 0, 0, 0, 0, 0, 0, 0, 0, new int [] {  }, "", 0, 1, 5, 5, "s01");
+			_rows[0] = new Pack("IntroPack", "Intro Pack", 0, 0, 5, new string[] { "Tri15_India" }, 1, 0, false, "", false, false, 5, 0, 0, 0, 0, 0, 0, 0, new int [] {  }, "", 0, 1, 5, 5, "s01");
 			_rows[1] = new Pack("WC15", "World Championship 15 Pack", 20, 10000, 0, new string[] { "WC15" }, 20, 2, true, "", false, false, 0, 0, 0, 0, 0, 0, 0, 0, new int [] {  }, "", 0, 0, 0, 0, "playerPackBronze");
 			_rows[2] = new Pack("Asia15", "Asia Trophy 2015 Pack", 20, 10000, 0, new string[] { "Asia15" }, 20, 2, true, "", false, false, 0, 0, 0, 0, 0, 0, 0, 0, new int [] {  }, "", 0, 0, 0, 0, "playerPackGold");
 			_rows[3] = new Pack("IPL15", "Premier League 2015 Pack", 20, 10000, 0, new string[] { "IPL15" }, 20, 2, true, "", false, false, 0, 0, 0, 0, 0, 0, 0, 0, new int [] {  }, "", 0, 0, 0, 0, "playerPackSilver");

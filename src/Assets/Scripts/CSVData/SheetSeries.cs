@@ -32,8 +32,8 @@ namespace SCDataTypes
 		{
 			_rows = new Series[]
 			{
-				new Series("s0101", "Tri-Series 2015", "Tri-Series", 0, new string[] { "s010101", "s010102", "s010103" }, 0, "Beat Australia, England and India", "tri15", 200, 2500, 5, 0, 0, 0, "", "S0101Win", 0),
-				new Series("s0201", "World Championship 2015", "World Champs", 1, new string[] { "s020101", "s020102" }, 1, "Take on the world's teams", "wc15", 300, 5000, 10, 0, 0, 0, "s0101", "S0201Win", 3),
+				new Series("s0101", "Tri-Series 2015", "Tri-Series", 0, new string[] { "s010101", "s010102", "s010103" }, 0, "Beat Australia, England and India", "tri15", 200, 2500, 5, 0, 0, 0, "", "S0101Win", 0) { showInGame = true, unlockCash = 500 },
+				new Series("s0201", "World Championship 2015", "World Champs", 1, new string[] { "s020101", "s020102" }, 1, "Take on the world's teams", "wc15", 300, 5000, 10, 0, 0, 0, "s0101", "S0201Win", 3) { showInGame = true, unlockCash = 1000 },
 			};
 		}
 

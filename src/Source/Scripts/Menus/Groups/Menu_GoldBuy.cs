@@ -69,7 +69,7 @@ public class Menu_GoldBuy : MenuGroup {
     void OpenTab(int index)
     {
         for (int i = 0; i < tabs.Length; i++) {
-            tabs[i].gameObject.SetActive(true);
+            tabs[i].gameObject.SetActive(i == index);
         }
     }
 

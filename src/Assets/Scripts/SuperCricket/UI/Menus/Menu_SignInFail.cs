@@ -20,6 +20,6 @@ public class Menu_SignInFail : MenuGroup
         }
 
         
-        MPCenter.Instance.Setup(MenuSystemController.Instance.GoBack, (error) => { errorDescription.text = error; });
+        MPCenter.Instance.Setup(MenuSystemController.Instance.GoBack);
     }
 }

@@ -1,0 +1,94 @@
+// The scene table's parts of the series, squad and pack menus in the Lobby: where several fields share one
+// game type (series buttons, currency buttons), which object each one is, and the list prototypes with their parents.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static partial void LobbySquadScreens(Transform menus)
+    {
+        // The hub's own series button (else every UIChallengeSeriesButton field would share one object)
+        Menu_MainHubScreen hub = menus.Find("Menu_MainHubScreen").GetComponent<Menu_MainHubScreen>();
+        hub.currentSeriesButton = Child(hub.transform, "currentSeriesButton", typeof(UIChallengeSeriesButton)).GetComponent<UIChallengeSeriesButton>();
+
+        // Series challenges: the tier list clones its prototype under the prototype's parent; the details view
+        Menu_SeriesChallenges series = menus.Find("Menu_SeriesChallenges").GetComponent<Menu_SeriesChallenges>();
+        series.view_TierList = Child(series.transform, "view_TierList");
+        GameObject seriesList = Child(series.view_TierList.transform, "seriesList");
+        series.seriesButtonsPrototype = Child(seriesList.transform, "seriesButton", typeof(UIChallengeSeriesButton)).GetComponent<UIChallengeSeriesButton>();
+        series.seriesButtonsContinuePrototype = Child(series.view_TierList.transform, "seriesButtonContinue", typeof(UIChallengeSeriesButton)).GetComponent<UIChallengeSeriesButton>();
+        series.view_ChallengeListDetails = Child(series.transform, "view_ChallengeListDetails");
+        Transform details = series.view_ChallengeListDetails.transform;
+        series.currentSeriesButton = Child(details, "currentSeriesButton", typeof(UIChallengeSeriesButton)).GetComponent<UIChallengeSeriesButton>();
+        series.seriesDetails = Child(details, "matchDetails", typeof(UIChallengeSeriesMatchDetails)).GetComponent<UIChallengeSeriesMatchDetails>();
+        UIChallengeStars stars = Child(series.seriesDetails.transform, "stars", typeof(UIChallengeStars)).GetComponent<UIChallengeStars>();
+        stars.stars = new System.Collections.Generic.List<UIChallengeStarItem>();
+        for (int i = 0; i < 3; i++)
+        {
+            stars.stars.Add(Child(stars.transform, "star" + (i + 1), typeof(UIChallengeStarItem)).GetComponent<UIChallengeStarItem>());
+        }
+        series.seriesDetails.stars = stars;
+        UISeriesDetails matches = Child(details, "scrollingMatches", typeof(UISeriesDetails)).GetComponent<UISeriesDetails>();
+        series.scrollingMatches = matches;
+        matches.selectedMatchDetails = series.seriesDetails;
+        matches.completionGroup = Child(matches.transform, "completionGroup", typeof(HorizontalLayoutGroup)).GetComponent<HorizontalLayoutGroup>();
+        matches.completionElement = Child(matches.completionGroup.transform, "match", typeof(UISeriesMatchCompletion)).GetComponent<UISeriesMatchCompletion>();
+        matches.rewardsGroup = Child(matches.transform, "rewardsGroup", typeof(HorizontalLayoutGroup)).GetComponent<HorizontalLayoutGroup>();
+        matches.rewardTemplate = Child(matches.rewardsGroup.transform, "reward", typeof(UICurrencyButton)).GetComponent<UICurrencyButton>();
+
+        // My squad: the eleven and the bench are fixed rows of cards; the cards of the details, swap and absorb
+        Menu_MySquadXI squad = menus.Find("Menu_MySquadXI").GetComponent<Menu_MySquadXI>();
+        squad.squadPlayerList = Cards(squad.transform, "squad", "card", 11);
+        squad.benchUI = Child(squad.transform, "benchUI", typeof(Image)).GetComponent<Image>();
+        squad.benchPlayerList = Cards(squad.benchUI.transform, "bench", "benchCard", 8);
+        squad.cardSwappable = Card(squad.benchUI.transform, "cardSwappable");
+        squad.cricketerDetailsParent = Child(squad.transform, "cricketerDetailsParent", typeof(Button)).GetComponent<Button>();
+        squad.cricketerDetails = Child(squad.cricketerDetailsParent.transform, "cricketerDetails", typeof(UISquadCricketerDetails)).GetComponent<UISquadCricketerDetails>();
+        squad.cricketerDetails.card = Card(squad.cricketerDetails.transform, "card");
+        squad.cricketerDetails.absorbPlayerCardParent = Child(squad.cricketerDetails.transform, "absorbPlayerCardParent");
+        squad.cricketerDetails.absorbPlayerCard = Card(squad.cricketerDetails.absorbPlayerCardParent.transform, "absorbPlayerCard");
+
+        // Squad select: my squad to pick from, the picked eleven, the two sides compared; the criteria boxes' template
+        Menu_SquadSelect select = menus.Find("Menu_SquadSelect").GetComponent<Menu_SquadSelect>();
+        select.panelSelectSquad = Child(select.transform, "panelSelectSquad");
+        select.benchList = Cards(select.panelSelectSquad.transform, "squadList", "card", 16);
+        select.matchSelectionTeamList = Cards(select.panelSelectSquad.transform, "selectedList", "selected", 11);
+        select.criteriaGroup = Child(select.panelSelectSquad.transform, "criteriaGroup", typeof(UIMatchCricketerCriteriaGroup)).GetComponent<UIMatchCricketerCriteriaGroup>();
+        select.criteriaGroup.boxTemplate = Child(Child(select.criteriaGroup.transform, "boxes").transform, "box", typeof(UICricketerCriteriaBox)).GetComponent<UICricketerCriteriaBox>();
+        select.panelCompareSquads = Child(select.transform, "panelCompareSquads");
+        select.mySquadList = Cards(select.panelCompareSquads.transform, "mySquadList", "mine", 11);
+        select.theirSquadList = Cards(select.panelCompareSquads.transform, "theirSquadList", "theirs", 11);
+        select.panelRenewEntireSquad = Child(select.transform, "panelRenewEntireSquad");
+        select.btnRenewEntireSquad = Child(select.panelRenewEntireSquad.transform, "btnRenewEntireSquad", typeof(UICurrencyButton)).GetComponent<UICurrencyButton>();
+
+        // Pack opening: the show-off card, the two pack covers and the grid of cards
+        Menu_PackOpening packs = menus.Find("Menu_PackOpening").GetComponent<Menu_PackOpening>();
+        packs.groupShowoff = Child(packs.transform, "groupShowoff", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+        packs.showoffCard = Card(packs.groupShowoff.transform, "showoffCard");
+        packs.packCoverWhenShowOff = Card(packs.groupShowoff.transform, "packCoverWhenShowOff");
+        packs.groupPreOpen = Child(packs.transform, "groupPreOpen", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+        packs.packCover = Card(packs.groupPreOpen.transform, "packCover");
+        packs.groupGrid = Child(packs.transform, "groupGrid", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+        packs.gridCardParent = Child(packs.groupGrid.transform, "gridCardParent").transform;
+        for (int i = 1; i <= 20; i++)
+        {
+            Card(packs.gridCardParent, "card" + i);
+        }
+    }
+
+    static UIPlayerCard Card(Transform parent, string name)
+    {
+        return Child(parent, name, typeof(UIPlayerCard)).GetComponent<UIPlayerCard>();
+    }
+
+    // A list of player cards: DebugUIPlayerList fills the UIPlayerCards under it, in order
+    static DebugUIPlayerList Cards(Transform parent, string name, string cardName, int count)
+    {
+        GameObject list = Child(parent, name, typeof(DebugUIPlayerList));
+        for (int i = 1; i <= count; i++)
+        {
+            Card(list.transform, cardName + i);
+        }
+        return list.GetComponent<DebugUIPlayerList>();
+    }
+}
