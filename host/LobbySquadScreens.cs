@@ -36,6 +36,9 @@ public static partial class Scenes
         matches.rewardsGroup = Child(matches.transform, "rewardsGroup", typeof(HorizontalLayoutGroup)).GetComponent<HorizontalLayoutGroup>();
         matches.rewardTemplate = Child(matches.rewardsGroup.transform, "reward", typeof(UICurrencyButton)).GetComponent<UICurrencyButton>();
 
+        // A picked card is lifted onto the "Canvas" (UIPlayerCard.ShowButtons finds it by name)
+        new GameObject("Canvas");
+
         // My squad: the eleven and the bench are fixed rows of cards; the cards of the details, swap and absorb
         Menu_MySquadXI squad = menus.Find("Menu_MySquadXI").GetComponent<Menu_MySquadXI>();
         squad.squadPlayerList = Cards(squad.transform, "squad", "card", 11);
@@ -89,6 +92,8 @@ public static partial class Scenes
         {
             Card(list.transform, cardName + i);
         }
-        return list.GetComponent<DebugUIPlayerList>();
+        DebugUIPlayerList cards = list.GetComponent<DebugUIPlayerList>();
+        cards.cardsParent = list.transform;
+        return cards;
     }
 }

@@ -73,6 +73,10 @@ public static partial class Scenes
         grid.card = Child(grid.grid.transform, "card", typeof(UIPlayerCard)).GetComponent<UIPlayerCard>();
         UITeamShardDetails shard = Child(collection.transform, "shardDetails", typeof(UITeamShardDetails)).GetComponent<UITeamShardDetails>();
         Child(shard.transform, "card", typeof(UIPlayerCard));
+        ThreeDeeTeamCollectionDetails details = Child(GameObject.Find("ThreeDeeMenuObjects").transform, "teamCollectionsDetails", typeof(ThreeDeeTeamCollectionDetails)).GetComponent<ThreeDeeTeamCollectionDetails>();
+        details.gameObjectMySquad = Child(details.transform, "gameObjectMySquad");
+        details.mySquadCricketer = Child(details.gameObjectMySquad.transform, "mySquadCricketer", typeof(CricketerCreator)).GetComponent<CricketerCreator>();
+        details.mySquadCricketer2 = Child(details.gameObjectMySquad.transform, "mySquadCricketer2", typeof(CricketerCreator)).GetComponent<CricketerCreator>();
 
         // After a match: the results' three stars, the rewards' card prototype, the post-match squad's own card and list
         Menu_Results results = menus.Find("Menu_Results").GetComponent<Menu_Results>();

@@ -16,6 +16,7 @@ public static partial class Scenes
     {
         GameObject game = new GameObject("SCGameControl");
         SCGameControl control = game.AddComponent<SCGameControl>();
+        control.enableManualRunning = true;
         Transform g = game.transform;
 
         // pitch and ground: thin boxes whose tops are at y=0
@@ -44,11 +45,11 @@ public static partial class Scenes
         CricketerCreator unusedCreator;
         Player(control.fieldersParent, "fielder", out unused, out unusedCreator);
         control.fielderPositionsParent = Child(g, "fielderPositionsParent").transform;
-        At(Child(control.fielderPositionsParent, "keeper"), 0f, 14f);
-        for (int i = 1; i < 16; i++)
+        // (the tutorial's first ball leaves out 3,4,5,9,10,13: the leg side, +x for a right-handed striker)
+        float[] positions = { 0, 14, -2.5f, 15, -22, 8, 22, 8, 20, -5, 25, 35, -20, -5, -8, -20, -25, 35, 8, -20, 35, -10, -12, -38, -36, -8, 12, -38, -8, 16, -40, 12 };
+        for (int i = 0; i < positions.Length; i += 2)
         {
-            float angle = i * 22.5f * Mathf.Deg2Rad, radius = i % 2 == 0 ? 18f : 32f;
-            At(Child(control.fielderPositionsParent, "position" + i), Mathf.Sin(angle) * radius, Mathf.Cos(angle) * radius);
+            At(Child(control.fielderPositionsParent, "position" + i / 2), positions[i], positions[i + 1]);
         }
 
         // ball, its shadow (with the bounce's particles) and the markers
@@ -79,6 +80,7 @@ public static partial class Scenes
             CameraAngle data = t.GetComponent<CameraAngleData>().data;
             data.angleTransform = t;
             data.lookAtTransform = lookAt;
+            data.fieldOfViewStartOverride = 60f;
             data.fieldOfViewMultiplier = 1f;
             data.fieldOfViewMultiplierSpeed = 1f;
             data.lookSpeed = 60f;

@@ -1,7 +1,7 @@
 // The start: a console program that plays the engine's part (Unity is not rebuilt here).
 // It builds the first scene ("Lobby") from the scene table in Scenes.cs, runs frames of a fixed step,
 // and feeds the input read from standard input (or from a file named on the command line), one command a line:
-//   wait S | show [PATH] | tap PATH | mouse X Y S | key NAME | quit
+//   wait S | show [PATH] | tap PATH[#N] | mouse X Y S | key NAME | quit
 // Every Debug.Log line the game writes is printed. Nothing here holds game logic.
 using System;
 using System.Collections.Generic;
@@ -79,7 +79,14 @@ public static class Program
     // Invokes the Button on the active object found at PATH, then runs a frame.
     public static void Tap(string path)
     {
-        List<GameObject> found = Find(path);
+        // PATH#N picks the Nth (from 1) of several active objects at PATH, such as the clones of a list
+        int hash = path.LastIndexOf('#');
+        List<GameObject> found = Find(hash < 0 ? path : path.Substring(0, hash));
+        if (hash >= 0)
+        {
+            int n = int.Parse(path.Substring(hash + 1));
+            found = found.Count >= n && n > 0 ? found.GetRange(n - 1, 1) : new List<GameObject>();
+        }
         if (found.Count != 1)
         {
             Console.WriteLine(found.Count == 0 ? "no active object at " + path : "ambiguous: " + string.Join(", ", found.Select(PathOf)));

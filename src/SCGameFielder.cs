@@ -154,6 +154,7 @@ public class SCGameFielder
                     }
                     else
                     {
+                        StartThrowBack(gameBall);
                         gameBall.FielderStopped(timeSinceBall);
                     }
                     ClearTarget();

@@ -66,6 +66,16 @@ namespace TMPro
         {
             foreach (string t in texts) options.Add(new OptionData(t));
             RefreshShownValue();
+            // the list a player picks from: one "Item i: text" button per option, as Unity names the list's items
+            foreach (Transform t in new List<Transform>(GetComponentsInChildren<Transform>(true)))
+                if (t.name.StartsWith("Item ")) Object.DestroyImmediate(t.gameObject);
+            for (int i = 0; i < options.Count; i++)
+            {
+                int index = i;
+                GameObject item = new GameObject("Item " + i + ": " + options[i].text);
+                item.transform.SetParent(transform, false);
+                item.AddComponent<Button>().onClick.AddListener(() => value = index);
+            }
         }
 
         public void RefreshShownValue()

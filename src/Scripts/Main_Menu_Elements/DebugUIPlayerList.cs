@@ -229,6 +229,7 @@ public class DebugUIPlayerList : MonoBehaviour
                 if (bBtn != null)
                 {
                     int cid = chosenCricketers[i].intID;
+                    bBtn.onClick.RemoveAllListeners();
                     bBtn.onClick.AddListener(delegate ()
                     {
                         if (OnPlayerClicked != null) { OnPlayerClicked.Invoke(cards[ii]); }

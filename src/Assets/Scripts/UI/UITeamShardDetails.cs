@@ -61,7 +61,7 @@ public class UITeamShardDetails: MonoBehaviour
 
         if (txtRarityName)
         {
-            txtRarityName.text = SCData.teamGacha[team.rarity].rarityName;
+            txtRarityName.text = SCData.teamGacha[team.rarity - 1].rarityName;
         }
 
         if (raritySprite)

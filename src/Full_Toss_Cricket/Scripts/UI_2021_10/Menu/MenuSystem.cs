@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -153,7 +154,18 @@ public class MenuSystem : MonoBehaviour
 
         if (makePrevMenuFocus && InFront != null)
         {
-            InFront.Focus();
+            //The menu behind takes focus once the popup has gone, after what the popup's button does
+            StartCoroutine(FocusWhenClosed(InFront));
+        }
+    }
+
+    IEnumerator FocusWhenClosed(MenuGroup menu)
+    {
+        yield return null;
+
+        if (menu == InFront)
+        {
+            menu.Focus();
         }
     }
 

@@ -37,7 +37,6 @@ public class UIQuickmatchTier : MonoBehaviour
         btnClaimReward.onClick.RemoveAllListeners();
         btnClaimReward.onClick.AddListener(() => {
             SCAnalytics.TrackEvent("QuickmatchClaimReward", new Dictionary<string, object>() { { "tier", tierIndex } });
-            SCMainData.file.userData.AddCurrency(SCUserData.CurrencyType.GD, tier.rewardAmount);
             MenuSystemController.Instance.GoToReceiveGold(new SCReward(SCReward.eRewardType.Currency, tier.rewardAmount, SCUserData.CurrencyType.GD.ToString()));
             SCMainData.file.progressData.ClaimReward(tierIndex);
             btnClaimReward.gameObject.SetActive(false);

@@ -1,0 +1,104 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The match scene: the tutorial chase from the host start, and (in-process, from a match set up as the menus do)
+// the player bowling, the in-match pause panel and the simulated match.
+public class MatchTests
+{
+    // The first start: the tutorial match freezes the ball at the bat ("TAP"), the shot is aimed off side and the
+    // boundaries win the chase; the match is recorded, XP given, the save written and the Lobby comes back.
+    [Fact]
+    public void TutorialChaseIsWonWithShotsAndReturnsToLobby()
+    {
+        string commands = "wait 1\ntap btnStartGame\nwait 3\ntap SCUIPopupPanel/btnContinue\nwait 1\ntap SCUIPopupPanel/btnContinue\n"
+            + "wait 8\nmouse 1000 560 0.2\nshow UIBattingTimingMeter\nwait 4\nshow UIScorebox\n";
+        for (int i = 0; i < 3; i++)
+        {
+            commands += "wait 8\nmouse 1000 560 0.2\nwait 4\n";
+        }
+        string dir = TestData.NewFolder();
+        string output = TestData.RunHost(dir, commands + "quit\n");
+
+        Assert.Contains("Popup SCUITutorialPanel_FirstBall: TAP", output);
+        Assert.Contains("Select shot: LeftTop", output);
+        Assert.Contains("txtValue \"PERFECT\"", output);
+        Assert.Matches("Popup SCUISixerPanel: (FOUR|SIX)!", output);
+        Assert.Matches("score \"[46]-0\"\\s+overs \"0.1\"", output);
+        Assert.Contains("MatchComplete {id=tutorial_01, didWin=True", output);
+        Assert.Contains("Add XP amount 60", output);
+        Assert.Contains("RETURN FROM MATCH", output.Substring(output.IndexOf("Load level Lobby")));
+        Assert.Contains("FirstMatch", File.ReadAllText(Path.Combine(dir, "save2.scu")));
+    }
+
+    // Starts the given match as the menu does (SCMatchTracker.currentStaticMatch, then GoToMatch) on a new save.
+    static void StartMatch(bool isPlayerBatting, bool automatch = false)
+    {
+        TestData.UseNewFolder();
+        Scenes.Start();
+        Program.Run("wait 1");
+        SCMatchTracker.currentStaticMatch = DownloadMatchData.DebugSetupMatch("Quickmatch_01", 20, 6, 80,
+            SCData.team["TutorialOppositionTeam"], SCData.team["TutorialPlayerTeam"], SCMatchData.eMatchType.aITargetChase, isPlayerBatting);
+        SCUtil.isAutomatch = automatch;
+        Object.FindObjectOfType<MenuSystemController>().GoToMatch();
+        Program.Run("wait 1");
+    }
+
+    [Fact]
+    public void PlayerBowlsTheAIOutOfBallsAndWins()
+    {
+        StartMatch(false);
+        SCGameControl game = Object.FindObjectOfType<SCGameControl>();
+        Assert.False(game.matchData.IsUserBatting());
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        for (int ball = 0; ball < 6 && Object.FindObjectOfType<SCGameControl>() != null; ball++)
+        {
+            Program.Run("wait 1.5");
+            Assert.False(game.gameBowler.isAI);
+            Program.Run("mouse 600 880 0.5");
+            Assert.Equal(SCGameControl.ThisBallState.BallDelivery, game.currentState);
+            Program.Run("wait 6");
+            Program.Run("tap btnContinue");
+            Program.Run("wait 0.5");
+            Program.Run("tap btnContinue");
+        }
+        Program.Run("wait 1");
+        Assert.Null(Object.FindObjectOfType<SCGameControl>());
+        Assert.NotNull(Object.FindObjectOfType<MenuSystemController>());
+        Assert.True(SCMatchTracker.currentStaticMatch.DidPlayerWinMatch());
+        Assert.Equal(6, SCMatchTracker.currentStaticMatch.bowlingTeam().ballsBowled);
+    }
+
+    [Fact]
+    public void PausePanelPausesResumesAndQuitsToLobby()
+    {
+        StartMatch(true);
+        Program.Run("tap btnPause");
+        Assert.True(TimeManager.isPaused);
+        Assert.NotEmpty(Program.Find("debugPanel/btnResume"));
+        Program.Run("tap btnResume");
+        Assert.False(TimeManager.isPaused);
+        Program.Run("tap btnPause");
+        Program.Run("tap btnQuit");
+        Program.Run("wait 0.1");
+        Assert.False(TimeManager.isPaused);
+        Assert.Null(Object.FindObjectOfType<SCGameControl>());
+        Assert.NotNull(Object.FindObjectOfType<MenuSystemController>());
+    }
+
+    [Fact]
+    public void SimulatedMatchShowsTeamsThenCompletesAndReturns()
+    {
+        StartMatch(true, true);
+        SCAutoplayGameControl auto = Object.FindObjectOfType<SCAutoplayGameControl>();
+        SCUtil.isAutomatch = false;
+        Assert.Equal("World XI", auto.myName.text);
+        Assert.Equal("Asia XI", auto.theirName.text);
+        Assert.Equal("98%", auto.winChanceUI.text);
+        Program.Run("wait 2");
+        Assert.NotNull(Object.FindObjectOfType<MenuSystemController>());
+        Assert.NotEqual(SCMatchData.SCMatchResult.Unresolved, SCMatchTracker.currentStaticMatch.matchResult);
+        Assert.True(SCMatchTracker.GetXPEarnedInMatch() > 0);
+    }
+}
