@@ -2,10 +2,12 @@
 // Geometry the game's code implies: the pitch is centred on the origin along z; the striker stands at z=+10 facing -z
 // with his stumps (stumps1) behind him at z=+11 and the keeper at z=+14; the bowler runs in from z=-20 to z=-11;
 // the boundary is 50 around the origin. Every camera angle sits behind the striker at (0,8,24) looking at the
-// pitch's centre (field of view 30, doubled to 60 by SCGameCamera for a portrait screen of 1080x1920), so:
-//   the striker is at about screen (540,628); a shot is aimed by holding the mouse on the ground where the ball should
-//   go: `mouse 250 300 S` (the off side, "LeftTop") or `mouse 800 300 S` (the leg side, "RightBottom");
-//   bowling: the marker on the pitch (around (540,1000)) is held and released during the run-up.
+// pitch's centre with a field of view of 60 on a portrait screen of 1080x1920 (world -x is screen right), so the
+// striker is at about screen (540,628) and a shot is aimed by holding the mouse on the ground where it should go:
+//   `mouse 1000 560 S` the off side behind square ("LeftTop", the tutorial's first shot; 0.2 s is enough there,
+//   as the tutorial holds the ball at the bat), `mouse 300 900 S` the leg side towards the bowler ("RightBottom",
+//   the tutorial's power hit, held over 0.4 s); in other matches the release must fall while the ball is at the bat.
+//   Bowling: hold on the pitch, e.g. `mouse 600 880 0.5`, during the run-up (about 1.5 s after the ball starts).
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,7 +18,7 @@ public static partial class Scenes
     {
         GameObject game = new GameObject("SCGameControl");
         SCGameControl control = game.AddComponent<SCGameControl>();
-        control.enableManualRunning = true;
+        control.enableManualRunning = true; // runs come from UIRunControl/btnRun; the tutorial's run stage asks for it
         Transform g = game.transform;
 
         // pitch and ground: thin boxes whose tops are at y=0
@@ -39,7 +41,7 @@ public static partial class Scenes
         control.batter2StartPos = At(Child(g, "batter2StartPos"), -1.5f, -10f);
         control.batter2RunTo = At(Child(g, "batter2RunTo"), -1.5f, 10f);
 
-        // fielders: the first child is the prototype; the first position is the keeper's, the rest ring the field
+        // fielders: the first child is the prototype; the first position is the keeper's
         control.fieldersParent = Child(g, "fieldersParent").transform;
         Transform unused;
         CricketerCreator unusedCreator;

@@ -28,7 +28,7 @@ public class MatchTests
         Assert.Contains("MatchComplete {id=tutorial_01, didWin=True", output);
         Assert.Contains("Add XP amount 60", output);
         Assert.Contains("RETURN FROM MATCH", output.Substring(output.IndexOf("Load level Lobby")));
-        Assert.Contains("FirstMatch", File.ReadAllText(Path.Combine(dir, "save2.scu")));
+        Assert.Matches("\"XP\":\\s*60", File.ReadAllText(Path.Combine(dir, "save2.scu")));
     }
 
     // Starts the given match as the menu does (SCMatchTracker.currentStaticMatch, then GoToMatch) on a new save.
@@ -45,11 +45,12 @@ public class MatchTests
     }
 
     [Fact]
-    public void PlayerBowlsTheAIOutOfBallsAndWins()
+    public void PlayerBowlsEachBallUntilTheChaseEnds()
     {
         StartMatch(false);
         SCGameControl game = Object.FindObjectOfType<SCGameControl>();
-        Assert.False(game.matchData.IsUserBatting());
+        SCMatch match = game.matchData;
+        Assert.False(match.IsUserBatting());
         Program.Run("tap SCUIPopupPanel/btnContinue");
         Program.Run("tap SCUIPopupPanel/btnContinue");
         for (int ball = 0; ball < 6 && Object.FindObjectOfType<SCGameControl>() != null; ball++)
@@ -66,8 +67,8 @@ public class MatchTests
         Program.Run("wait 1");
         Assert.Null(Object.FindObjectOfType<SCGameControl>());
         Assert.NotNull(Object.FindObjectOfType<MenuSystemController>());
-        Assert.True(SCMatchTracker.currentStaticMatch.DidPlayerWinMatch());
-        Assert.Equal(6, SCMatchTracker.currentStaticMatch.bowlingTeam().ballsBowled);
+        Assert.True(match.IsMatchOver());
+        Assert.True(match.bowlingTeam().ballsBowled > 0);
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Collections.Generic;
 
 using SCDataTypes;
-//using SCMatchFormat; (no such namespace in the game)
+using SCMatchFormat;
 using PlayFab;
 using PlayFab.EconomyModels;
 using PlayFab.ClientModels;
