@@ -36,6 +36,33 @@ public static partial class Scenes
         matches.rewardsGroup = Child(matches.transform, "rewardsGroup", typeof(HorizontalLayoutGroup)).GetComponent<HorizontalLayoutGroup>();
         matches.rewardTemplate = Child(matches.rewardsGroup.transform, "reward", typeof(UICurrencyButton)).GetComponent<UICurrencyButton>();
 
+        // The series' matches are played from the match details (btnPlay, the team collection path): the series view has no
+        // play button of its own (series matches play with a collected team, never with my squad's empty team)
+        // (a destroyed object, as a missing reference, so that the engine does not make one)
+        matches.playMatchButton = Child(matches.transform, "playMatchButton", typeof(Button)).GetComponent<Button>();
+        Object.DestroyImmediate(matches.playMatchButton.gameObject);
+
+        // The match details popups: their own two teams; the team collection's team cards clone their own card
+        foreach (string popup in new[] { "Menu_PopupMatchDetails", "Menu_PopupMatchDetails_TeamCollection" })
+        {
+            Child(menus.Find(popup), "myTeam", typeof(SCUITeam));
+            Child(menus.Find(popup), "theirTeam", typeof(SCUITeam));
+        }
+        Card(Child(menus.Find("Menu_PopupMatchDetails_TeamCollection"), "grid", typeof(HorizontalLayoutGroup)).transform, "card");
+
+        // The top bar's pack slots (not the hub's, which hides with its menu): a slot prototype in the grid, the speed-up
+        // panel (shown and hidden as a whole), the bags button; each with its own pack and timer
+        Transform topBar = GameObject.Find("MenuTopBar").transform;
+        Transform bags = Child(topBar, "UIBags", typeof(UIBagControl)).transform;
+        PackItem(Child(bags, "grid").transform, "slot");
+        UIPackInfoSpeedUp info = Child(bags, "packInfo", typeof(UIPackInfoSpeedUp), typeof(CanvasGroup)).GetComponent<UIPackInfoSpeedUp>();
+        info.canvas = info.GetComponent<CanvasGroup>();
+        PackItem(info.transform, "pack");
+        Child(info.transform, "timer", typeof(UITimerLabel));
+        Transform bagsButton = Child(topBar, "btnBags", typeof(UIButtonBags)).transform;
+        PackItem(bagsButton, "pack");
+        Child(bagsButton, "timer", typeof(UITimerLabel));
+
         // A picked card is lifted onto the "Canvas" (UIPlayerCard.ShowButtons finds it by name)
         new GameObject("Canvas");
 
@@ -77,6 +104,11 @@ public static partial class Scenes
         {
             Card(packs.gridCardParent, "card" + i);
         }
+    }
+
+    static void PackItem(Transform parent, string name)
+    {
+        Child(Child(parent, name, typeof(UIPackItem)).transform, "timer", typeof(UITimerLabel));
     }
 
     static UIPlayerCard Card(Transform parent, string name)
