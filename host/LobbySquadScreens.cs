@@ -36,9 +36,9 @@ public static partial class Scenes
         matches.rewardsGroup = Child(matches.transform, "rewardsGroup", typeof(HorizontalLayoutGroup)).GetComponent<HorizontalLayoutGroup>();
         matches.rewardTemplate = Child(matches.rewardsGroup.transform, "reward", typeof(UICurrencyButton)).GetComponent<UICurrencyButton>();
 
-        // The series' matches are played from the match details (btnPlay, the team collection path): the series view has no
-        // play button of its own (series matches play with a collected team, never with my squad's empty team)
-        // (a destroyed object, as a missing reference, so that the engine does not make one)
+        // Series matches play with a collected team, from the match details' btnPlay: the series view has no play button
+        // of its own (that one would start them with my squad's empty team). A destroyed object is a missing reference,
+        // which the engine leaves alone.
         matches.playMatchButton = Child(matches.transform, "playMatchButton", typeof(Button)).GetComponent<Button>();
         Object.DestroyImmediate(matches.playMatchButton.gameObject);
 
@@ -73,17 +73,27 @@ public static partial class Scenes
         squad.benchPlayerList = Cards(squad.benchUI.transform, "bench", "benchCard", 8);
         squad.cardSwappable = Card(squad.benchUI.transform, "cardSwappable");
         squad.cricketerDetailsParent = Child(squad.transform, "cricketerDetailsParent", typeof(Button)).GetComponent<Button>();
-        squad.cricketerDetails = Child(squad.cricketerDetailsParent.transform, "cricketerDetails", typeof(UISquadCricketerDetails)).GetComponent<UISquadCricketerDetails>();
-        squad.cricketerDetails.card = Card(squad.cricketerDetails.transform, "card");
-        squad.cricketerDetails.absorbPlayerCardParent = Child(squad.cricketerDetails.transform, "absorbPlayerCardParent");
-        squad.cricketerDetails.absorbPlayerCard = Card(squad.cricketerDetails.absorbPlayerCardParent.transform, "absorbPlayerCard");
+        squad.cricketerDetails = Details(squad.cricketerDetailsParent.transform, "cricketerDetails");
+
+        // A player's contract and level: their own details; the contract's extend option (cloned in its own list, as the
+        // menu clears the option's siblings) with its own cash button; the renew timer and button
+        Transform contract = menus.Find("Menu_PlayerContract");
+        Details(contract, "details");
+        UIContractExtendOption option = Child(Child(contract, "options").transform, "option", typeof(UIContractExtendOption)).GetComponent<UIContractExtendOption>();
+        contract.GetComponent<Menu_PlayerContract>().uiContractOptionPrototype = option;
+        Child(option.transform, "btnCash", typeof(UICurrencyButton));
+        Child(contract, "timerRenew", typeof(UITimerLabel));
+        Child(contract, "btnGetRenew", typeof(UICurrencyButton));
+        Transform leveling = menus.Find("Menu_PlayerLeveling");
+        Details(leveling, "details");
+        Child(leveling, "levelProgress", typeof(UILevelProgress));
 
         // Squad select: my squad to pick from, the picked eleven, the two sides compared; the criteria boxes' template
         Menu_SquadSelect select = menus.Find("Menu_SquadSelect").GetComponent<Menu_SquadSelect>();
         select.panelSelectSquad = Child(select.transform, "panelSelectSquad");
         select.benchList = Cards(select.panelSelectSquad.transform, "squadList", "card", 16);
         select.matchSelectionTeamList = Cards(select.panelSelectSquad.transform, "selectedList", "selected", 11);
-        select.criteriaGroup = Child(select.panelSelectSquad.transform, "criteriaGroup", typeof(UIMatchCricketerCriteriaGroup)).GetComponent<UIMatchCricketerCriteriaGroup>();
+        select.criteriaGroup = Child(select.transform, "criteriaGroup", typeof(UIMatchCricketerCriteriaGroup)).GetComponent<UIMatchCricketerCriteriaGroup>();
         select.criteriaGroup.boxTemplate = Child(Child(select.criteriaGroup.transform, "boxes").transform, "box", typeof(UICricketerCriteriaBox)).GetComponent<UICricketerCriteriaBox>();
         select.panelCompareSquads = Child(select.transform, "panelCompareSquads");
         select.mySquadList = Cards(select.panelCompareSquads.transform, "mySquadList", "mine", 11);
@@ -106,14 +116,35 @@ public static partial class Scenes
         }
     }
 
+    // A player's details with their own card, absorb card and progress bars
+    static UISquadCricketerDetails Details(Transform parent, string name)
+    {
+        UISquadCricketerDetails details = Child(parent, name, typeof(UISquadCricketerDetails)).GetComponent<UISquadCricketerDetails>();
+        Card(details.transform, "card");
+        details.absorbPlayerCardParent = Child(details.transform, "absorbPlayerCardParent");
+        details.absorbPlayerCard = Card(details.absorbPlayerCardParent.transform, "absorbPlayerCard");
+        foreach (string bar in new[] { "levelProgress", "upgradeProgress", "upgradeProgressPotentially" })
+        {
+            Child(details.transform, bar, typeof(UILevelProgress));
+        }
+        return details;
+    }
+
     static void PackItem(Transform parent, string name)
     {
         Child(Child(parent, name, typeof(UIPackItem)).transform, "timer", typeof(UITimerLabel));
     }
 
+    // A player card with its own progress bars and contract timer (else every card would share the scene's first ones)
     static UIPlayerCard Card(Transform parent, string name)
     {
-        return Child(parent, name, typeof(UIPlayerCard)).GetComponent<UIPlayerCard>();
+        GameObject card = Child(parent, name, typeof(UIPlayerCard));
+        foreach (string bar in new[] { "levelProgress", "duplicatesProgressBar", "teamShardUpgrade" })
+        {
+            Child(card.transform, bar, typeof(UILevelProgress));
+        }
+        Child(card.transform, "contractTimer", typeof(UITimerLabel));
+        return card.GetComponent<UIPlayerCard>();
     }
 
     // A list of player cards: DebugUIPlayerList fills the UIPlayerCards under it, in order

@@ -27,7 +27,7 @@ public static partial class Scenes
         store.parentScrollAreaGold = Child(store.tabs[0].transform, "parentScrollAreaGold", typeof(RectTransform)).transform;
         store.parentScrollAreaCash = Child(store.tabs[1].transform, "parentScrollAreaCash", typeof(RectTransform)).transform;
         store.parentScrollAreaPack = Child(store.tabs[2].transform, "parentScrollAreaPack", typeof(RectTransform)).transform;
-        Child(menus.Find("Menu_PopupReceiveGold"), "playerCard", typeof(UIPlayerCard));
+        Card(menus.Find("Menu_PopupReceiveGold"), "playerCard");
 
         // Quickmatches: one tier per quickmatch tier of the title data, each cloning its match prototype
         Menu_Quickmatches quick = menus.Find("Menu_Quickmatches").GetComponent<Menu_Quickmatches>();
@@ -70,9 +70,9 @@ public static partial class Scenes
         UITeamCollectionGrid grid = Child(collection.collectionList.transform, "collection", typeof(UITeamCollectionGrid)).GetComponent<UITeamCollectionGrid>();
         collection.collectionPrototype = grid;
         grid.grid = Child(grid.transform, "grid", typeof(GridLayoutGroup)).GetComponent<GridLayoutGroup>();
-        grid.card = Child(grid.grid.transform, "card", typeof(UIPlayerCard)).GetComponent<UIPlayerCard>();
+        grid.card = Card(grid.grid.transform, "card");
         UITeamShardDetails shard = Child(collection.transform, "shardDetails", typeof(UITeamShardDetails)).GetComponent<UITeamShardDetails>();
-        Child(shard.transform, "card", typeof(UIPlayerCard));
+        Card(shard.transform, "card");
         ThreeDeeTeamCollectionDetails details = Child(GameObject.Find("ThreeDeeMenuObjects").transform, "teamCollectionsDetails", typeof(ThreeDeeTeamCollectionDetails)).GetComponent<ThreeDeeTeamCollectionDetails>();
         details.gameObjectMySquad = Child(details.transform, "gameObjectMySquad");
         details.mySquadCricketer = Child(details.gameObjectMySquad.transform, "mySquadCricketer", typeof(CricketerCreator)).GetComponent<CricketerCreator>();
@@ -88,9 +88,9 @@ public static partial class Scenes
             results.starReqs.Add(Child(results.transform, "txtStarReq" + i, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
         }
         Menu_Rewards rewards = menus.Find("Menu_Rewards").GetComponent<Menu_Rewards>();
-        rewards.templateCard = Child(Child(rewards.transform, "cards").transform, "templateCard", typeof(UIPlayerCard)).GetComponent<UIPlayerCard>();
+        rewards.templateCard = Card(Child(rewards.transform, "cards").transform, "templateCard");
         Transform postMatch = menus.Find("Menu_PostMatchSquad");
-        Child(postMatch, "playerCard", typeof(UIPlayerCard));
+        Card(postMatch, "playerCard");
         Child(postMatch, "levelProgress", typeof(UILevelProgress));
         Child(postMatch, "playerList", typeof(DebugUIPlayerList));
     }
