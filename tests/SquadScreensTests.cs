@@ -54,14 +54,21 @@ public class SquadScreensTests
         Assert.Contains("GoToMenu Menu_PopupLoadingMatch", output);
     }
 
+    // Quickmatch_00 is a short match: squad select shows the match's criteria and renews the squad's expired contracts for gold
     [Fact]
-    public void SquadIsCheckedAgainstTheMatchCriteriaBeforeTheMatch()
+    public void SquadSelectChecksCriteriaAndRenewsExpiredContractsBeforeTheMatch()
     {
-        string dir = AfterTutorial();
+        string dir = AfterTutorial(save =>
+        {
+            ExpireContract(save, 0);
+            ExpireContract(save, 1);
+        });
         string output = TestData.RunHost(dir, "wait 2\ntap btnQuickmatch\nwait 1\ntap statePlay#1\nwait 1\ntap Menu_PopupMatchDetails/btnPlay\nwait 5\n"
-            + "tap Menu_MySquadXI/btnContinue\nwait 1\nshow criteriaGroup\ntap btnGoToMatch\nquit\n");
+            + "show criteriaGroup\ntap btnRenewEntireSquad/button\nwait 1\ntap btnAccept\nwait 1\ntap btnGoToMatch\nquit\n");
         Assert.Contains("GoToMenu Menu_SquadSelect", output);
         Assert.Matches("txtName \"Batters\"\\s+txtValue \"\\d+/2\"", output);
+        Assert.Contains("Add GD amount -10", output);
+        Assert.All(Save(dir).mySquad.cricketersList, c => Assert.NotEqual(0, c.contractMatchesLeft));
         Assert.Contains("Foudn my user, now add his players", output);
         Assert.Contains("Load level Match", output);
     }

@@ -20,6 +20,11 @@ public static class TestData
     {
         string dir = NewFolder();
         Engine.Reset();
+        // no match played yet in this folder's game (the program itself stays signed in, as it would)
+        SCMatchTracker.currentStaticMatch = null;
+        SCQuickmatch.isPlaying = false;
+        SCTrophiesProgressData.isPlaying = false;
+        TournamentLogic.isPlaying = false;
         Application.SetPersistentDataPath(dir);
         SCMainData.filePath = Path.Combine(dir, "save2.scu");
         return dir;

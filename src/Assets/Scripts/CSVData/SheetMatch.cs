@@ -18,7 +18,7 @@ namespace SCDataTypes
 				new Match("s010103", "s0101", "Tri15_Australia", 11, 3, 0, 1, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "S010103", 150, 1500, 0, stars, 0, true, "Tri15", 30, 18, "", true, "", "Tri-Series final", off, chase, 0),
 				new Match("s020101", "s0201", "WC15_UAE", 11, 3, 0, 0, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "S020101", 150, 2000, 0, stars, 0, true, "Tri15,WC15", 36, 24, "", true, "", "World Championship match 1", off, chase, 0),
 				new Match("s020102", "s0201", "WC15_Bangladesh", 11, 0, 3, 0, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "", 150, 2000, 5, stars, 0, false, "Tri15,WC15", 36, 24, "", true, "", "World Championship match 2", off, chase, 0),
-				new Match("Quickmatch_00", "", "WC15_Zimbabwe", 11, 2, 0, 0, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "", 50, 250, 0, stars, 0, true, "", 18, 12, "", false, "", "Quickmatch", off, chase, 0),
+				new Match("Quickmatch_00", "", "WC15_Zimbabwe", 6, 2, 0, 0, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "", 50, 250, 0, stars, 0, true, "", 18, 12, "", false, "", "Quickmatch", off, chase, 0),
 				new Match("Quickmatch_01", "", "WC15_Ireland", 11, 0, 2, 0, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "", 50, 250, 0, stars, 0, false, "", 20, 12, "", false, "", "Quickmatch", off, chase, 0),
 				new Match("Quickmatch_02", "", "WC15_Scotland", 11, 2, 0, 0, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "", 60, 300, 0, stars, 0, true, "", 24, 18, "", false, "", "Quickmatch", off, chase, 0),
 				new Match("Quickmatch_03", "", "WC15_Afghanistan", 11, 0, 2, 0, 0, "", 0, 0, 0, new int[0], 0, 0, 0, 0, 0, 0, 0, 0, "", 60, 300, 0, stars, 0, false, "", 26, 18, "", false, "", "Quickmatch", off, chase, 0),
