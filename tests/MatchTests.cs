@@ -32,12 +32,12 @@ public class MatchTests
     }
 
     // Starts the given match as the menu does (SCMatchTracker.currentStaticMatch, then GoToMatch) on a new save.
-    static void StartMatch(bool isPlayerBatting, bool automatch = false)
+    static void StartMatch(bool isPlayerBatting, bool automatch = false, int runsToWin = 20, int balls = 6)
     {
         TestData.UseNewFolder();
         Scenes.Start();
         Program.Run("wait 1");
-        SCMatchTracker.currentStaticMatch = DownloadMatchData.DebugSetupMatch("Quickmatch_01", 20, 6, 80,
+        SCMatchTracker.currentStaticMatch = DownloadMatchData.DebugSetupMatch("Quickmatch_01", runsToWin, balls, 80,
             SCData.team["TutorialOppositionTeam"], SCData.team["TutorialPlayerTeam"], SCMatchData.eMatchType.aITargetChase, isPlayerBatting);
         SCUtil.isAutomatch = automatch;
         Object.FindObjectOfType<MenuSystemController>().GoToMatch();
@@ -69,6 +69,50 @@ public class MatchTests
         Assert.NotNull(Object.FindObjectOfType<MenuSystemController>());
         Assert.True(match.IsMatchOver());
         Assert.True(match.bowlingTeam().ballsBowled > 0);
+    }
+
+    // Manual running: the player drives along the ground at a deep fielder (with a shot that suits the delivery) and
+    // calls a run; the fielder stops the ball and throws it to the keeper while the batters are running: run out.
+    [Fact]
+    public void CallingARunToADeepFielderEndsInARunOut()
+    {
+        StartMatch(true, false, 500, 30);
+        SCGameControl game = Object.FindObjectOfType<SCGameControl>();
+        SCBatter.HowOut howOut = SCBatter.HowOut.NotOut;
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        for (int ball = 0; ball < 30 && howOut != SCBatter.HowOut.RunOut && Object.FindObjectOfType<SCGameControl>() != null; ball++)
+        {
+            for (int i = 0; i < 500 && !(game.gameBall.ballStatus == SCGameBall.BallStatus.Bowled && game.gameBall.transform.position.z > 5); i++)
+            {
+                Program.Run("wait 0.02");
+            }
+            SCGameFielder target = null;
+            foreach (SCGameFielder fielder in game.gameFielders.fielders)
+            {
+                Vector3 d = fielder.transform.position - game.batter1.position;
+                float angle = Vector3.Angle(d, Vector3.forward);
+                var shot = (SCGameBatter.ShotPlaces)((d.x < 0 ? 3 : 0) + (angle > 120 ? 2 : angle > 80 ? 1 : 0));
+                if (d.z < -5 && d.magnitude < 52 && SCGameBatter.GetShotSuitability(game.gameBall, shot, true) == 1f
+                    && (target == null || d.magnitude > (target.transform.position - game.batter1.position).magnitude))
+                {
+                    target = fielder;
+                }
+            }
+            if (target != null)
+            {
+                Vector3 aim = Camera.main.WorldToScreenPoint(target.transform.position - Vector3.right * game.gameBall.transform.position.x);
+                Program.Run("mouse " + (int)aim.x + " " + (int)aim.y + " 0.1");
+                Program.Run("wait 0.2");
+                Program.Run("tap btnRun");
+            }
+            Program.Run("wait 6");
+            howOut = game.matchData.battingTeam().LastBatterOut().outStatus;
+            Program.Run("tap btnContinue");
+            Program.Run("wait 0.5");
+            Program.Run("tap btnContinue");
+        }
+        Assert.Equal(SCBatter.HowOut.RunOut, howOut);
     }
 
     [Fact]
