@@ -69,7 +69,7 @@ public static partial class Scenes
         // My squad: the eleven and the bench are fixed rows of cards; the cards of the details, swap and absorb
         Menu_MySquadXI squad = menus.Find("Menu_MySquadXI").GetComponent<Menu_MySquadXI>();
         squad.squadPlayerList = Cards(squad.transform, "squad", "card", 11);
-        squad.benchUI = Child(squad.transform, "benchUI", typeof(Image)).GetComponent<Image>();
+        squad.benchUI = Child(squad.transform, "benchUI", typeof(Image), typeof(CanvasGroup)).GetComponent<Image>();
         squad.benchPlayerList = Cards(squad.benchUI.transform, "bench", "benchCard", 8);
         squad.cardSwappable = Card(squad.benchUI.transform, "cardSwappable");
         squad.cricketerDetailsParent = Child(squad.transform, "cricketerDetailsParent", typeof(Button)).GetComponent<Button>();

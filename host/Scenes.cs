@@ -24,7 +24,6 @@ public static partial class Scenes
         { typeof(UITournamentTeamSelectButton), new[] { typeof(UnityEngine.UI.Button) } },
         { typeof(UITrophiesMatchComplete), new[] { typeof(CanvasGroup) } },
         { typeof(UISquadCricketerDetails), new[] { typeof(CanvasGroup) } },
-        { typeof(UnityEngine.UI.Image), new[] { typeof(CanvasGroup) } },
     };
 
     // Builds the first scene and runs its first frame.
