@@ -24,11 +24,14 @@ public class StoreScreensTests
         string dir = SecondStart();
 
         string output = TestData.RunHost(dir, "wait 2\ntap btnStore\nwait 1\ntap btnTabCash\nshow Menu_GoldBuy\n"
+            + "tap btnTabGold\ntap btnBuyGold(Clone)#1\nwait 1\n"
             + "key Escape\nwait 1\ntap btnQuickmatch\nwait 1\nshow tier3\ntap statePlay\nwait 1\nquit\n");
 
         Assert.Contains("tabCash", output);
         Assert.DoesNotContain("tabGold", output);
         Assert.Contains("txtPrice \"10\"", output);
+        Assert.Contains("IAP: purchase of com.calrilor.allstarscricket.gold_tiny1 declined", output);
+        Assert.DoesNotContain("Add GD amount 100", output);
         Assert.Contains("txtHeading \"TIER 3\"", output);
         Assert.Contains("Start match : 0/0", output);
         Assert.Contains("GoToMenu Menu_PopupMatchDetails", output);
