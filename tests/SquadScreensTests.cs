@@ -16,9 +16,10 @@ public class SquadScreensTests
         string save = Path.Combine(dir, "save2.scu");
         File.WriteAllText(save, File.ReadAllText(save).Replace("\"tutorialProgress\": 5,", "\"tutorialProgress\": 20,"));
         Assert.Contains("Open pack: IntroPack", TestData.RunHost(dir, "wait 2\nquit\n"));
-        JObject file = JObject.Parse(File.ReadAllText(save));
-        change?.Invoke(file);
-        File.WriteAllText(save, file.ToString());
+        if (change != null)
+        {
+            TestData.ChangeSave(dir, change);
+        }
         return dir;
     }
 

@@ -10,11 +10,11 @@ public class StoreScreensTests
     {
         string dir = TestData.NewFolder();
         TestData.RunHost(dir, "wait 1\nquit\n");
-        string save = Path.Combine(dir, "save2.scu");
-        JObject file = JObject.Parse(File.ReadAllText(save));
-        file["progressData"]["tutorialProgress"] = 1000;
-        change?.Invoke(file);
-        File.WriteAllText(save, file.ToString());
+        TestData.ChangeSave(dir, file =>
+        {
+            file["progressData"]["tutorialProgress"] = 1000;
+            change?.Invoke(file);
+        });
         return dir;
     }
 

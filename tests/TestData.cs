@@ -40,6 +40,15 @@ public static class TestData
         return dir;
     }
 
+    // Changes the save a host run left in dir, as a test needs.
+    public static void ChangeSave(string dir, Action<Newtonsoft.Json.Linq.JObject> change)
+    {
+        string save = Path.Combine(dir, "save2.scu");
+        Newtonsoft.Json.Linq.JObject file = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(save));
+        change(file);
+        File.WriteAllText(save, file.ToString());
+    }
+
     // The cricketer list, loaded as the intro menu loads it.
     public static void LoadCricketers()
     {
