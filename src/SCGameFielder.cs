@@ -98,7 +98,7 @@ public class SCGameFielder
             {
                 lastDelta = delta;
             }
-            transform.Translate(delta * TimeManager.deltaTime);
+            transform.Translate(delta * TimeManager.deltaTime, Space.World);
             TurnToFace(lastDelta + transform.position, 5);
             creator.animator.SetFloat("RunSpeed", delta.sqrMagnitude * 0.1f);
         }

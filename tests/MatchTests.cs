@@ -32,7 +32,7 @@ public class MatchTests
     }
 
     // Starts the given match as the menu does (SCMatchTracker.currentStaticMatch, then GoToMatch) on a new save.
-    static void StartMatch(bool isPlayerBatting, bool automatch = false, int runsToWin = 20, int balls = 6)
+    internal static void StartMatch(bool isPlayerBatting, bool automatch = false, int runsToWin = 20, int balls = 6)
     {
         TestData.UseNewFolder();
         Scenes.Start();
