@@ -37,7 +37,8 @@ public class StoreScreensTests
         Assert.Contains("GoToMenu Menu_PopupMatchDetails", output);
     }
 
-    // A team with enough shards is upgraded for cash; a pack of the day is bought with gold and opened into the collection.
+    // A team with enough shards is upgraded for cash; after a declined real-money purchase, a pack of the day is bought
+    // with gold and opened into the collection, and its team is saved.
     [Fact]
     public void TeamUpgradedForCashAndPackBoughtWithGold()
     {
@@ -47,8 +48,8 @@ public class StoreScreensTests
         File.WriteAllText(backend, File.ReadAllText(backend).Replace("\"GD\": 50,", "\"GD\": 1000,"));
 
         string output = TestData.RunHost(dir, "wait 2\ntap btnTeamCollection\nwait 1\ntap card(Clone)#1\nwait 1\ntap shardDetails/btnUpgrade\nwait 2\n"
-            + "show shardDetails/txtUpgradePoints\nkey Escape\nwait 1\ntap btnStore\nwait 1\ntap btnTabPacks\nwait 1\ntap btnBuyPack(Clone)#1\nwait 1\n"
-            + "tap btnAccept\nwait 2\nquit\n");
+            + "show shardDetails/txtUpgradePoints\nkey Escape\nwait 1\ntap btnStore\nwait 1\ntap btnTabGold\ntap btnBuyGold(Clone)#1\nwait 1\n"
+            + "tap btnTabPacks\nwait 1\ntap btnBuyPack(Clone)#1\nwait 1\ntap btnAccept\nwait 2\nquit\n");
 
         Assert.Contains("Upgraded team Tri15_India to level 1", output);
         Assert.Contains("Add CR amount -500", output);
@@ -56,5 +57,8 @@ public class StoreScreensTests
         Assert.Contains("Analytics event BuyPack {id=", output);
         Assert.Matches("Add GD amount -[1-9][0-9]*\nSetCurrency... \nOpen pack: ", output);
         Assert.Contains("GoToMenu Menu_PackOpening", output);
+        string team = System.Text.RegularExpressions.Regex.Match(output, "Pulled : (\\S+)").Groups[1].Value;
+        Assert.DoesNotContain("JsonSerializationException", output);
+        Assert.Contains("\"teamID\": \"" + team + "\"", File.ReadAllText(Path.Combine(dir, "save2.scu")));
     }
 }

@@ -645,7 +645,7 @@ public class SCIAP : IStoreListener
 
 	public void OnPurchaseFailed(Product i, PurchaseFailureReason p)
 	{
-		
+		onPurchased = null;
 	}
 }
 
