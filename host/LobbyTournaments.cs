@@ -3,6 +3,7 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Scenes
 {
@@ -15,7 +16,9 @@ public static partial class Scenes
         Child(GameObject.Find("MenuTopBar").transform, "showAfterRewards", typeof(UITrophiesHubMilestoneComplete));
 
         Transform trophiesHub = Child(menus.Find("Menu_Trophies"), "trophiesHub", typeof(UITrophiesHub)).transform;
-        Child(trophiesHub, "milestoneComplete", typeof(UITrophiesHubMilestoneComplete));
+        Transform milestoneComplete = Child(trophiesHub, "milestoneComplete", typeof(UITrophiesHubMilestoneComplete)).transform;
+        // the claim button sits in the milestone panel, which UITrophiesHub.SetProgress shows when the progress is complete
+        trophiesHub.GetComponent<UITrophiesHub>().btnClaimReward = Child(milestoneComplete, "btnClaimReward", typeof(Button)).GetComponent<Button>();
         Child(trophiesHub, "matchComplete", typeof(UITrophiesMatchComplete));
 
         Transform teamPrototype = Child(menus.Find("Menu_TournamentTeamSelect"), "teamPrototype", typeof(UITournamentTeamSelectButton)).transform;

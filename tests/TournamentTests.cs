@@ -87,12 +87,12 @@ public class TournamentTests
     }
 
     [Fact]
-    public void TrophiesMatchMovesTheLadder()
+    public void TrophiesMatchMovesTheLadderAndTheMilestoneRewardIsClaimedWhenComplete()
     {
         TextWriter console = Console.Out;
         try
         {
-            StartOnHub();
+            StringWriter log = StartOnHub();
             Tap("btnTrophies");
             Tap("trophiesHub/btnPlay");
             PlayMatch();
@@ -103,6 +103,16 @@ public class TournamentTests
             string shown = Program.Show("Menu_Trophies/trophiesHub");
             Assert.Contains("txtResult \"VICTORY\"", shown);
             Assert.Contains("txtPointsChange \"+50\"", shown);
+
+            // the milestone's reward is claimed only when the progress is complete (the claim button is in its panel)
+            Assert.DoesNotContain("btnClaimReward", Program.Show("Menu_Trophies"));
+            trophies.isProgressComplete = true;
+            Program.Run("key Escape");
+            Program.Run("wait 1");
+            Tap("btnTrophies");
+            Tap("milestoneComplete/btnClaimReward");
+            Assert.Contains("Open pack: Level2", log.ToString());
+            Assert.False(trophies.isProgressComplete);
         }
         finally
         {
