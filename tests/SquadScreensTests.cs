@@ -175,4 +175,34 @@ public class SquadScreensTests
             Console.SetOut(console);
         }
     }
+
+    // In-process, a developer build (SCUtil.isDebugMode): the hub's R opens the started series' rewards, which leave
+    // by themselves and open its pack; a series button with no unlock animation unlocks its series, saves and pays its cash.
+    [Fact]
+    public void RewardsLeaveWithTheirPackAndASeriesUnlocksWithoutItsAnimation()
+    {
+        TextWriter console = Console.Out;
+        try
+        {
+            string dir = TestData.FolderAfterTutorial();
+            SCMainData.file.progressData.StartSeries(SCData.series.s0101);
+            SCMainData.SaveFile();
+            SCUtil.isDebugMode = true;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            Scenes.Start();
+            UnityEngine.Object.DestroyImmediate(UnityEngine.Object.FindObjectOfType<Menu_SeriesChallenges>(true).seriesButtonsPrototype.unlockAnimation.gameObject);
+            Array.ForEach(new[] { "wait 2", "key R", "wait 4", "tap Menu_PackOpening/btnContinue", "wait 1", "tap btnChallenges", "wait 1",
+                "tap seriesButton(Clone)#1", "wait 1" }, c => Program.Run(c));
+            string output = log.ToString();
+            Assert.Contains("Open pack: S0101Win", output);
+            Assert.Contains("Add CR amount 500\n", output);
+            Assert.Contains("s0101", Save(dir).progressData.unlockedList);
+        }
+        finally
+        {
+            SCUtil.isDebugMode = false;
+            Console.SetOut(console);
+        }
+    }
 }

@@ -112,6 +112,9 @@ public class Menu_Rewards : MenuGroup {
 
         Continue();
 
+        if (packReward != null)
+            PackButtonClicked();
+
         yield return null;
     }
 

@@ -47,17 +47,21 @@ public class UIChallengeSeriesButton : UnityEngine.UI.Button
         {
             SCMainData.file.progressData.UnlockSeries(this.series);
             readyUnlockObject.gameObject.SetActive(false);
+            SCMainData.SaveFile();
             if (unlockAnimation)
             {
                 unlockAnimation.gameObject.SetActive(true);
                 unlockAnimation.Play();
                 SCMenuAudio.Instance.StartUnlockSeries();
-                SCMainData.SaveFile();
 
                 DOVirtual.DelayedCall(unlockAnimation.clip.length + 0.2f, () =>
                 {
                     MenuSystemController.Instance.GoToReceiveGold(new SCReward(SCReward.eRewardType.Currency, this.series.unlockCash, SCUserData.CurrencyType.CR.ToString()));
                 });
+            }
+            else
+            {
+                MenuSystemController.Instance.GoToReceiveGold(new SCReward(SCReward.eRewardType.Currency, this.series.unlockCash, SCUserData.CurrencyType.CR.ToString()));
             }
         }
         else
