@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -24,7 +25,7 @@ public class StoreScreensTests
         string dir = SecondStart();
 
         string output = TestData.RunHost(dir, "wait 2\ntap btnStore\nwait 1\ntap btnTabCash\nshow Menu_GoldBuy\n"
-            + "tap btnTabGold\ntap btnBuyGold(Clone)#1\nwait 1\n"
+            + "tap btnTabGold\ntap btnBuyGold(Clone)#1\nwait 1\ntap btnTabPacks\nshow parentScrollAreaPack\n"
             + "key Escape\nwait 1\ntap btnQuickmatch\nwait 1\nshow tier3\ntap statePlay\nwait 1\nquit\n");
 
         Assert.Contains("tabCash", output);
@@ -32,6 +33,8 @@ public class StoreScreensTests
         Assert.Contains("txtPrice \"10\"", output);
         Assert.Contains("IAP: purchase of com.calrilor.allstarscricket.gold_tiny1 declined", output);
         Assert.DoesNotContain("Add GD amount 100", output);
+        // the packs of the day are three different packs
+        Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(output, "txtPackName \"[^\"]*\"").Select(m => m.Value).Distinct().Count());
         Assert.Contains("txtHeading \"TIER 3\"", output);
         Assert.Contains("Start match : 0/0", output);
         Assert.Contains("GoToMenu Menu_PopupMatchDetails", output);

@@ -95,7 +95,7 @@ public class Menu_GoldBuy : MenuGroup {
         //chose 3 today based on id
         for (int i = 0; i < 3; i++) {
             StoreItemData spd = packs.Find((x) => {
-                int ps_id = SCUtil.GetRandomValueFromASeed(System.DateTime.Today.DayOfYear, 0, ps.Count, false);
+                int ps_id = (SCUtil.GetRandomValueFromASeed(System.DateTime.Today.DayOfYear, 0, ps.Count, false) + i) % ps.Count;
                 string id = ps[ps_id].id;
                 return (x.id == id);
             });
