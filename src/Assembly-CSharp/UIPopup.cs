@@ -25,6 +25,8 @@ public class UIPopup : MonoBehaviour {
         buttons[1].transform.GetChild(0).GetComponent<Text>().text = option2;
 
 
+        buttons[0].onClick.RemoveAllListeners();
+        buttons[1].onClick.RemoveAllListeners();
         buttons[0].onClick.AddListener(option1Action);
         buttons[1].onClick.AddListener(option2Action);
 

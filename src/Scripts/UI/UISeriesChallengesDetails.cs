@@ -48,6 +48,7 @@ public class UISeriesChallengesDetails : MonoBehaviour {
 	}
 
 	public void Set(SCSeriesProgress progress) {
+		selectedMatch = null;
 		heading.text = progress.GetSeries().GetTitle();
 		for(int i = 0; i < seriesLogo.Count;i++) 
 			seriesLogo[i].sprite = progress.GetSeries().GetSeriesLogoSprite();
