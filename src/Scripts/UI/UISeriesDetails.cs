@@ -61,6 +61,7 @@ public class UISeriesDetails : MonoBehaviour {
 
 	public void Set(SCSeriesProgress progress) {
 		this.progress = progress;
+		selectedMatch = null;
 
 		if(heading) {
 			heading.text = progress.GetSeries().GetTitle();

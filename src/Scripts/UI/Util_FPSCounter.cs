@@ -58,6 +58,7 @@ public class Util_FPSCounter : MonoBehaviour
         if (timeleft <= 0.0)
         {
             FPS = accum / frames;
+            averageFrameTime = averageFrameValue / counter;
             timeleft = updateInterval;
             accum = 0.0F;
             frames = 0;
@@ -73,9 +74,7 @@ public class Util_FPSCounter : MonoBehaviour
 
     public static float averageFrameTime
     {
-        get
-        {
-            return averageFrameValue / counter;
-        }
+        get;
+        private set;
     }
 }

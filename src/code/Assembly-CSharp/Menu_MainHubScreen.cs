@@ -211,12 +211,12 @@ public class Menu_MainHubScreen : MenuGroup
 	protected override void Update()
 	{
 		base.Update();
-		if (Input.GetKeyDown(KeyCode.R))
+		if (SCUtil.isDebugMode && Input.GetKeyDown(KeyCode.R))
 		{
 			MenuSystemController.Instance.GoToRewards(SCMainData.file.progressData.currentSeriesProgress[0].GetSeries().Rewards.ToList<SCReward>(), null);
 			return;
 		}
-		if (Input.GetKeyUp(KeyCode.L))
+		if (SCUtil.isDebugMode && Input.GetKeyUp(KeyCode.L))
 		{
 			MenuSystemController.Instance.GoToLevelingUp(1200, 1312, 2);
 			return;

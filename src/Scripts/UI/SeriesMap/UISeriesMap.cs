@@ -108,7 +108,7 @@ public class UISeriesMap : MonoBehaviour {
 				var randomPositionIndex = temp.mapIndex;
 				var attempts = 50;
 				while(nodePositionsTaken.Contains(randomPositionIndex) && attempts-- > 0) {
-					randomPositionIndex = UnityEngine.Random.Range(0,positionOptionsParent.childCount-1);
+					randomPositionIndex = UnityEngine.Random.Range(0,positionOptionsParent.childCount);
 				}
 
 				uiNode.transform.position = positionOptionsParent.GetChild(randomPositionIndex).transform.position;

@@ -11,6 +11,11 @@ public class DebugPrints : MonoBehaviour {
         UIGameplayDebugTest.OnDebugPrinted += DebugPrint;
     }
 
+    private void OnDestroy()
+    {
+        UIGameplayDebugTest.OnDebugPrinted -= DebugPrint;
+    }
+
     public void DebugPrint(string s)
     {
         debugText.text = s + "\n" + debugText.text;

@@ -122,13 +122,13 @@ public class Menu_PackOpening : MenuGroup {
             animationOpenExplosion.Play("UI_Anim_PackOpenExplosion", PlayMode.StopAll);
             SCMenuAudio.Instance.Play(SCMenuAudio.Instance.packUnlockBegin);
 
-            DOVirtual.DelayedCall(animationOpenExplosion.clip.length, AfterShowoffAnimation);
+            delay = DOVirtual.DelayedCall(animationOpenExplosion.clip.length, AfterShowoffAnimation);
         }
         else if (hasFinishedPreOpen && currentReward < rewards.Count && !animationOpenExplosion.isPlaying)
         {
-            if (isShowoffAnimationPlay && animationPackShowoff.clip != animationPackShowoff_New)
+            if (isShowoffAnimationPlay && !animationPackShowoff.IsPlaying(animationPackShowoff_New.name))
             {
-                animationOpenExplosion.Stop();
+                animationPackShowoff.Stop();
                 isShowoffAnimationPlay = false;
                 
                 return;
@@ -179,7 +179,7 @@ public class Menu_PackOpening : MenuGroup {
         newItem.SetActive(isNewReward);
         animationPackShowoff.Play(showoffClip.name);
 
-        DOVirtual.DelayedCall(animationPackShowoff.clip.length, () =>
+        DOVirtual.DelayedCall(showoffClip.length, () =>
         {
             SCMenuAudio.Instance.Play(SCMenuAudio.Instance.packUnlockShowoff);
             isShowoffAnimationPlay = false;
@@ -223,6 +223,9 @@ public class Menu_PackOpening : MenuGroup {
 
     public void FinishedOpeningPack() {
         Debug.Log("Finished opening pack!");
+        if (delay != null) {
+            delay.Kill();
+        }
         MenuSystemController.Instance.menuSystem.ClosePopupMenu(false);
         Debug.Log("Is onComplete true? " + (onComplete != null));
         if (onComplete != null) {

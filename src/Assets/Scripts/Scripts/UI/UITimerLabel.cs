@@ -53,9 +53,9 @@ public class UITimerLabel : MonoBehaviour
 
     public static string GetFormatted(TimeSpan t)
     {
-        if (t.Hours > 0)
+        if (t.TotalHours >= 1)
         {
-            return string.Format("{0}h {1:D2}m", t.Hours, t.Minutes, t.Seconds);
+            return string.Format("{0}h {1:D2}m", (int)t.TotalHours, t.Minutes, t.Seconds);
         }
         else
         {

@@ -12,7 +12,7 @@ public class UIProgressbar : MonoBehaviour
 
     public void SetProgress(int current, int max, int prev = 0)
     {
-        txtProgress.text = current.ToString("##,#") + "/" + max.ToString("##,#");
+        txtProgress.text = current.ToString("#,0") + "/" + max.ToString("#,0");
 
 
 		imgProgressBar.fillAmount = (float)prev/(float)max;
