@@ -101,6 +101,7 @@ public class SquadScreensTests
             + "tap squad/card1\ntap Menu_MySquadXI/btnPlayerContract\nwait 1\ntap option(Clone)/btnCash/button#1\nwait 1\ntap btnAccept\nwait 1\n"
             + "tap squad/card2\ntap Menu_MySquadXI/btnPlayerLeveling\nwait 1\nshow Menu_PlayerLeveling/levelProgress\nquit\n");
         Assert.Matches("> tap card1/btnEnergise\nBuyPlayerContract...\nSaveFile[^\n]*\nAdd CR amount -[1-9]", output);
+        Assert.Contains("BuyPlayerContractCallback:", output);
         Assert.Contains("txtSquadSize \"10/11\"", output);
         Assert.Contains("ContractExtendClick", output);
         Assert.Contains("txtCurrentLevel \"1\"", output);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -35,5 +36,37 @@ public class StartTests
         Assert.Contains("GoToMenu Menu_SignInFail", output);
         Assert.Contains("errorDescription \"Error 503", output);
         Assert.Contains("Attempt PlayFab signin, attempt 2", output);
+    }
+
+    // After sign-in, the backend answers each caller, a later one too; settings read the same in any locale.
+    [Fact]
+    public void BackendAnswersEveryCallerAndSettingsReadInAnyLocale()
+    {
+        TestData.FolderAfterTutorial();
+        Scenes.Start();
+        Program.Run("wait 2");
+        int[] versions = null;
+        string settings = null;
+        EnergyData energy = null;
+        SCBackend.GetVersionsRequired(v => versions = v);
+        SCBackend.GetServerSettings(s => settings = s);
+        SCBackend.GetEnergyData(e => energy = e);
+        Program.Run("wait 1");
+        Assert.Equal(new[] { 600, 624 }, versions);
+        Assert.Contains("clm,0.05", settings);
+        Assert.Equal(10, energy.energyLeft);
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        try
+        {
+            CultureInfo.CurrentCulture = comma;
+            Assert.Equal(0.05f, SCServerSettings.GetFloat(SCServerSettings.CRICKET_LEVELLING_MULTIPLIER));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

@@ -227,6 +227,9 @@ public class SCBackend{
 
 		if (onGetCurrencyData != null)
 			onGetCurrencyData(cash, gold, morale);
+
+		if (onGetEnergyData != null)
+			onGetEnergyData(new EnergyData() { energyLeft = morale });
 	}
 
 
@@ -333,6 +336,7 @@ public class SCBackend{
 		ExecuteCloudScriptRequest cloud = new ExecuteCloudScriptRequest();
 		cloud.FunctionName = "BuyPlayerContract"; // Cloud script function name
 		cloud.FunctionParameter = matches; // The parameter provided to the function
+		PlayFabClientAPI.ExecuteCloudScript(cloud, BuyPlayerContractCallback, OnApiCallError, null, null);
 	}
 	private static void BuyPlayerContractCallback(ExecuteCloudScriptResult result)
 	{
@@ -390,9 +394,14 @@ public class SCBackend{
 	{
 		if(versions == null)
 		{
-			versions = new int[2];
+			if (MPCenter.isLoggedIn == false)
+			{
+				if (onResult != null)
+					onResult.Invoke(new int[2]);
+				return;
+			}
 
-			if (MPCenter.isLoggedIn == false) return;
+			versions = new int[2];
 
 				PlayFabClientAPI.GetTitleData(new GetTitleDataRequest(), result => {
 
@@ -419,6 +428,8 @@ public class SCBackend{
 						onResult.Invoke(versions);
 				});
 		}
+		else if (onResult != null)
+			onResult.Invoke(versions);
 
 	}
 
@@ -450,6 +461,8 @@ public class SCBackend{
 					onResult.Invoke(serverSettingsString);
 			});
 		}
+		else if (onResult != null)
+			onResult.Invoke(serverSettingsString);
 	}
 
 	public static void CustomEvent(string id, Dictionary<string, object> parameters)

@@ -53,7 +53,7 @@ public class SCServerSettings
 
         long _dt = System.DateTime.Now.Ticks;
         nowTicks = _dt;
-        long nowMinusTimeDownloaded = _dt - _lastDownloaded;
+        long nowMinusTimeDownloaded = _dt / TimeSpan.TicksPerMinute - _lastDownloaded;
 
         Debug.LogWarning("Last downloaded : " + nowMinusTimeDownloaded + " min ago");
         Debug.LogWarning("Trying to download settings data");
@@ -66,14 +66,14 @@ public class SCServerSettings
 
         Dictionary<string, string> changedValues = new Dictionary<string, string>();
 
-        if (settings.ContainsKey("version"))
+        if (settings.ContainsKey(VERSION))
         {
-            if (PlayerPrefs.HasKey("version"))
+            if (PlayerPrefs.HasKey(VERSION))
             {
-                if (int.Parse(settings["version"]) > int.Parse(PlayerPrefs.GetString("version")))
+                if (int.Parse(settings[VERSION]) > int.Parse(PlayerPrefs.GetString(VERSION)))
                 {
                     // Values on server are updated, so overwrite anything on playerprefs
-                    Debug.LogWarning("NEED TO OVERWRITE PLAYERPREFS: " + settings["version"] + " vs " + PlayerPrefs.GetString("version"));
+                    Debug.LogWarning("NEED TO OVERWRITE PLAYERPREFS: " + settings[VERSION] + " vs " + PlayerPrefs.GetString(VERSION));
                     foreach (KeyValuePair<string, string> c in settings)
                     {
                         Debug.LogWarning("\tOverwite playerprefs : " + c.Key + " : " + c.Value + (PlayerPrefs.HasKey(c.Key) ? " from " + PlayerPrefs.GetString(c.Key) : ""));
@@ -140,7 +140,8 @@ public class SCServerSettings
         int _curversion = PlayerPrefs.GetInt("ServerSettingVersion", 0);
         int _newVersion = _curversion;
 
-        int.TryParse(settings[VERSION], out _newVersion);
+        if (settings.ContainsKey(VERSION))
+            int.TryParse(settings[VERSION], out _newVersion);
 
 
         Debug.Log("Online version " + _newVersion + " vs local " + _curversion);
@@ -149,7 +150,7 @@ public class SCServerSettings
             Debug.Log("All up to date with version " + _curversion);
 
         PlayerPrefs.SetInt("ServerSettingVersion", _newVersion);
-        PlayerPrefs.SetInt("ServerSettingDownloadTime", (int)nowTicks);
+        PlayerPrefs.SetInt("ServerSettingDownloadTime", (int)(nowTicks / TimeSpan.TicksPerMinute));
     }
     public static string Get(string settingKey)
     {
@@ -168,7 +169,7 @@ public class SCServerSettings
     public static float GetFloat(string settingKey)
     {
         float val = 0;
-        float.TryParse(Get(settingKey), out val);
+        float.TryParse(Get(settingKey), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val);
         return val;
     }
 

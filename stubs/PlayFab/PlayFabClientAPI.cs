@@ -160,6 +160,10 @@ namespace PlayFab
                         p.VirtualCurrency[code] = p.VirtualCurrency.GetValueOrDefault(code) + (int)arg["currencyAmount"];
                         result.FunctionResult = new JObject { ["currencyType"] = code, ["balance"] = p.VirtualCurrency[code] };
                         break;
+                    case "BuyPlayerContract" when arg != null:
+                        // the game charges the contract itself (DebugAddCurrency); here it is only reported
+                        result.FunctionResult = new JObject { ["amountCost"] = 0, ["currency"] = "CR" };
+                        break;
                     default:
                         string message = request.FunctionName + ": no such function, or its arguments are missing";
                         result.Error = new ScriptExecutionError { Error = "CloudScriptNotFound", Message = message, StackTrace = "" };
