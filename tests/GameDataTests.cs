@@ -76,4 +76,42 @@ public class GameDataTests
         Assert.False(bowlers.IsCriteriaMet(squad));
         Assert.True(indians.IsCriteriaMet(squad));
     }
+
+    [Fact]
+    public void SeriesProgressStartsTheFirstPlayableSeriesAndIsDeletedWhole()
+    {
+        TestData.UseNewFolder();
+        SCMainData.Setup();
+        SCProgressData progress = SCMainData.file.progressData;
+        // no series started yet: the first one that can be played is started
+        Assert.Equal(SCData.series[0].id, progress.GetCurrentOrLatestSeries().id);
+
+        progress.StartSeries(SCData.series[1]);
+        progress.lastPlayedSeries = 1;
+        progress.DeleteSeriesProgress();
+        progress.StartSeries(SCData.series[0]);
+        Assert.Equal(SCData.series[0].id, progress.GetCurrentOrLatestSeries().id);
+    }
+
+    [Fact]
+    public void SeriesMatchReadFromJsonKeepsItsRewards()
+    {
+        SCSeries series = DownloadMatchData.ReadSeriesFromJSON("{\"ID\":\"t\",\"matches\":[{\"id\":\"m1\",\"matchType\":\"aITargetChase\",\"onlineType\":\"offline\",\"rewardCash\":100,"
+            + "\"rewards\":[{\"rewardType\":\"Pack\",\"rewardValue\":1,\"rewardSubtype\":\"IntroPack\"}]}]}");
+        List<SCReward> rewards = series.matchesData[0].GetRewards();
+        Assert.Contains(rewards, r => r.rewardType == SCReward.eRewardType.Pack && r.rewardSubtype == "IntroPack");
+        Assert.Contains(rewards, r => r.rewardType == SCReward.eRewardType.Currency && r.value == 100);
+    }
+
+    [Fact]
+    public void FreePackTimerShowsTheWholeWait()
+    {
+        FreePackManager packs = new FreePackManager();
+        for (int i = 0; i < 5; i++)
+        {
+            packs.OpenFreePack(false);
+        }
+        // all of the day's packs redeemed: the next comes in 18 hours
+        Assert.StartsWith("FREE Pack IN 17:59:", packs.GetPackTimerString(packs.NextFreePack()));
+    }
 }

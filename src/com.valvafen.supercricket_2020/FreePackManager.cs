@@ -99,14 +99,14 @@ public class FreePackManager
     {
         if (ReferenceEquals(pack, _currentFreePack))
         {
-            if (!CanGetFreePack())
+            if (CanGetFreePack())
                 return DateTime.MaxValue;
             else
                 return GetNextFreePackTime();
         }
         else if (ReferenceEquals(pack, _currentPremiumPack))
         {
-            if (!CanGetFreePremiumPack())
+            if (CanGetFreePremiumPack())
                 return DateTime.MaxValue;
             else
                 return GetNextFreePremiumPackTime();
@@ -119,14 +119,14 @@ public class FreePackManager
         if (ReferenceEquals(pack, _currentFreePack))
         {
             if (!CanGetFreePack())
-                return "FREE Pack IN " + GetTimeToNextFreePack().Minutes + ":" + GetTimeToNextFreePack().Seconds.ToString("00");
+                return "FREE Pack IN " + (int)GetTimeToNextFreePack().TotalHours + ":" + GetTimeToNextFreePack().Minutes.ToString("00") + ":" + GetTimeToNextFreePack().Seconds.ToString("00");
             else
                 return "GET FREE Pack";
         }
         else if (ReferenceEquals(pack, _currentPremiumPack))
         {
             if (!CanGetFreePremiumPack())
-                return "FREE Pack IN " + GetTimeToNextFreePremiumPack().Minutes + ":" + GetTimeToNextFreePremiumPack().Seconds.ToString("00");
+                return "FREE Pack IN " + (int)GetTimeToNextFreePremiumPack().TotalHours + ":" + GetTimeToNextFreePremiumPack().Minutes.ToString("00") + ":" + GetTimeToNextFreePremiumPack().Seconds.ToString("00");
             else
                 return "GET FREE Pack";
         }

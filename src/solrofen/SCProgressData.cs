@@ -56,6 +56,8 @@ public class SCProgressData
     {
         currentSeriesProgress = new List<SCSeriesProgress>();
         seriesComplete = new List<string>();
+        lastPlayedSeries = 0;
+        isLastPlayedSeries = false;
     }
 
     public void CompleteSeries(SCSeries series)
@@ -196,9 +198,6 @@ public class SCProgressData
 
     public SCSeriesProgress GetCurrentSeries()
     {
-        if (currentSeriesProgress.Count <= 0)
-            return null;
-
         var ordered = currentSeriesProgress.OrderBy(a => a.CompletionPercentStars()).ToArray();
 
         if (ordered.Length > 0)

@@ -129,6 +129,7 @@ public class DownloadMatchData
             rewardGold = rewardGold,
             costEnergy = costEnergy
         };
+        match.GetRewards().AddRange(rewards);
 
         return match;
     }
@@ -153,7 +154,7 @@ public class DownloadMatchData
             Debug.Log("Get overrideOpponentTeamFromData: " + overrideOpponentTeamFromData.id);
         }
 
-        SCTeam opponentTeam = matchData.GetOpponentTeam();
+        SCTeam opponentTeam = overrideOpponentTeamFromData ?? matchData.GetOpponentTeam();
 
         if (opponentTeam == null)
         {
