@@ -158,4 +158,14 @@ public class TournamentTests
         PlayRound(tri);
         Assert.Single(tri.currentGroups.Single().teams);
     }
+
+    [Fact]
+    public void SimulatingTheOtherMatchesKeepsMyNextMatch()
+    {
+        TournamentProgressData wc = NewTournament(SCData.internationalTournaments.wC15Cup);
+        TournamentMatchData next = wc.GetNextMatch();
+        Assert.True(wc.SimulateAllCurrentGroups());
+        Assert.Same(next, wc.GetNextMatch());
+        Assert.Equal(TournamentMatchWinner.NotPlayed, next.result);
+    }
 }

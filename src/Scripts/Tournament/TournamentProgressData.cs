@@ -93,7 +93,8 @@ public class TournamentProgressData
                 actualMatch.matchResult == SCMatchData.SCMatchResult.BowlingTeamWon ? (bowlingWon ? TournamentMatchWinner.TeamA : TournamentMatchWinner.TeamB) : TournamentMatchWinner.Tie); 
         }
 
-        currentMatchIndex++;
+        if (matchData == GetNextMatch())
+            currentMatchIndex++;
 
         TournamentGroupData g = GetMyGroup(matchData);
         SortGroupByPoints(g);
@@ -167,7 +168,7 @@ public class TournamentProgressData
 
     internal TournamentGroupData GetMyGroup(SCTeam team)
     {
-        return GetCurrentGroups().Find(r => r.teams.Exists(s => s.IsTeam(playerTeam)));
+        return GetCurrentGroups().Find(r => r.teams.Exists(s => s.IsTeam(team)));
     }
 
     private TournamentGroupData GetMyGroup(TournamentMatchData matchData)
@@ -236,10 +237,10 @@ public class TournamentProgressData
             currentGroups = newGroup;
             outputtingWinners = true;
         }
-        else if (allWinners.Count % 2 == 0)
+        else if (allWinners.Count > 1)
         {
 
-            //Split winning teams into pairs of matches (Round of 16, 8, 4, 2, 1)
+            //Split winning teams into pairs of matches (Round of 16, 8, 4, 2, 1); an odd count leaves one group of three
             List<List<TournamentTeamData>> winningTeamsByGroup = TournamentLogic.SplitTeamsIntoGroups(allWinners.Count / 2, allWinners);
 
             List<TournamentGroupData> nextGroups = new List<TournamentGroupData>();
