@@ -457,7 +457,7 @@ public class SCMatch
 
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return id != null ? id.GetHashCode() : 0;
     }
 
 

@@ -143,6 +143,7 @@ public class RandomiseSingleplayerMatches
     {
         randomMatches = new List<SCMatchData>();
         SCMainData.file.progressData.randomisedMatches = new List<SCMatchData>();
+        isLoaded = false;
         Setup();
     }
 }

@@ -207,7 +207,7 @@ public class SCMatchData
             createdOpponentTeam = new SCTeam(title, subtitle, myTeam.colors, myTeam.pattern, myTeam.logo, cricketers);
             return createdOpponentTeam;
         }
-        return null;
+        return createdOpponentTeam;
     }
 
     internal SCTeam GetOpponentTeamNotMe()
