@@ -152,9 +152,10 @@ public class DownloadMatchData
         if (overrideOpponentTeamFromData != null)
         {
             Debug.Log("Get overrideOpponentTeamFromData: " + overrideOpponentTeamFromData.id);
+            matchData.createdOpponentTeam = overrideOpponentTeamFromData;
         }
 
-        SCTeam opponentTeam = overrideOpponentTeamFromData ?? matchData.GetOpponentTeam();
+        SCTeam opponentTeam = matchData.GetOpponentTeam();
 
         if (opponentTeam == null)
         {
