@@ -129,6 +129,7 @@ public class DownloadMatchData
             rewardGold = rewardGold,
             costEnergy = costEnergy
         };
+        match.GetRewards().AddRange(rewards);
 
         return match;
     }
@@ -151,6 +152,7 @@ public class DownloadMatchData
         if (overrideOpponentTeamFromData != null)
         {
             Debug.Log("Get overrideOpponentTeamFromData: " + overrideOpponentTeamFromData.id);
+            matchData.createdOpponentTeam = overrideOpponentTeamFromData;
         }
 
         SCTeam opponentTeam = matchData.GetOpponentTeam();
