@@ -42,6 +42,35 @@ public class GameDataTests
         Assert.Equal(SCData.sCCricketer.viratKohli.intID, SCMainData.file.mySquad.cricketersList[0].id);
     }
 
+    // Contracts are added to and capped at the level's cap; a bench player added again is not added twice
+    [Fact]
+    public void ContractsAreAddedAndCappedAndTheBenchHoldsNoDuplicate()
+    {
+        TestData.FolderAfterTutorial();
+        CricketerModified c = new CricketerModified(SCData.sCCricketer.viratKohli.intID);
+        c.contractMatchesLeft = 2;
+        c.FreeExtendContract();
+        Assert.Equal(3, c.contractMatchesLeft);
+        c.RenewContract(20, 0);
+        Assert.Equal(c.GetMaxContracts(), c.contractMatchesLeft);
+
+        SCSquad squad = SCMainData.file.mySquad;
+        squad.maxCricketers = 1;
+        squad.AddCricketers(new List<int> { SCData.sCCricketer.viratKohli.intID, SCData.sCCricketer.mahendraSinghDhoni.intID, SCData.sCCricketer.mahendraSinghDhoni.intID });
+        Assert.Single(squad.cricketersBenchList);
+    }
+
+    // XP past the leveling table's last row stops at its top level, and the next level's XP can still be asked
+    [Fact]
+    public void ACricketerAtTheTopLevelCanEarnMoreXP()
+    {
+        TestData.FolderAfterTutorial();
+        CricketerModified c = new CricketerModified(SCData.sCCricketer.viratKohli.intID);
+        c.MatchComplete(1000000);
+        Assert.Equal(SCData.leveling.Length - 1, c.upgradeLevel);
+        Assert.True(c.GetXPToNextLevel() <= 0);
+    }
+
     [Fact]
     public void TutorialMatchIsBuiltFromItsSheetRow()
     {

@@ -55,7 +55,8 @@ public class SquadScreensTests
         Assert.Contains("GoToMenu Menu_PopupLoadingMatch", output);
     }
 
-    // Quickmatch_00 is a short match: squad select shows the match's criteria and renews the squad's expired contracts for gold
+    // Quickmatch_00 is a short match: squad select shows the match's criteria and renews the squad's expired contracts for gold,
+    // one match each, which this match uses (the others had ten, the level's cap)
     [Fact]
     public void SquadSelectChecksCriteriaAndRenewsExpiredContractsBeforeTheMatch()
     {
@@ -69,7 +70,7 @@ public class SquadScreensTests
         Assert.Contains("GoToMenu Menu_SquadSelect", output);
         Assert.Matches("txtName \"Batters\"\\s+txtValue \"\\d+/2\"", output);
         Assert.Contains("Add GD amount -10", output);
-        Assert.All(Save(dir).mySquad.cricketersList, c => Assert.NotEqual(0, c.contractMatchesLeft));
+        Assert.Equal(new[] { 0, 0, 9, 9, 9, 9, 9, 9, 9, 9, 9 }, Save(dir).mySquad.cricketersList.Select(c => c.contractMatchesLeft));
         Assert.Contains("Foudn my user, now add his players", output);
         Assert.Contains("Load level Match", output);
     }
@@ -86,7 +87,7 @@ public class SquadScreensTests
         Assert.Equal(4, save.mySquad.cricketersBenchList.Count);
     }
 
-    // Energise the first player, remove him, promote a bench player; extend the next one's contract; see a level.
+    // Energise the first player, remove him, promote a bench player; extend the next one's expired contract by five matches; see a level.
     [Fact]
     public void MySquadEnergisesRemovesPromotesAndExtendsContracts()
     {
@@ -109,7 +110,7 @@ public class SquadScreensTests
         Assert.Equal(11, file.mySquad.cricketersList.Count);
         Assert.Equal(4, file.mySquad.cricketersBenchList.Count);
         Assert.DoesNotContain(file.mySquad.cricketersList.Concat(file.mySquad.cricketersBenchList), c => c.id == removed);
-        Assert.Equal(10, file.mySquad.cricketersList[0].contractMatchesLeft);
+        Assert.Equal(5, file.mySquad.cricketersList[0].contractMatchesLeft);
     }
 
     // A won pack waits in its slot: it starts unlocking (a notification is scheduled), the ad stand-in has no video,

@@ -98,7 +98,7 @@ public class CricketerModified : CricketerID{
     }
     internal int GetXPRequired(int level)
     {
-        return (int)(SCData.leveling.ToArray()[level].xpRequired * SCServerSettings.GetFloat("clm"));
+        return (int)(SCData.leveling.ToArray()[Mathf.Min(level, SCData.leveling.Length - 1)].xpRequired * SCServerSettings.GetFloat("clm"));
     }
     internal bool DidLevelUpWithXPGained(int xpGain)
     {
@@ -115,7 +115,7 @@ public class CricketerModified : CricketerID{
     {
         contractMatchesLeft += matches;
         contractDuration = contractMatchesLeft;
-        contractMatchesLeft = System.Math.Max(matches, GetMaxContracts());
+        contractMatchesLeft = System.Math.Min(contractMatchesLeft, GetMaxContracts());
         SCBackend.BuyPlayerContract(matches);
         SCMainData.SaveFile();
     }
@@ -179,7 +179,7 @@ public class CricketerModified : CricketerID{
     private void AddXP(int rewardXP)
     {
         xp += rewardXP;
-        while(GetXPRequired(upgradeLevel + 1) <= xp)
+        while(upgradeLevel + 1 < SCData.leveling.Length && GetXPRequired(upgradeLevel + 1) <= xp)
         {
             upgradeLevel++;
         }

@@ -177,7 +177,7 @@ public class SCSquad
 
     public void AddCricketer(int id)
     {
-        CricketerModified saveData = cricketersList.Find(r => r.id == id);
+        CricketerModified saveData = cricketersList.Find(r => r.id == id) ?? cricketersBenchList.Find(r => r.id == id);
         if (saveData == null)
         {
             saveData = new CricketerModified(id);
