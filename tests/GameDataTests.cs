@@ -71,6 +71,18 @@ public class GameDataTests
         Assert.True(c.GetXPToNextLevel() <= 0);
     }
 
+    // Random picks return player IDs that meet the criteria, as many as there are; an opponent team by overall is
+    // filled where no player is near the overall or the roles' counts are fewer than the players asked
+    [Fact]
+    public void RandomCricketersAreChosenByIdAndTeamsAreFilled()
+    {
+        List<int> keepers = MasterCricketerList.GetRandomCricketersByCriteria(100, null, new List<int>(), "India", true, false, false);
+        Assert.Contains(SCData.sCCricketer.mahendraSinghDhoni.intID, keepers);
+        Assert.All(keepers, id => Assert.True(MasterCricketerList.GetCricketer(id).IsKeeper()));
+        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(99, 11, 5, 5, 1).Distinct().Count());
+        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(80, 11, 3, 3, 1).Distinct().Count());
+    }
+
     [Fact]
     public void TutorialMatchIsBuiltFromItsSheetRow()
     {

@@ -219,6 +219,10 @@ public class MasterCricketerList : MonoBehaviour {
 				possiblePlayers.AddRange(GetAllCricketersByOverall(overall, margin, true, false, false));
 				batters--;
 			}
+			if (possiblePlayers.Count == 0)
+			{
+				possiblePlayers.AddRange(cricketers);
+			}
 
 			int ind = UnityEngine.Random.Range(0, possiblePlayers.Count);
 			for (int q = 400; list.Contains(possiblePlayers[ind]) && q > 0; ind = UnityEngine.Random.Range(0, possiblePlayers.Count), q--) ;
@@ -250,14 +254,14 @@ public class MasterCricketerList : MonoBehaviour {
         List<int> allCricketers = GetAllCricketersByCriteria(cardType, duplicateCheckList, nationality, mustBeKeeper, mustBeBatter, mustBeBowler);
         List<int> randomCricketers = new List<int>();
         int maxLoop = 700;
-        for (; randomCricketers.Count < count && maxLoop > 0; maxLoop--)
+        for (; randomCricketers.Count < count && allCricketers.Count > 0 && maxLoop > 0; maxLoop--)
         {
             int index = UnityEngine.Random.Range(0, allCricketers.Count);
             randomCricketers.Add(allCricketers[index]);
 			Debug.Log("Added player: " + GetCricketer(allCricketers[index]).ToString());
 			allCricketers.RemoveAt(index);
         }
-        if (maxLoop <= 0)
+        if (randomCricketers.Count < count)
         {
             Debug.LogError("Ran out of loops trying to find a suitable cricketer");
         }
@@ -269,7 +273,7 @@ public class MasterCricketerList : MonoBehaviour {
         List<int> allPlayers = new List<int>();
         for (int i = 0; i < cricketers.Count; i++)
         {
-            if (!duplicateCheckList.Contains(i))
+            if (!duplicateCheckList.Contains(cricketers[i].intID))
             {
                 if (cardType == null || cricketers[i].GetCardType() == cardType)
                 {
@@ -281,7 +285,7 @@ public class MasterCricketerList : MonoBehaviour {
                             {
                                 if (string.IsNullOrEmpty(nationality) || nationality == cricketers[i].GetInfo(SCCricketerInfo.CricketerInfoType.Nationality))
                                 {
-                                    allPlayers.Add(i);
+                                    allPlayers.Add(cricketers[i].intID);
                                 }
                             }
                         }
@@ -296,14 +300,14 @@ public class MasterCricketerList : MonoBehaviour {
 
     internal static int GetRandomCricketer(PlayerCardType cardType, List<int> duplicateCheckList)
     {
-        int player = 0;
+        int player = CricketerID.NONE;
         List<int> allCricketers = GetAllCricketersByCardType(cardType);
-        for (int i = 0; player == 0 && i < 1000; i++)
+        for (int i = 0; player == CricketerID.NONE && i < 1000; i++)
         {
             player = allCricketers[UnityEngine.Random.Range(0, allCricketers.Count)];
             if (duplicateCheckList.Contains(player))
             {
-                player = 0;
+                player = CricketerID.NONE;
             }
         }
         return player;
@@ -317,7 +321,7 @@ public class MasterCricketerList : MonoBehaviour {
         {
             if(cardType == null || cricketers[i].GetCardType().id == cardType.id)
             {
-                allPlayers.Add(i);
+                allPlayers.Add(cricketers[i].intID);
             }
             
         }
