@@ -71,6 +71,13 @@ public class GameDataTests
         Assert.True(c.GetXPToNextLevel() <= 0);
     }
 
+    [Fact]
+    public void CricketerIdsAreEqualByIdAndABowlTypeIsAlwaysGiven()
+    {
+        Assert.Single(new HashSet<CricketerID> { new CricketerID(5), new CricketerID(5) });
+        Assert.Equal(Cricketer.BowlType.Medium, new Cricketer().info.GetBowlType());
+    }
+
     // Random picks return player IDs that meet the criteria, as many as there are; an opponent team by overall is
     // filled where no player is near the overall or the roles' counts are fewer than the players asked
     [Fact]

@@ -86,7 +86,7 @@ public class SCCricketerInfo
 
     internal Cricketer.BowlType GetBowlType()
     {
-        return (Cricketer.BowlType)System.Enum.Parse(typeof(Cricketer.BowlType), GetString(SCCricketerInfo.CricketerInfoType.BowlingType, ""));
+        return (Cricketer.BowlType)System.Enum.Parse(typeof(Cricketer.BowlType), GetString(SCCricketerInfo.CricketerInfoType.BowlingType, Cricketer.BowlType.Medium.ToString()));
     }
 
     internal int GetOvr()

@@ -61,6 +61,10 @@ public class CricketerID
 
 	public override bool Equals(object other)
 	{
+		if (other == null)
+		{
+			return false;
+		}
 		if (other.GetType() == typeof(CricketerID))
 		{
 			return ((CricketerID)other).id == this.id;
@@ -75,6 +79,6 @@ public class CricketerID
 
 	public override int GetHashCode()
 	{
-		return base.GetHashCode ();
+		return id.GetHashCode ();
 	}
 }
