@@ -42,6 +42,22 @@ public class GameDataTests
         Assert.Equal(SCData.sCCricketer.viratKohli.intID, SCMainData.file.mySquad.cricketersList[0].id);
     }
 
+    // A save that cannot be read (here: written only in part) is kept beside the fresh one that replaces it
+    [Fact]
+    public void AnUnreadableSaveIsKeptWhenAFreshOneIsMade()
+    {
+        TestData.UseNewFolder();
+        SCMainData.Setup();
+        SCMainData.file.mySquad.name = "Test XI";
+        SCMainData.SaveFile();
+        string partial = File.ReadAllText(SCMainData.filePath).Substring(0, 200);
+        File.WriteAllText(SCMainData.filePath, partial);
+
+        SCMainData.LoadFile();
+        Assert.Null(SCMainData.file.mySquad.name);
+        Assert.Equal(partial, File.ReadAllText(SCMainData.filePath + ".bak"));
+    }
+
     // Contracts are added to and capped at the level's cap; a bench player added again is not added twice
     [Fact]
     public void ContractsAreAddedAndCappedAndTheBenchHoldsNoDuplicate()

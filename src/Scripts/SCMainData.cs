@@ -74,6 +74,7 @@ public static class SCMainData
 						Debug.LogError(e.StackTrace);
 				}
 
+				File.Copy(filePath, filePath + ".bak", true);
 				setupSaveFile = true;
 			}
 
