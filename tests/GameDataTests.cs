@@ -42,6 +42,70 @@ public class GameDataTests
         Assert.Equal(SCData.sCCricketer.viratKohli.intID, SCMainData.file.mySquad.cricketersList[0].id);
     }
 
+    // A save that cannot be read (here: written only in part) is kept beside the fresh one that replaces it
+    [Fact]
+    public void AnUnreadableSaveIsKeptWhenAFreshOneIsMade()
+    {
+        TestData.UseNewFolder();
+        SCMainData.Setup();
+        SCMainData.file.mySquad.name = "Test XI";
+        SCMainData.SaveFile();
+        string partial = File.ReadAllText(SCMainData.filePath).Substring(0, 200);
+        File.WriteAllText(SCMainData.filePath, partial);
+
+        SCMainData.LoadFile();
+        Assert.Null(SCMainData.file.mySquad.name);
+        Assert.Equal(partial, File.ReadAllText(SCMainData.filePath + ".bak"));
+    }
+
+    // Contracts are added to and capped at the level's cap; a bench player added again is not added twice
+    [Fact]
+    public void ContractsAreAddedAndCappedAndTheBenchHoldsNoDuplicate()
+    {
+        TestData.FolderAfterTutorial();
+        CricketerModified c = new CricketerModified(SCData.sCCricketer.viratKohli.intID);
+        c.contractMatchesLeft = 2;
+        c.FreeExtendContract();
+        Assert.Equal(3, c.contractMatchesLeft);
+        c.RenewContract(20, 0);
+        Assert.Equal(c.GetMaxContracts(), c.contractMatchesLeft);
+
+        SCSquad squad = SCMainData.file.mySquad;
+        squad.maxCricketers = 1;
+        squad.AddCricketers(new List<int> { SCData.sCCricketer.viratKohli.intID, SCData.sCCricketer.mahendraSinghDhoni.intID, SCData.sCCricketer.mahendraSinghDhoni.intID });
+        Assert.Single(squad.cricketersBenchList);
+    }
+
+    // XP past the leveling table's last row stops at its top level, and the next level's XP can still be asked
+    [Fact]
+    public void ACricketerAtTheTopLevelCanEarnMoreXP()
+    {
+        TestData.FolderAfterTutorial();
+        CricketerModified c = new CricketerModified(SCData.sCCricketer.viratKohli.intID);
+        c.MatchComplete(1000000);
+        Assert.Equal(SCData.leveling.Length - 1, c.upgradeLevel);
+        Assert.True(c.GetXPToNextLevel() <= 0);
+    }
+
+    [Fact]
+    public void CricketerIdsAreEqualByIdAndABowlTypeIsAlwaysGiven()
+    {
+        Assert.Single(new HashSet<CricketerID> { new CricketerID(5), new CricketerID(5) });
+        Assert.Equal(Cricketer.BowlType.Medium, new Cricketer().info.GetBowlType());
+    }
+
+    // Random picks return player IDs that meet the criteria, as many as there are; an opponent team by overall is
+    // filled where no player is near the overall or the roles' counts are fewer than the players asked
+    [Fact]
+    public void RandomCricketersAreChosenByIdAndTeamsAreFilled()
+    {
+        List<int> keepers = MasterCricketerList.GetRandomCricketersByCriteria(100, null, new List<int>(), "India", true, false, false);
+        Assert.Contains(SCData.sCCricketer.mahendraSinghDhoni.intID, keepers);
+        Assert.All(keepers, id => Assert.True(MasterCricketerList.GetCricketer(id).IsKeeper()));
+        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(99, 11, 5, 5, 1).Distinct().Count());
+        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(80, 11, 3, 3, 1).Distinct().Count());
+    }
+
     [Fact]
     public void TutorialMatchIsBuiltFromItsSheetRow()
     {
