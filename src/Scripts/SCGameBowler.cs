@@ -429,8 +429,8 @@ public class SCGameBowler
         float finalStat = 0.25f;
         float statPerc = (1f - finalStat) * ((bowlerSpeed - slowestTheoreticalSpeed) / (fastestTheoreticalSpeed - slowestTheoreticalSpeed)) + finalStat;
 
-        bowlerSpeedFastest = statPerc * (bowlerSpeedFastest > spinnerThresholdSpeed ? multiplier : multiplier * slowerBowlerSpeedMultiplier);
-        bowlerSpeedSlowest = bowlerSpeedFastest * (bowlerSpeedFastest > spinnerThresholdSpeed ? slowestBallPercentage : slowestBallPercentage * slowerBowlerFloorPercentage);
+        bowlerSpeedFastest = statPerc * (bowlerSpeed > spinnerThresholdSpeed ? multiplier : multiplier * slowerBowlerSpeedMultiplier);
+        bowlerSpeedSlowest = bowlerSpeedFastest * (bowlerSpeed > spinnerThresholdSpeed ? slowestBallPercentage : slowestBallPercentage * slowerBowlerFloorPercentage);
 
         currentBallMaxSpeed = bowlerSpeedFastest;
         thisBallPower = UnityEngine.Random.Range(0.65f, 1f);
@@ -446,8 +446,6 @@ public class SCGameBowler
         runupDistance = (runupEnd.position - runupStart.position).sqrMagnitude;
 
         runupSpeed = runupDistance / 40f;
-
-        thisBallTurn = bowlerSpin * Mathf.Clamp(UnityEngine.Random.Range(0.8f, 1f) * consistency, 0.5f, 1f);
 
         if (isBowlingFromLeftSide)
         {
@@ -474,6 +472,7 @@ public class SCGameBowler
     {
         ball.Freeze();
         PlaceBallBowlingHandTop();
+        thisBallTurn = bowlerSpin * Mathf.Clamp(UnityEngine.Random.Range(0.8f, 1f) * bowlerAccuracy, 0.5f, 1f);
 
         ball.BowlBall(bowler, ballLandPoint, currentBallSpeed, chosenPitchPoint, currentBallAccuracy, lastBallPower, thisBallTurn);
     }
@@ -633,7 +632,7 @@ public class SCGameBowler
         if (state == BowlingState.Bowled)
         {
             bowler.position = Vector3.Lerp(bowler.position, runupTarget, 3f * TimeManager.deltaTime);
-            if (Vector3.Distance(bowler.position, runupEnd.position) < 0.001f)
+            if (Vector3.Distance(bowler.position, runupTarget) < 0.001f)
             {
                 state = BowlingState.Finished;
             }
