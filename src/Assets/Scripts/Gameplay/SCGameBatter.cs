@@ -505,7 +505,7 @@ public class SCGameBatter
 				var thresholtToBeatBatter = TIMING_THRESHOLD_PERFECT + ((1f - TIMING_THRESHOLD_PERFECT) * battingSkillVsBowler);
                 var beatsBatter = finalBallGoodness > thresholtToBeatBatter;
                 var addShotThreshold = ballAccuracyFromThreshold * (ballPowerEffect + (1f - ballPowerEffect) * powerLoftThreshold);
-                if (thisBallTiming < 0f)
+                if (thisBallTiming >= addShotThreshold)
                 {
                     thisBallTiming = addShotThreshold;
                     Debug.Log("finalBallGoodness = " + finalBallGoodness + ", thresholtToBeatBatter: " + thresholtToBeatBatter + " ,  howShitWasBall: " + ballAccuracyFromThreshold + " * ballPowerEffect: " + ballPowerEffect + " : threshold: " + addShotThreshold + " : timing " + thisBallTiming);
