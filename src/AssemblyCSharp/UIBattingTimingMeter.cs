@@ -85,6 +85,7 @@ public class UIBattingTimingMeter : MonoBehaviour
 
     private void Show()
     {
+        this.bar.gameObject.SetActive(true);
         this.timeTilHide = 2f;
     }
 

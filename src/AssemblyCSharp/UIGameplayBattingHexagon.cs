@@ -112,7 +112,8 @@ public class UIGameplayBattingHexagon : MonoBehaviour
         }
         imgFill.fillAmount = powerPercent;
 
-        uiBattingOptionIndicator.gameObject.SetActive(showHexagons);
+        if (uiBattingOptionIndicator != null)
+            uiBattingOptionIndicator.gameObject.SetActive(showHexagons);
         uiBattingHexagonAim.gameObject.SetActive(true);
     }
 
