@@ -31,7 +31,9 @@ public class SCKitCreator : MonoBehaviour
         ChangePattern(kitPattern);
 
         RefreshKit();
+        Texture kitTexture = KitTexture;
         yield return null;
+        KitTexture = kitTexture; // creators share one kit creator: the caller reads its own kit after the yield
     }
 
     public void ChangeColor(int index, SCDataTypes.KitCustomisationItem color)
@@ -55,7 +57,8 @@ public class SCKitCreator : MonoBehaviour
     public void RefreshKit()
     {
         string patternTexture = pattern != null && pattern.textures.Length > 0 ? pattern.textures[0] : "";
-        KitTexture = Resources.Load<Texture>(SCData.storage.kitPatterns.path + "/" + patternTexture);
+        Texture patternAsset = Resources.Load<Texture>(SCData.storage.kitPatterns.path + "/" + patternTexture);
+        KitTexture = patternAsset != null ? Instantiate(patternAsset) : new Texture();
         KitTexture.name = nameOnKit + " " + kitNumber;
 
         Debug.Log("Kit for " + nameOnKit + " " + kitNumber + ": " + patternTexture + " in " + colors[0]?.id + ", " + colors[1]?.id + ", " + colors[2]?.id);
