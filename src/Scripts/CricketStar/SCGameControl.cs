@@ -456,7 +456,7 @@ public class SCGameControl : MonoBehaviour
             scbatter.GetCricketer(),
             scbatter.GetScore(),
             scbatter.ballsFaced,
-            scbatter.GetScore() / (float)scbatter.ballsFaced * 100f,
+            scbatter.ballsFaced > 0 ? scbatter.GetScore() / (float)scbatter.ballsFaced * 100f : 0f,
             scbatter.outStatus,
             matchData.bowlingTeam().GetCurrentBowler().GetCricketer(),
             cricketer,
@@ -758,6 +758,7 @@ public class SCGameControl : MonoBehaviour
             followthroughOption != FollowthroughOption.SloMoBatterSmash
             && followthroughOption != FollowthroughOption.SloMoStumpCam
         )
+        {
             DOVirtual.DelayedCall(
                 0.25f,
                 () =>
@@ -766,7 +767,8 @@ public class SCGameControl : MonoBehaviour
                     gameCamera.Follow(ball.transform);
                 }
             );
-        followThroughWaitPeriod = 0.0f;
+            followThroughWaitPeriod = 0.0f;
+        }
     }
 
     private void FollowthroughCameraLogic()

@@ -37,10 +37,10 @@ public class SCBowler
 
     public override string ToString()
     {
-        if(myCricketerData != null)
-            return myCricketerData.PrefName() + " (0/0)";
+        if(GetCricketer() != null)
+            return GetCricketer().PrefName() + " (" + GetBowlingScoreText() + ")";
         else
-            return "...  (0/0)";
+            return "...  (" + GetBowlingScoreText() + ")";
     }
 
     internal string GetBowlingScoreText()

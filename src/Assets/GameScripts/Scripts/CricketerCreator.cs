@@ -189,7 +189,7 @@ public class Cricketer
         }
         else
         {
-            col = UnityEngine.Color.red * (((float)_st) / 70.0f);
+            col = new UnityEngine.Color(((float)_st) / 70.0f, 0f, 0f);
         }
         return col;
     }
@@ -305,6 +305,10 @@ public class CricketerCreator : MonoBehaviour
         }
 
         animator.runtimeAnimatorController = equipBat ? animatorBatter : animatorFielderBowler;
+
+        SetPads(equipPad);
+        SetHelmet(equipHelmet);
+        SetGloves(equipGloves);
 
         StartCoroutine(ApplyKit(cricketer, colors, pattern, team));
     }

@@ -205,7 +205,7 @@ public class CricketerCreator_Old : MonoBehaviour
     private void Update()
     {
 
-        if (Input.GetKeyDown(KeyCode.C))
+        if (Input.GetKeyDown(KeyCode.C) && animationControl != null)
         {
             animationControl.Rewind();
             animationControl.Play();
