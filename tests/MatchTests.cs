@@ -44,6 +44,64 @@ public class MatchTests
         Program.Run("wait 1");
     }
 
+    // Runs frames until the AI bowler's ball is on its way to the batter.
+    static void WaitForBowledBall(SCGameControl game)
+    {
+        for (int i = 0; i < 500 && game.gameBall.ballStatus != SCGameBall.BallStatus.Bowled; i++)
+        {
+            Program.Run("wait 0.02");
+        }
+    }
+
+    // Each cricketer wears his own kit; the first bowler's top speed (the ball's speed over one frame, over the share
+    // of top speed his timing gave it) is within the "bsp" setting; a spinner brought on for the next ball turns it.
+    [Fact]
+    public void BowlersBowlAtTheirOwnSpeedAndTurnInTheirOwnKits()
+    {
+        StartMatch(true);
+        SCGameControl game = Object.FindObjectOfType<SCGameControl>();
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        WaitForBowledBall(game);
+        Assert.Equal(game.matchData.bowlingTeam().GetCurrentBowler().GetCricketer().FullName(), game.creatorBowler.materialBodyCopy.mainTexture.name);
+        Assert.Equal(game.matchData.battingTeam().GetStrikeBatter().GetCricketer().FullName(), game.creatorBatter1.materialBodyCopy.mainTexture.name);
+        Vector3 from = game.gameBall.transform.position;
+        Engine.Frame();
+        float speed = (game.gameBall.transform.position - from).magnitude / TimeManager.deltaTime;
+        Assert.InRange(speed / Mathf.Clamp(game.gameBall.bowlerTiming, 0.85f, 1f), 1f, SCServerSettings.GetFloat("bsp"));
+
+        SCBowlingTeam bowling = game.matchData.bowlingTeam();
+        bowling.currentBowler = bowling.bowlers.FindIndex(b => b.IsBowlingSpin());
+        Program.Run("wait 6");
+        Program.Run("tap btnContinue");
+        Program.Run("wait 0.5");
+        Program.Run("tap btnContinue");
+        WaitForBowledBall(game);
+        Assert.NotEqual(0f, game.gameBall.ballTurn);
+    }
+
+    // While the ball comes the timing bar shows (each new ball hides it) and so does the aim, on a batting hexagon
+    // whose optional option indicator is not assigned.
+    [Fact]
+    public void TimingBarAndAimShowWhileTheBallComes()
+    {
+        StartMatch(true);
+        SCGameControl game = Object.FindObjectOfType<SCGameControl>();
+        UIGameplayBattingHexagon hexagon = new GameObject("hexagon").AddComponent<UIGameplayBattingHexagon>();
+        hexagon.uiBattingOptionIndicator = null;
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        Program.Run("tap SCUIPopupPanel/btnContinue");
+        WaitForBowledBall(game);
+        Input.SetMousePosition(new Vector3(1000, 560, 0));
+        Input.SetMouseButton(true);
+        Program.Run("wait 0.1");
+        Assert.True(Object.FindObjectOfType<UIBattingTimingMeter>().bar.gameObject.activeSelf);
+        Assert.True(hexagon.uiBattingHexagonAim.gameObject.activeSelf);
+        Input.SetMouseButton(false);
+        Program.Run("wait 0.1");
+    }
+
+    // The player bowls each ball of the chase; the AI batter plays at them (it swings, hitting or missing).
     [Fact]
     public void PlayerBowlsEachBallUntilTheChaseEnds()
     {
@@ -51,6 +109,11 @@ public class MatchTests
         SCGameControl game = Object.FindObjectOfType<SCGameControl>();
         SCMatch match = game.matchData;
         Assert.False(match.IsUserBatting());
+        int swings = 0;
+        SCGameBatter.HitBall hit = h => swings++;
+        SCGameBatter.MissedBall missed = () => swings++;
+        SCGameBatter.OnHitBall += hit;
+        SCGameBatter.OnMissedBall += missed;
         Program.Run("tap SCUIPopupPanel/btnContinue");
         Program.Run("tap SCUIPopupPanel/btnContinue");
         for (int ball = 0; ball < 6 && Object.FindObjectOfType<SCGameControl>() != null; ball++)
@@ -59,16 +122,20 @@ public class MatchTests
             Assert.False(game.gameBowler.isAI);
             Program.Run("mouse 600 880 0.5");
             Assert.Equal(SCGameControl.ThisBallState.BallDelivery, game.currentState);
-            Program.Run("wait 6");
-            Program.Run("tap btnContinue");
-            Program.Run("wait 0.5");
-            Program.Run("tap btnContinue");
+            for (int i = 0; i < 40 && game.currentState != SCGameControl.ThisBallState.BallPlacing && Object.FindObjectOfType<SCGameControl>() != null; i++)
+            {
+                Program.Run("wait 0.5");
+                Program.Run("tap btnContinue");
+            }
         }
+        SCGameBatter.OnHitBall -= hit;
+        SCGameBatter.OnMissedBall -= missed;
         Program.Run("wait 1");
         Assert.Null(Object.FindObjectOfType<SCGameControl>());
         Assert.NotNull(Object.FindObjectOfType<MenuSystemController>());
         Assert.True(match.IsMatchOver());
         Assert.True(match.bowlingTeam().ballsBowled > 0);
+        Assert.True(swings > 0);
     }
 
     // Manual running: the player drives along the ground at a deep fielder (with a shot that suits the delivery) and
