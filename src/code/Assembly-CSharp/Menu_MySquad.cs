@@ -142,6 +142,10 @@ public class Menu_MySquad : MenuGroup
 
 	private void RemoveCricketer(Action onComplete)
 	{
+		if (selectedCricketer == null)
+		{
+			return;
+		}
 		MenuSystemController.Instance.Question("warning", selectedCricketer.FullName() + " will be removed from your squad permanently.", delegate
 		{
 			SCMainData.file.mySquad.RemoveCricketer(selectedCricketer.intID);

@@ -164,10 +164,11 @@ public class Menu_MySquadXI : MenuGroup {
     }
 
     private void OnCricketerEnergise(CricketerModified cm) {
-        if (SCMainData.file.userData.Has(SCUserData.CurrencyType.CR, cm.ContractRefillCost())) {
+        int cost = cm.ContractRefillCost();
+        if (SCMainData.file.userData.Has(SCUserData.CurrencyType.CR, cost)) {
             cm.FreeExtendContract();
             selectedCricketerCard.SetCharacter(cm);
-            SCMainData.file.userData.Subtract(SCUserData.CurrencyType.CR, cm.ContractRefillCost());
+            SCMainData.file.userData.Subtract(SCUserData.CurrencyType.CR, cost);
             CheckMatchCanBePlayed();
         } else {
             MenuSystemController.Instance.GoToGoldBuy(Menu_GoldBuy.Tab.Cash);
@@ -234,6 +235,9 @@ public class Menu_MySquadXI : MenuGroup {
     }
 
     private void RemoveCricketer(System.Action onComplete) {
+        if (selectedCricketer == null) {
+            return;
+        }
         MenuSystemController.Instance.Question("warning", selectedCricketer.FullName() + " will be removed from your squad permanently.", () => {
             SCMainData.file.mySquad.RemoveCricketer(selectedCricketer.intID);
             onComplete();
@@ -243,6 +247,9 @@ public class Menu_MySquadXI : MenuGroup {
     }
 
     private void Swap(System.Action onComplete) {
+        if (selectedCricketer == null) {
+            return;
+        }
         swappableCricketer = selectedCricketer;
         cardSwappable.SetCharacter(swappableCricketer);
         cardSwappable.HideCover();
@@ -322,9 +329,7 @@ public class Menu_MySquadXI : MenuGroup {
                 RefreshLists();
 
                 HideBench();
-            }
-
-            if (!SCMainData.file.mySquad.IsSquadFull()) {
+            } else if (!SCMainData.file.mySquad.IsSquadFull()) {
                 MenuSystemController.Instance.Question("promote player", "Promote player to main squad?", () => {
                     SCMainData.file.mySquad.PromoteCricketerFromBench(cricketer);
                     RefreshLists();
