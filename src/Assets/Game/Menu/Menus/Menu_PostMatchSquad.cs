@@ -61,7 +61,7 @@ public class Menu_PostMatchSquad : MenuGroup {
         }
 
 
-        currentIndex = updatedCricketers.Count - 1;
+        currentIndex = 0;
 
         playerList.SetFilter(updatedCricketers);
 
