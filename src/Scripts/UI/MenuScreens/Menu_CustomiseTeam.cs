@@ -175,13 +175,19 @@ public class Menu_CustomiseTeam : MenuGroup
 
     void OpenShelf()
     {
-        scrollArea.transform.Translate(2500, 0, 0);        
+        if (isShelfClosed)
+        {
+            scrollArea.transform.Translate(-2500, 0, 0);
+        }
         isShelfClosed = false;
     }
 
     private void CloseShelf()
     {
-        scrollArea.transform.Translate(2500, 0, 0);
+        if (!isShelfClosed)
+        {
+            scrollArea.transform.Translate(2500, 0, 0);
+        }
         isShelfClosed = true;
     }
 

@@ -46,11 +46,13 @@ public class Menu_PopupChooseCity : MenuGroup
 		else
 		{
 			dropdownCity.captionText.text = "Select city";
+			SetCity(dropdownCity.value);
 		}
 
+		dropdownCity.onValueChanged.RemoveAllListeners();
 		dropdownCity.onValueChanged.AddListener((value) => { SetCity(value); });
 
-		btnApply.gameObject.SetActive(false);
+		btnApply.gameObject.SetActive(!squad.hasSetCity);
 
 		btnApply.onClick.RemoveAllListeners();
 		btnApply.onClick.AddListener(() =>
