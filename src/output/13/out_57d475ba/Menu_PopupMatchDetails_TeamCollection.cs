@@ -24,7 +24,7 @@ public class Menu_PopupMatchDetails_TeamCollection : MenuGroup
 	{
 		base.Open(parameters);
 
-		SCMatchData matchData = parameters[0] as SCMatchData;
+		matchData = parameters[0] as SCMatchData;
 		int ballsToBowl = (int) parameters[1];
 		SCSeriesProgress seriesProgress = parameters[2] as SCSeriesProgress;
 		onComplete = parameters[3] as Action<SCTeamShard>;
@@ -95,7 +95,7 @@ public class Menu_PopupMatchDetails_TeamCollection : MenuGroup
 	private List<UIPlayerCard> teamSelectCards;
 	private SCTeam selectedTeam;
 	private SCTeamShard selectedTeamShard;
-	private SCMatch match;
+	private SCMatchData matchData;
 
 	public static System.Action onClose;
 	public static System.Action<SCTeamShard> onComplete;
@@ -123,9 +123,9 @@ public class Menu_PopupMatchDetails_TeamCollection : MenuGroup
 			teamSelectCards[i].SetSelected(teamSelectCards[i].TeamShard == teamShard);
 		}
 
-		if (match != null)
+		if (matchData != null)
 		{
-			SCTeam teamToCheck = match.IsUserBatting() ? match.GetBowlingTeam() : match.GetBattingTeam();
+			SCTeam teamToCheck = matchData.GetOpponentTeam();
 			float winChance = SCAutoplayGameControl.GetWinChance(myOverall, teamToCheck.GetOvr());
 			int difficulty = winChance > 0.9f ? 0 : winChance > 0.45f ? 1 : 2;
 			string[] difficultyText = new string[] {"Easy", "Medium", "Hard"};
