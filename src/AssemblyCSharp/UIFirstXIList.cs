@@ -115,6 +115,16 @@ public class UIFirstXIList : MonoBehaviour
                     );
                 }
             }
+            else
+            {
+                cards[i].HideEverything();
+                cards[i].ShowCover(1);
+                Button btn = cards[i].GetComponent<Button>();
+                if ( btn != null )
+                {
+                    btn.onClick.RemoveAllListeners();
+                }
+            }
         }
     }
 }

@@ -66,7 +66,7 @@ public class DebugUIPlayerList : MonoBehaviour
 
     public void SetFilter(SCTeam team)
     {
-        filterIDs.Clear();
+        filterIDs = new List<int>();
         filterIDs.AddRange(team.players);
         PostSettingFilter();
     }

@@ -14,6 +14,7 @@ public class SCUIRenderTexture : MonoBehaviour
 
     public void Capture()
     {
+        gameObject.SetActive(true);
         StartCoroutine(CaptureForOneFrame());
     }
 

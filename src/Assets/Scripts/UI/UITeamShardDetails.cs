@@ -88,6 +88,7 @@ public class UITeamShardDetails: MonoBehaviour
 
     public void CloseMe()
     {
+        DOTween.Kill(this);
         if (OnClose != null)
         {
             OnClose.Invoke();
@@ -131,7 +132,7 @@ public class UITeamShardDetails: MonoBehaviour
             DOVirtual.DelayedCall(animCelebrateUpgrade.clip.length + 0.015f, () =>
             {
                 Show(scTeamShard, onRefresh);
-            });
+            }).SetId(this);
         }
         else
         {
