@@ -36,6 +36,18 @@ public class SquadScreensTests
 
     static SaveFile Save(string dir) => Newtonsoft.Json.JsonConvert.DeserializeObject<SaveFile>(File.ReadAllText(Path.Combine(dir, "save2.scu")));
 
+    // The Lobby started in this process on a copy of the save (and backend state) a host run left in dir
+    static void StartHere(string dir)
+    {
+        string here = TestData.UseNewFolder();
+        foreach (string file in Directory.GetFiles(dir))
+        {
+            File.Copy(file, Path.Combine(here, Path.GetFileName(file)));
+        }
+        Scenes.Start();
+        Program.Run("wait 2");
+    }
+
     [Fact]
     public void SeriesUnlocksForCashAndPlaysWithAChosenCollectedTeam()
     {
@@ -46,11 +58,12 @@ public class SquadScreensTests
         });
         string output = TestData.RunHost(dir, "wait 1\ntap btnChallenges\nwait 1\ntap btnPrevTier\ntap seriesButton(Clone)\nwait 2\n"
             + "tap seriesButton(Clone)\nwait 1\nshow matchDetails\ntap matchDetails/btnPlay\nwait 1\nshow Menu_PopupQuestion\ntap btnAccept\nwait 1\n"
-            + "tap card(Clone)#2\ntap Menu_PopupMatchDetails_TeamCollection/btnPlay\nquit\n");
+            + "tap card(Clone)#2\nshow Menu_PopupMatchDetails_TeamCollection/txtDifficulty\ntap Menu_PopupMatchDetails_TeamCollection/btnPlay\nquit\n");
         Assert.Contains("Add CR amount 500", output);
         Assert.Contains("SeriesStart {series=s0101}", output);
         Assert.Contains("txtOpponentTeam \"Australia", output);
         Assert.Contains("txtHeading \"Pack Slots are full\"", output);
+        Assert.Matches("txtDifficulty \"(Easy|Medium|Hard)\"", output);
         Assert.Contains("India  vs Australia", output);
         Assert.Contains("GoToMenu Menu_PopupLoadingMatch", output);
     }
@@ -110,6 +123,62 @@ public class SquadScreensTests
         Assert.Equal(4, file.mySquad.cricketersBenchList.Count);
         Assert.DoesNotContain(file.mySquad.cricketersList.Concat(file.mySquad.cricketersBenchList), c => c.id == removed);
         Assert.Equal(10, file.mySquad.cricketersList[0].contractMatchesLeft);
+    }
+
+    // Remove and swap wait for a picked player; a swap with the bench while the squad is not full asks no promotion.
+    [Fact]
+    public void MySquadButtonsWaitForAPickAndABenchSwapAsksNoPromotion()
+    {
+        string dir = AfterTutorial();
+        int benched = Save(dir).mySquad.cricketersBenchList[0].id;
+        string output = TestData.RunHost(dir, "wait 1\ntap btnMySquad\nwait 1\ntap btnRemoveCricketer\ntap Menu_MySquadXI/btnSwap\nwait 1\n"
+            + "tap squad/card1\ntap btnRemoveCricketer\nwait 1\ntap btnAccept\nwait 1\ntap squad/card2\ntap card2/btnSwap\nwait 1\n"
+            + "tap benchCard1\nwait 1\nshow Menu_PopupQuestion\nquit\n");
+        Assert.DoesNotContain("ERROR", output);
+        Assert.DoesNotContain("Promote player", output);
+        SaveFile save = Save(dir);
+        Assert.Equal(10, save.mySquad.cricketersList.Count);
+        Assert.Contains(save.mySquad.cricketersList, c => c.id == benched);
+    }
+
+    // After a simulated quickmatch where the server shares the match's XP with the whole eleven (its "passive"
+    // setting, 0 in the title data), the post-match squad shows each cricketer in turn, from the first.
+    [Fact]
+    public void PostMatchSquadShowsEachCricketerWhoGainedXP()
+    {
+        string dir = AfterTutorial();
+        string passive = SCServerSettings.Get("passive");
+        try
+        {
+            StartHere(dir);
+            SCServerSettings.settings["passive"] = "1";
+            SCUtil.isAutomatch = true;
+            string[] toPostMatch = { "tap btnQuickmatch", "wait 1", "tap statePlay#1", "wait 1", "tap Menu_PopupMatchDetails/btnPlay", "wait 5",
+                "tap btnGoToMatch", "wait 15", "tap Menu_PostMatchSquad/btnClick", "wait 2" };
+            Array.ForEach(toPostMatch, c => Program.Run(c));
+            Func<string> shown = () => Program.Show("Menu_PostMatchSquad/playerCard/nameText").Replace("\\n", " ");
+            Assert.Contains("\"" + SCMainData.file.mySquad.cricketersList[0].GetCricketer().FullName().ToUpper() + "\"", shown());
+            Program.Run("tap Menu_PostMatchSquad/btnClick");
+            Assert.Contains("\"" + SCMainData.file.mySquad.cricketersList[1].GetCricketer().FullName().ToUpper() + "\"", shown());
+        }
+        finally
+        {
+            SCUtil.isAutomatch = false;
+            SCServerSettings.settings["passive"] = passive;
+        }
+    }
+
+    // The kit shelf opens where the scene put it however many tabs are clicked; a squad with no city can choose the
+    // first city of the list.
+    [Fact]
+    public void CustomiseTeamShelfOpensInPlaceAndTheFirstCityCanBeChosen()
+    {
+        StartHere(AfterTutorial());
+        Array.ForEach(new[] { "tap btnCustomise", "wait 1", "tap btnColor2", "tap btnPatterns" }, c => Program.Run(c));
+        Assert.Equal(UnityEngine.Vector3.zero, Program.Find("Menu_CustomiseTeam/scrollArea").Single().transform.localPosition);
+        Array.ForEach(new[] { "tap btnChangeCity", "wait 1", "tap Item 0: " + SCData.cities[0].id, "tap btnApply" }, c => Program.Run(c));
+        Assert.True(SCMainData.file.mySquad.hasSetCity);
+        Assert.Equal(SCData.cities[0].id, SCMainData.file.mySquad.city.id);
     }
 
     // A won pack waits in its slot: it starts unlocking (a notification is scheduled), the ad stand-in has no video,
