@@ -44,6 +44,8 @@ public class SquadScreensTests
         {
             File.Copy(file, Path.Combine(here, Path.GetFileName(file)));
         }
+        // loaded as the sign-in loads it (a program already signed in by an earlier test does not sign in again)
+        SCMainData.Setup();
         Scenes.Start();
         Program.Run("wait 2");
     }
@@ -153,9 +155,11 @@ public class SquadScreensTests
             StartHere(dir);
             SCServerSettings.settings["passive"] = "1";
             SCUtil.isAutomatch = true;
-            string[] toPostMatch = { "tap btnQuickmatch", "wait 1", "tap statePlay#1", "wait 1", "tap Menu_PopupMatchDetails/btnPlay", "wait 5",
-                "tap btnGoToMatch", "wait 15", "tap Menu_PostMatchSquad/btnClick", "wait 2" };
-            Array.ForEach(toPostMatch, c => Program.Run(c));
+            string[] toMatch = { "tap btnQuickmatch", "wait 1", "tap statePlay#1", "wait 1", "tap Menu_PopupMatchDetails/btnPlay", "wait 5", "tap btnGoToMatch" };
+            Array.ForEach(toMatch, c => Program.Run(c));
+            // the simulation's one draw is then this seed's first value (0.0003): the match is won, 60 XP shared
+            UnityEngine.Random.InitState(146);
+            Array.ForEach(new[] { "wait 15", "tap Menu_PostMatchSquad/btnClick", "wait 2" }, c => Program.Run(c));
             Func<string> shown = () => Program.Show("Menu_PostMatchSquad/playerCard/nameText").Replace("\\n", " ");
             Assert.Contains("\"" + SCMainData.file.mySquad.cricketersList[0].GetCricketer().FullName().ToUpper() + "\"", shown());
             Program.Run("tap Menu_PostMatchSquad/btnClick");
