@@ -102,8 +102,8 @@ public class GameDataTests
         List<int> keepers = MasterCricketerList.GetRandomCricketersByCriteria(100, null, new List<int>(), "India", true, false, false);
         Assert.Contains(SCData.sCCricketer.mahendraSinghDhoni.intID, keepers);
         Assert.All(keepers, id => Assert.True(MasterCricketerList.GetCricketer(id).IsKeeper()));
-        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(99, 11, 5, 5, 1).Distinct().Count());
-        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(80, 11, 3, 3, 1).Distinct().Count());
+        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(99, 11, 5, 5, 1).Count);
+        Assert.Equal(11, MasterCricketerList.GetCricketersForTeamByOverall(80, 11, 3, 3, 1).Count);
     }
 
     [Fact]

@@ -91,6 +91,7 @@ public class MatchTests
         hexagon.uiBattingOptionIndicator = null;
         Program.Run("tap SCUIPopupPanel/btnContinue");
         Program.Run("tap SCUIPopupPanel/btnContinue");
+        System.Threading.Thread.Sleep(150); // the batter takes no input for 0.1 s of real time after the game resumes
         WaitForBowledBall(game);
         Input.SetMousePosition(new Vector3(1000, 560, 0));
         Input.SetMouseButton(true);

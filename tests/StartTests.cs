@@ -45,6 +45,8 @@ public class StartTests
         TestData.FolderAfterTutorial();
         Scenes.Start();
         Program.Run("wait 2");
+        MPCenter.Instance.Setup(null); // signs in to this folder's backend, as the sign-in retry does
+        Program.Run("wait 1");
         int[] versions = null;
         string settings = null;
         EnergyData energy = null;
