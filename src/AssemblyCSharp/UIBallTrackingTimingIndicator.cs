@@ -26,13 +26,13 @@ public class UIBallTrackingTimingIndicator : MonoBehaviour
     private void SetValue(SCGameBall ball, SCGameBatter.ShotPlaces shotPlacement, float timing, bool isRightHanded)
     {
         this.ball = ball;
-        float f = Mathf.Abs(timing);
+        float absTiming = Mathf.Abs(timing);
 
-        if (f > 0.9f)
+        if (absTiming > SCGameBatter.TIMING_THRESHOLD_PERFECT)
         {
             indicatorImage.color = Color.green;
         }
-        else if (f > 0.5f)
+        else if (absTiming > SCGameBatter.TIMING_THRESHOLD_GOOD)
         {
             indicatorImage.color = Color.yellow;
         }
@@ -47,17 +47,17 @@ public class UIBallTrackingTimingIndicator : MonoBehaviour
 
     private void SwingBat(SCGameBatter.StructHitBall hitBall)
     {      
-        float f = Mathf.Abs(hitBall.timing);
+        float absTiming = Mathf.Abs(hitBall.timing);
 
         if (hitBall.wrongShotMultiplier < 0.5f)
         {
             indicatorImage.gameObject.SetActive(false);
         }
-        else if (f > 0.9f)
+        else if (absTiming > SCGameBatter.TIMING_THRESHOLD_PERFECT)
         {
             indicatorImage.color = Color.green;
         }
-        else if (f > 0.5f)
+        else if (absTiming > SCGameBatter.TIMING_THRESHOLD_GOOD)
         {
             indicatorImage.color = Color.yellow;
         }

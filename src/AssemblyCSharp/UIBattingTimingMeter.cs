@@ -14,7 +14,7 @@ public class UIBattingTimingMeter : MonoBehaviour
 
     public Animation animations;
 
-    private float fff = -1;
+    private float circlePosition = -1;
 
 
     void OnEnable()
@@ -34,14 +34,14 @@ public class UIBattingTimingMeter : MonoBehaviour
     private void SetValue(SCGameBall ball, SCGameBatter.ShotPlaces shotPlacement, float timing, bool isRightHanded)
     {
         float c = 1f;
-        this.fff = Mathf.Lerp(this.fff, ((((timing < 0f) ? (c + 1f / c + timing) : timing * 1.02f) * c) - c), 6f * TimeManager.deltaTime);
-        this.circle.transform.localPosition = new Vector3(this.fff * this.bar.sizeDelta.x, 0f, 0f);
+        this.circlePosition = Mathf.Lerp(this.circlePosition, ((((timing < 0f) ? (c + 1f / c + timing) : timing * 1.02f) * c) - c), 6f * TimeManager.deltaTime);
+        this.circle.transform.localPosition = new Vector3(this.circlePosition * this.bar.sizeDelta.x, 0f, 0f);
         this.Show();
     }
 
     private void SwingBat(SCGameBatter.StructHitBall hitBall)
     { 
-        float f = Mathf.Abs(hitBall.timing);
+        float absTiming = Mathf.Abs(hitBall.timing);
 
         objectParentShow.SetActive(true);
 
@@ -54,13 +54,13 @@ public class UIBattingTimingMeter : MonoBehaviour
             bar.gameObject.SetActive(false);
             animations.Play(s_bad);
         }
-        else if (f > 0.9f)
+        else if (absTiming > SCGameBatter.TIMING_THRESHOLD_PERFECT)
         {
             txtValue.text = "PERFECT";
             txtValue.color = colorGood;
             animations.Play(hitBall.power > 0.9f ? s_bad : s_good);
         }
-        else if (f > 0.5f)
+        else if (absTiming > SCGameBatter.TIMING_THRESHOLD_GOOD)
         {
             txtValue.text = "GOOD";
             txtValue.color = colorOK;
@@ -78,7 +78,7 @@ public class UIBattingTimingMeter : MonoBehaviour
     {
         this.bar.gameObject.SetActive(false);
         objectParentShow.SetActive(false);
-        fff = -1;
+        circlePosition = -1;
     }
 
     private float timeTilHide = 2;
