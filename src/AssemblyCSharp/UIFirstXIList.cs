@@ -60,21 +60,21 @@ public class UIFirstXIList : MonoBehaviour
         }
     }
 
-    public void RemoveCricketer(int c)
+    public void RemoveCricketer(int cricketerId)
     {
-        if (kee.Contains(c))
+        if (kee.Contains(cricketerId))
         {
-            kee.Remove(c);
+            kee.Remove(cricketerId);
         }
 
-        if (bow.Contains(c))
+        if (bow.Contains(cricketerId))
         {
-            bow.Remove(c);
+            bow.Remove(cricketerId);
         }
 
-        if (bat.Contains(c))
+        if (bat.Contains(cricketerId))
         {
-            bat.Remove(c);
+            bat.Remove(cricketerId);
         }
     }
 
@@ -85,26 +85,26 @@ public class UIFirstXIList : MonoBehaviour
         FillCards(kee, keepers);
     }
 
-    private void FillCards( List<int> cc, List<UIPlayerCard> cards )
+    private void FillCards( List<int> cricketerIds, List<UIPlayerCard> cards )
     {
         for (int i = 0; i < cards.Count; i++)
         {
-            if (i < cc.Count)
+            if (i < cricketerIds.Count)
             {
-                var c = MasterCricketerList.GetCricketer(cc[i]);
-                cards[i].SetCharacter(c);
+                var cricketer = MasterCricketerList.GetCricketer(cricketerIds[i]);
+                cards[i].SetCharacter(cricketer);
 
                 Button btn = cards[i].GetComponent<Button>();
                 if ( btn != null )
                 {
-                    var id = ( cc == bat )?
+                    var id = ( cricketerIds == bat )?
                         -1 : 
-                        ( cc == bow )? 
+                        ( cricketerIds == bow )? 
                             -2 : 
                             -3;
 
-                    if ( cc.Count > i )
-                        id = cc[i];
+                    if ( cricketerIds.Count > i )
+                        id = cricketerIds[i];
 
                     btn.onClick.RemoveAllListeners();
                     btn.onClick.AddListener(

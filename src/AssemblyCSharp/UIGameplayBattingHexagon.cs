@@ -47,10 +47,10 @@ public class UIGameplayBattingHexagon : MonoBehaviour
         if( uiBattingOptionIndicator != null )
         {
             optionTriangles = new List<Image>();
-            foreach( Image t in uiBattingOptionIndicator.GetComponentsInChildren<Image>() )
+            foreach( Image optionTriangle in uiBattingOptionIndicator.GetComponentsInChildren<Image>() )
             {
-                optionTriangles.Add( t );
-                triangleStartingScale = t.transform.localScale;
+                optionTriangles.Add( optionTriangle );
+                triangleStartingScale = optionTriangle.transform.localScale;
             }
 
             optionTriangles.Remove( uiBattingOptionIndicator.GetComponent<Image>() );
@@ -96,8 +96,8 @@ public class UIGameplayBattingHexagon : MonoBehaviour
                 break;
         }
 
-        float a = 90f + Mathf.Atan2(normalisedDirection.z, normalisedDirection.x) * Mathf.Rad2Deg;
-        targetDir = Quaternion.Euler(0f, 0f, a);
+        float angle = 90f + Mathf.Atan2(normalisedDirection.z, normalisedDirection.x) * Mathf.Rad2Deg;
+        targetDir = Quaternion.Euler(0f, 0f, angle);
         currentDir = targetDir;
 
         uiBattingHexagonAim.transform.localRotation = currentDir;

@@ -36,15 +36,15 @@ public class UIInviteList : MonoBehaviour
 
         foreach (string match in invites)
         {
-            Button b = Instantiate(btnPrototype) as Button;
+            Button inviteButton = Instantiate(btnPrototype);
             
-            b.transform.SetParent(transform);
-            b.transform.localPosition = Vector3.zero;
-            b.transform.localRotation = Quaternion.identity;
-            b.transform.localScale = Vector3.one;
-            b.transform.GetChild(0).GetComponent<Text>().text = match;
+            inviteButton.transform.SetParent(transform);
+            inviteButton.transform.localPosition = Vector3.zero;
+            inviteButton.transform.localRotation = Quaternion.identity;
+            inviteButton.transform.localScale = Vector3.one;
+            inviteButton.transform.GetChild(0).GetComponent<Text>().text = match;
 
-            b.onClick.AddListener(
+            inviteButton.onClick.AddListener(
                 () =>
                 {
                     MPCenter.Instance.AcceptInvite(match);

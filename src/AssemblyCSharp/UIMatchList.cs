@@ -42,18 +42,18 @@ public class UIMatchList : MonoBehaviour
         for (int i = 0; i < matches.Count; i++)
         {
             SCMatchData match = matches[i];
-            Button b = Instantiate(btnPrototype) as Button;
+            Button matchButton = Instantiate(btnPrototype);
             
-            b.transform.SetParent(transform);
-            b.transform.localPosition = Vector3.zero;
-            b.transform.localRotation = Quaternion.identity;
-            b.transform.localScale = Vector3.one;
+            matchButton.transform.SetParent(transform);
+            matchButton.transform.localPosition = Vector3.zero;
+            matchButton.transform.localRotation = Quaternion.identity;
+            matchButton.transform.localScale = Vector3.one;
 
             //i copy this again because of delegate
             string matchID = match.id;
             bool onlineMatch = isOnline;
 
-            b.onClick.AddListener(
+            matchButton.onClick.AddListener(
                 () =>
                 {
                     if( onlineMatch )
