@@ -139,11 +139,11 @@ public class UIPlayerCard : MonoBehaviour
 
             case SCReward.eRewardType.Team:
                 teamShard = reward.GetData() as SCTeamShard;
-                SCTeamShard t = SCMainData.file.progressData.teamShardProgress.shardsCollected.Find(r => r.teamID == teamShard.teamID);
-                if (t != null & additionToTeamShard)
+                SCTeamShard collectedShard = SCMainData.file.progressData.teamShardProgress.shardsCollected.Find(r => r.teamID == teamShard.teamID);
+                if (collectedShard != null & additionToTeamShard)
                 {
-                    alreadyCollected = (t.count == teamShard.count) && (t.upgradeLevel == 0);
-                    SetTeam(t);
+                    alreadyCollected = (collectedShard.count == teamShard.count) && (collectedShard.upgradeLevel == 0);
+                    SetTeam(collectedShard);
                 }
                 else
                 {
@@ -156,9 +156,9 @@ public class UIPlayerCard : MonoBehaviour
         return alreadyCollected;
     }
 
-    internal void SetTeamShard(SCTeamShard sCTeamShard)
+    internal void SetTeamShard(SCTeamShard shard)
     {
-        this.teamShard = sCTeamShard;
+        this.teamShard = shard;
         SetTeam(this.teamShard);
     }
 
@@ -208,13 +208,13 @@ public class UIPlayerCard : MonoBehaviour
         teamData.gameObject.SetActive(true);
         SCDataTypes.Team team = SCData.team[teamShard.teamID];
         int count = teamShard.count;
-        int m = teamShard.GetShardsToUpgrade();
+        int shardsToUpgrade = teamShard.GetShardsToUpgrade();
 
         txtTeamName.text = team.GetName();
-        txtTeamCount.text = count.ToString("n0") + "/" + m.ToString("n0");
+        txtTeamCount.text = count.ToString("n0") + "/" + shardsToUpgrade.ToString("n0");
         txtTeamOverall.text = team.GetOvr(teamShard.upgradeLevel).ToString("n0");
         txtSeriesName.text = (teamShard.upgradeLevel + 1).ToString();
-        teamShardUpgrade.SetDiscreteProgress(count, m);
+        teamShardUpgrade.SetDiscreteProgress(count, shardsToUpgrade);
 
         if (seriesLogo)
         {
@@ -434,11 +434,11 @@ public class UIPlayerCard : MonoBehaviour
         this.selected.gameObject.SetActive(isSelected);
     }
 
-    private void ShowButton(GameObject parent, Button b, System.Action<CricketerModified> onClick)
+    private void ShowButton(GameObject parent, Button actionButton, System.Action<CricketerModified> onClick)
     {
         parent.SetActive(true);
-        b.onClick.RemoveAllListeners();
-        b.onClick.AddListener(
+        actionButton.onClick.RemoveAllListeners();
+        actionButton.onClick.AddListener(
             () =>
             {
                 if (onClick != null)

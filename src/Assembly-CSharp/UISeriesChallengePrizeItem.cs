@@ -9,7 +9,7 @@ public class UISeriesChallengePrizeItem : MonoBehaviour
     public GameObject locked;
     public Animation animationAvailable;
 
-    public void Set(SCSeriesProgress series, System.Action onClicked)
+    public void Set(SCSeriesProgress progress, System.Action onClicked)
     {
         if (button != null)
         {
@@ -17,8 +17,8 @@ public class UISeriesChallengePrizeItem : MonoBehaviour
             button.onClick.AddListener(() => { if (onClicked != null) { onClicked(); } });
         }
 
-        var s = series.GetSeries();
-        var reward = s.GetRewardPack();
+        var series = progress.GetSeries();
+        var reward = series.GetRewardPack();
         if (rewardImage && reward != null)
         {
             rewardImage.texture = reward.GetPackTexture();
@@ -26,17 +26,17 @@ public class UISeriesChallengePrizeItem : MonoBehaviour
 
         if (claimed)
         {
-            claimed.SetActive(series.IsPrizeClaimed());
+            claimed.SetActive(progress.IsPrizeClaimed());
         }
 
         if (locked)
         {
-            locked.SetActive(!SCMainData.file.progressData.HasCompletedSeries(s));
+            locked.SetActive(!SCMainData.file.progressData.HasCompletedSeries(series));
         }
 
         if (animationAvailable)
         {
-            if (SCMainData.file.progressData.HasCompletedSeries(s) && !series.IsPrizeClaimed())
+            if (SCMainData.file.progressData.HasCompletedSeries(series) && !progress.IsPrizeClaimed())
             {
                 animationAvailable.Play();
             }

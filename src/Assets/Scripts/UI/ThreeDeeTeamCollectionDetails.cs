@@ -20,13 +20,13 @@ public class ThreeDeeTeamCollectionDetails : MonoBehaviour
 
 
 
-    internal void Show(Cricketer c, Cricketer d, SCTeam team)
+    internal void Show(Cricketer cricketer, Cricketer cricketer2, SCTeam team)
     {
         HideAll();
         gameObjectMySquad.SetActive(true);
         mySquadCamera.enabled = true;
-        mySquadCricketer.Create(c, team, false, false, false, false);
-        mySquadCricketer2.Create(d, team, false, false, false, false);
+        mySquadCricketer.Create(cricketer, team, false, false, false, false);
+        mySquadCricketer2.Create(cricketer2, team, false, false, false, false);
         mySquadCricketer.PlayAnimation(CricketerCreator.eAnimation.SuperIdle);
         DOVirtual.DelayedCall(0.1f, () =>
         {

@@ -45,28 +45,28 @@ public class UITeamCollectionGrid : MonoBehaviour
 
         for (int i = 0; i < teams.Count+others.Count; i++)
         {
-            int local_i = i;
+            int teamIndex = i;
 
-            UIPlayerCard c = items[i].GetComponent<UIPlayerCard>();              
+            UIPlayerCard teamCard = items[i].GetComponent<UIPlayerCard>();              
 
             if(i<teams.Count)
             {
-                c.SetTeamShard(teams[i]);
+                teamCard.SetTeamShard(teams[i]);
 
-                c.GetComponent<Button>().onClick.AddListener(() => {
+                teamCard.GetComponent<Button>().onClick.AddListener(() => {
 
                     if (onClickCard != null)
                     {
-                        onClickCard(teams[local_i]);
+                        onClickCard(teams[teamIndex]);
                     }
                 });
             }
             else
             {
 
-                SCTeamShard l = new SCTeamShard() { teamID = others[i- teams.Count].id };                
+                SCTeamShard otherShard = new SCTeamShard() { teamID = others[i- teams.Count].id };                
 
-                c.SetTeamShard(l);
+                teamCard.SetTeamShard(otherShard);
             }
         }
     }

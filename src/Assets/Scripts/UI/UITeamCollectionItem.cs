@@ -11,9 +11,9 @@ public class UITeamCollectionItem : MonoBehaviour
     public RawImage teamLogo;
     public TextMeshProUGUI txtOvr;
 
-    internal void Set(SCTeamShard sCTeamShard)
+    internal void Set(SCTeamShard teamShard)
     {
-        shard = sCTeamShard;
+        shard = teamShard;
         SCDataTypes.Team team =SCData.team[shard.teamID];
 
         txtTeamName.text = team.GetName();

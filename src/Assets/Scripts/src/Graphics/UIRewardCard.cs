@@ -8,10 +8,10 @@ public class UIRewardCard : MonoBehaviour
     public Text txtType;
     public Button button;
 
-    internal void Set(SCReward sCReward)
+    internal void Set(SCReward reward)
     {
-        txtValue.text = sCReward.value.ToString();
-        txtType.text = sCReward.rewardType + "\n" + sCReward.rewardSubtype;
+        txtValue.text = reward.value.ToString();
+        txtType.text = reward.rewardType + "\n" + reward.rewardSubtype;
     }
 
     internal void AddListener(Action packButtonClicked) => button.onClick.AddListener(() => packButtonClicked());
