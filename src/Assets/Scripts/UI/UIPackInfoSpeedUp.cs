@@ -30,7 +30,7 @@ public class UIPackInfoSpeedUp : MonoBehaviour
         if (txtHeader) { txtHeader.text = packObject.name; }
         if (txtDescription) { txtDescription.text = packObject.description; }
         if (txtGoldPrice) { txtGoldPrice.text = cost.ToString("N0"); }
-        if (txtReduceText) { txtReduceText.text = pack.WillAdOpenPack() ? "OPEN NOW" : "REDUCE TIME -" +30 + " MIN"; }
+        if (txtReduceText) { txtReduceText.text = pack.WillAdOpenPack() ? "OPEN NOW" : "REDUCE TIME -" +SCPackSlotProgressData.MINUTES_REDUCE_WATCH_VIDEO + " MIN"; }
         if (txtVideoTimeReduce) { }
         if (txtTeamsIncluded) { txtTeamsIncluded.text = packObject.GetTeamsIncluded(); }
 

@@ -63,9 +63,9 @@ public class UIPackItem : MonoBehaviour
         this.onClick = onClick;
     }
 
-    internal void SetBag(SCPackSlotData sCPackSlotData, Action onTimeFinish = null)
+    internal void SetBag(SCPackSlotData packSlot, Action onTimeFinish = null)
     {
-        SCPack packObject = SCBackend.GetPack(sCPackSlotData.packID);
+        SCPack packObject = SCBackend.GetPack(packSlot.packID);
 		// load image from Resources
 		if (packImage != null && !string.IsNullOrEmpty(packObject.imagePath)) {
 			packImage.texture = Resources.Load<Texture>(Path.Combine("Packs",packObject.imagePath));
@@ -88,22 +88,22 @@ public class UIPackItem : MonoBehaviour
 		
         }
 
-        SCMainData.file.progressData.packSlots.ValidatePack(sCPackSlotData);
+        SCMainData.file.progressData.packSlots.ValidatePack(packSlot);
 
-        if (sCPackSlotData.state == SCPackSlotData.UnlockState.Unlocking)
+        if (packSlot.state == SCPackSlotData.UnlockState.Unlocking)
         {
             timer.SetShow(true);
-            timer.SetTimeExpire(sCPackSlotData.timeUnlockStart + packObject.GetPackUnlockDuration(), () =>
+            timer.SetTimeExpire(packSlot.timeUnlockStart + packObject.GetPackUnlockDuration(), () =>
             {
                 if (onTimeFinish != null) { onTimeFinish(); }
-                SetBag(sCPackSlotData);
+                SetBag(packSlot);
             });
             if (quickBuy != null)
             {
                 quickBuy.gameObject.SetActive(true);
             }
         }
-        else if (sCPackSlotData.state == SCPackSlotData.UnlockState.Locked)
+        else if (packSlot.state == SCPackSlotData.UnlockState.Locked)
         {
             timer.SetShow(false);
             if ((start != null) && (SCMainData.file.progressData.packSlots.GetCurrentlyUnlockingPack() == null) && (SCMainData.file.progressData.packSlots.HasPackReadyToOpen() == null))
@@ -111,7 +111,7 @@ public class UIPackItem : MonoBehaviour
                 start.gameObject.SetActive(true);
             }
         }
-        else if (sCPackSlotData.state == SCPackSlotData.UnlockState.UnlockedAndReady || sCPackSlotData.state == SCPackSlotData.UnlockState.Complete)
+        else if (packSlot.state == SCPackSlotData.UnlockState.UnlockedAndReady || packSlot.state == SCPackSlotData.UnlockState.Complete)
         {
             if (ready != null)
             {

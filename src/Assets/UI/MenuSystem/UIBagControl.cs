@@ -13,41 +13,41 @@ public class UIBagControl : MonoBehaviour {
     public void Setup(Action onChange)
     {
 
-        SCPackSlotProgressData d = SCMainData.file.progressData.packSlots;
+        SCPackSlotProgressData packSlots = SCMainData.file.progressData.packSlots;
 
-        int c = d.SlotCount;
-        List<SCPackSlotData> items = d.packsToOpen;
+        int slotCount = packSlots.SlotCount;
+        List<SCPackSlotData> items = packSlots.packsToOpen;
 
         Action onSetup = () => { Setup(onChange); } ;
 
-        List<Transform> go = SCUtil.PopulateUIList(prototype.transform, grid, c);
+        List<Transform> slotItems = SCUtil.PopulateUIList(prototype.transform, grid, slotCount);
 
         packInfo.Hide();
 
         packs.Clear();
 
-        for (int i = 0; i < go.Count; i++)
+        for (int i = 0; i < slotItems.Count; i++)
         {
-            UIPackItem p = go[i].GetComponent<UIPackItem>();
+            UIPackItem packItem = slotItems[i].GetComponent<UIPackItem>();
 
-            int local_i = i;
+            int slotIndex = i;
 
-            packs.Add(p);
+            packs.Add(packItem);
 
             if (items.Count <= i)
             {
-                p.SetEmpty();
+                packItem.SetEmpty();
             }
             else 
             {
 
                 if (items[i].state == SCPackSlotData.UnlockState.Locked)
                {
-                    p.SetBag(items[i], null);
+                    packItem.SetBag(items[i], null);
 
-                    p.SetOnClick(() =>
+                    packItem.SetOnClick(() =>
                     {
-                        SCMainData.file.progressData.packSlots.StartUnlockingSlot(local_i);
+                        SCMainData.file.progressData.packSlots.StartUnlockingSlot(slotIndex);
 
                         SCMenuAudio.Instance.Play(SCMenuAudio.Instance.bagsStartUnlock);
                         Setup(onChange);
@@ -58,21 +58,21 @@ public class UIBagControl : MonoBehaviour {
                 }
                 else if (items[i].state == SCPackSlotData.UnlockState.Unlocking)
                 {
-                    p.SetBag(items[i], onSetup);
+                    packItem.SetBag(items[i], onSetup);
 
-                    p.SetOnClick(() => {
+                    packItem.SetOnClick(() => {
                      
-                        packInfo.Setup(items[local_i], () =>
+                        packInfo.Setup(items[slotIndex], () =>
                             {
-                                CompletePackUnlock(local_i,onChange);
+                                CompletePackUnlock(slotIndex,onChange);
 
                             }, () =>
                             {
-                                SCPackSlotData pk = items[local_i];
+                                SCPackSlotData packSlot = items[slotIndex];
 
-                                if (pk.hasReducedTime == false)
+                                if (packSlot.hasReducedTime == false)
                                 {
-                                    SCMainData.file.progressData.packSlots.WatchVideoReduceTime(pk);
+                                    SCMainData.file.progressData.packSlots.WatchVideoReduceTime(packSlot);
 
                                     Setup(onChange);
 
@@ -88,11 +88,11 @@ public class UIBagControl : MonoBehaviour {
                 }
                 else if(items[i].state == SCPackSlotData.UnlockState.UnlockedAndReady)
                 {
-                    p.SetBag(items[i], ()=> { Setup(onChange); });
+                    packItem.SetBag(items[i], ()=> { Setup(onChange); });
 
-                    p.SetOnClick(() =>
+                    packItem.SetOnClick(() =>
                     {
-                        SCPack pack = SCMainData.file.progressData.packSlots.CompletePackUnlock(local_i);
+                        SCPack pack = SCMainData.file.progressData.packSlots.CompletePackUnlock(slotIndex);
                         MenuSystemController.Instance.AwardPack(pack, null ,false);
 
                         Setup(onChange);
@@ -106,9 +106,9 @@ public class UIBagControl : MonoBehaviour {
         }
     }
 
-    private void CompletePackUnlock(int local_i, Action onChange)
+    private void CompletePackUnlock(int slotIndex, Action onChange)
     {
-        SCPack pack = SCMainData.file.progressData.packSlots.CompletePackUnlock(local_i);
+        SCPack pack = SCMainData.file.progressData.packSlots.CompletePackUnlock(slotIndex);
         MenuSystemController.Instance.AwardPack(pack, null, false);
 
         Setup(onChange);

@@ -15,10 +15,10 @@ public class UIButtonBags : MonoBehaviour
     public void Set(System.Action onClick)
     {
 
-        SCPackSlotProgressData d = SCMainData.file.progressData.packSlots;
+        SCPackSlotProgressData packSlots = SCMainData.file.progressData.packSlots;
 
-        SCPackSlotData unlocking = d.GetCurrentlyUnlockingPack();
-        SCPackSlotData readyToOpen = d.HasPackReadyToOpen();
+        SCPackSlotData unlocking = packSlots.GetCurrentlyUnlockingPack();
+        SCPackSlotData readyToOpen = packSlots.HasPackReadyToOpen();
 
         exclamation.SetActive(false);
 
@@ -43,16 +43,16 @@ public class UIButtonBags : MonoBehaviour
         {
             timer.SetShow(true);
             txtState.text = "";
-            timer.SetTimeExpire(d.GetTimeToUnlock(unlocking), () => { Set(onClick); });
+            timer.SetTimeExpire(packSlots.GetTimeToUnlock(unlocking), () => { Set(onClick); });
 
             pack.SetBag(unlocking);
         }
-        else if (d.HasPackQueuedToUnlock())
+        else if (packSlots.HasPackQueuedToUnlock())
         {
             timer.SetShow(false);
             txtState.text = "UNLOCK!";
-            SCPackSlotData q = d.GetFirstQueuedPack();
-            pack.SetBag(q);
+            SCPackSlotData queuedPack = packSlots.GetFirstQueuedPack();
+            pack.SetBag(queuedPack);
 
             exclamation.SetActive(true);
 
