@@ -35,12 +35,12 @@ public class Util_FPSCounter : MonoBehaviour
     static int counter = 0;
     static float averageFrameValue = 0;
 
-    TextMeshProUGUI t;
+    TextMeshProUGUI fpsText;
 
     private void Awake()
     {
-        t = GetComponent<TextMeshProUGUI>();
-        if(SCUtil.isDebugMode==false || t==null)
+        fpsText = GetComponent<TextMeshProUGUI>();
+        if(SCUtil.isDebugMode==false || fpsText==null)
         {
             enabled = false;
             gameObject.SetActive(false);
@@ -65,9 +65,9 @@ public class Util_FPSCounter : MonoBehaviour
             averageFrameValue = 0;
             counter = 0;
 
-            if (t)
+            if (fpsText)
             {
-                t.text = fpsToIntString;
+                fpsText.text = fpsToIntString;
             }
         }
     }

@@ -26,7 +26,7 @@ public class UIChallengeSeriesButton : UnityEngine.UI.Button
 
 
     SCSeries series;
-    private System.Action onclick;
+    private System.Action onClickAction;
 
     public void SetTotaliser(float perc)
     {
@@ -36,7 +36,7 @@ public class UIChallengeSeriesButton : UnityEngine.UI.Button
 
     public void SetClick(System.Action onClick)
     {
-        this.onclick = onClick;
+        this.onClickAction = onClick;
         this.onClick.AddListener(Click);
     }
 
@@ -66,8 +66,8 @@ public class UIChallengeSeriesButton : UnityEngine.UI.Button
         }
         else
         {
-            if (this.onclick != null)
-                this.onclick();
+            if (this.onClickAction != null)
+                this.onClickAction();
         }
     }
 
@@ -82,18 +82,18 @@ public class UIChallengeSeriesButton : UnityEngine.UI.Button
         txtProgressNumbers.text = scp.nextMatchIndex.ToString() + "/" + scp.GetSeries().matchesData.Length + " COMPLETE";
     }
 
-    internal void Set(SCSeries sCSeries)
+    internal void Set(SCSeries series)
     {
-        this.series = sCSeries;
+        this.series = series;
 
         if (totaliser)
         {
             totaliser.gameObject.SetActive(false);
         }
 
-        txtSeriesName.text = sCSeries.GetTitle(false);
+        txtSeriesName.text = series.GetTitle(false);
 
-        var seriesLogoSprite = sCSeries.GetSeriesLogoSprite();
+        var seriesLogoSprite = series.GetSeriesLogoSprite();
         if (seriesLogoSprite != null)
         {
             imgSeriesLogo.sprite = seriesLogoSprite;
@@ -104,12 +104,12 @@ public class UIChallengeSeriesButton : UnityEngine.UI.Button
         }
 
         int totalStarsEarned = SCMainData.file.progressData.GetTotalStarsEarned();
-        int earnedStarsFromSeries = SCMainData.file.progressData.GetStarsFromSeries(sCSeries);
-        int totalStarsInSeries = sCSeries.GetStarsTotal();
+        int earnedStarsFromSeries = SCMainData.file.progressData.GetStarsFromSeries(series);
+        int totalStarsInSeries = series.GetStarsTotal();
 
-        lockedObject.SetActive(!SCMainData.file.progressData.CanPlaySeriesStars(sCSeries, totalStarsEarned));
-        txtLockedStars.text = "" + totalStarsEarned + "/" + sCSeries.reqStarsSpecial;
-        txtProgressNumbers.text = "0" + "/" + sCSeries.GetMatches().Length + " COMPLETE";
+        lockedObject.SetActive(!SCMainData.file.progressData.CanPlaySeriesStars(series, totalStarsEarned));
+        txtLockedStars.text = "" + totalStarsEarned + "/" + series.reqStarsSpecial;
+        txtProgressNumbers.text = "0" + "/" + series.GetMatches().Length + " COMPLETE";
         if (txtStarsCurrent)
         {
             txtStarsCurrent.text = earnedStarsFromSeries + "/" + totalStarsInSeries;
@@ -117,15 +117,15 @@ public class UIChallengeSeriesButton : UnityEngine.UI.Button
         this.enabled = !this.lockedObject.activeSelf;
         if (this.comingSoonObject)
         {
-            this.comingSoonObject.SetActive(!sCSeries.showInGame);
+            this.comingSoonObject.SetActive(!series.showInGame);
         }
         if (this.readyUnlockObject)
         {
-            this.readyUnlockObject.SetActive(!lockedObject.activeSelf && sCSeries.showInGame && !SCMainData.file.progressData.HasUnlockedSeries(sCSeries));
+            this.readyUnlockObject.SetActive(!lockedObject.activeSelf && series.showInGame && !SCMainData.file.progressData.HasUnlockedSeries(series));
         }
         if (this.prizeReadyObject)
         {
-            this.prizeReadyObject.SetActive(SCMainData.file.progressData.HasCompletedSeries(sCSeries) && !SCMainData.file.progressData.GetSeriesProgress(sCSeries).IsPrizeClaimed());
+            this.prizeReadyObject.SetActive(SCMainData.file.progressData.HasCompletedSeries(series) && !SCMainData.file.progressData.GetSeriesProgress(series).IsPrizeClaimed());
         }
     }
 

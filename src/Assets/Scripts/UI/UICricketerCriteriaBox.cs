@@ -62,9 +62,9 @@ public class UICricketerCriteriaBox : MonoBehaviour
             txtName.text += "\n" + str;
         }
 
-        int match = cc.GetMatchingCricketers(cricketers);
+        int matchingCricketers = cc.GetMatchingCricketers(cricketers);
 
-        txtValue.text = match + "/" + cc.criteriaCount;
-        toggleCompleted.isOn = match >= cc.criteriaCount;
+        txtValue.text = matchingCricketers + "/" + cc.criteriaCount;
+        toggleCompleted.isOn = matchingCricketers >= cc.criteriaCount;
     }
 }

@@ -12,10 +12,10 @@ public class UIGameplayFieldMap : MonoBehaviour {
     void Awake()
     {
         this.listImages = new List<Image>();
-        foreach (Image i in GetComponentsInChildren<Image>())
+        foreach (Image childImage in GetComponentsInChildren<Image>())
         {
-            if (i != this.GetComponent<Image>())
-                this.listImages.Add(i);
+            if (childImage != this.GetComponent<Image>())
+                this.listImages.Add(childImage);
         }
         imgBall = this.listImages[this.listImages.Count - 1];
         this.listImages.RemoveAt(this.listImages.Count - 1);

@@ -19,9 +19,9 @@ public class UIQuickmatchTier : MonoBehaviour
         {
 
             UIQuickmatchTierMatch match = matches[i].GetComponent<UIQuickmatchTierMatch>();
-            int tempI = i;
+            int matchIndex = i;
             match.Setup(i+1, !SCUtil.isDebugMode && nextMatchIndex > i, SCUtil.isDebugMode || (nextMatchIndex == i), () => {
-                onClick(tierIndex, tempI, tempI+rawMatchIndex);
+                onClick(tierIndex, matchIndex, matchIndex+rawMatchIndex);
             });
 
         }

@@ -142,7 +142,7 @@ public class UISeriesMap : MonoBehaviour {
 		prototypeNode.gameObject.SetActive(false);
 	}
 
-	private void LoadSeasonsFromResources() {
+	private void LoadSeriesFromResources() {
 		TextAsset[] files = Resources.LoadAll<TextAsset>(SCData.storage.series.path);
 		foreach(TextAsset ta in files) {
 			SCSeries series = DownloadMatchData.ReadSeriesFromJSON(ta.text);
