@@ -98,7 +98,7 @@ public class CricketerModified : CricketerID{
     }
     internal int GetXPRequired(int level)
     {
-        return (int)(SCData.leveling.ToArray()[Mathf.Min(level, SCData.leveling.Length - 1)].xpRequired * SCServerSettings.GetFloat("clm"));
+        return (int)(SCData.leveling.ToArray()[Mathf.Min(level, SCData.leveling.Length - 1)].xpRequired * SCServerSettings.GetFloat(SCServerSettings.CRICKET_LEVELLING_MULTIPLIER));
     }
     internal bool DidLevelUpWithXPGained(int xpGain)
     {

@@ -163,7 +163,7 @@ public class Cricketer
 
     internal int GetInitialContractLength()
     {
-        return SCServerSettings.GetInt("icl");
+        return SCServerSettings.GetInt(SCServerSettings.INITIAL_CONTRACT_LENGTH);
     }
 
 
