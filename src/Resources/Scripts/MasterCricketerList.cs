@@ -114,7 +114,7 @@ public class MasterCricketerList : MonoBehaviour {
         }
         else
         {
-            return -1;
+            return CricketerID.NONE;
         }
     }
 

@@ -23,7 +23,7 @@ public class DebugLoadPlayers : MonoBehaviour {
 		if(isLoaded && Input.GetKeyDown(KeyCode.E))
 		{
 			int cricketer = MasterCricketerList.GetRandomCricketerByCriteria(SCData.playerCardType.allstar, new List<int>(), nationality, mustBeKeeper, mustBeBatter, mustBeBowler);
-			if(cricketer != -1)
+			if(cricketer != CricketerID.NONE)
 			{
 				Cricketer c = MasterCricketerList.GetCricketer(cricketer);
 				Debug.Log(c.FullName() + " " + c.GetCardType().id + " " + c.IsBatter() + " " + c.IsBowler() + " " + c.IsKeeper() + " " + c.GetInfo(SCCricketerInfo.CricketerInfoType.Nationality));
