@@ -274,7 +274,7 @@ public class CricketerCreator : MonoBehaviour
 
     Material[] matArray;
 
-    string lastAnimat;
+    string lastAnimationTrigger;
 
     [System.Serializable]
     public enum eAnimation { Idle, BattingReady, BowlingFast, RunningLoop, FieldBall, FielderThrowBall, BatterStance, RunnerStance, BatterShotSlog, BatterShotDrive, SuperIdle };
@@ -362,19 +362,18 @@ public class CricketerCreator : MonoBehaviour
 
     public void SetAnimationTrigger(string trigger)
     {
-        if (animator && lastAnimat != trigger)
+        if (animator && lastAnimationTrigger != trigger)
         {
-            ResetAnimationTrigger(lastAnimat);
+            ResetAnimationTrigger(lastAnimationTrigger);
             animator.SetTrigger(trigger);
             animator.speed = 1;
-            lastAnimat = trigger;
+            lastAnimationTrigger = trigger;
         }
     }
 
     public void SetAnimationTrigger(eAnimationTrigger trigger)
     {
-        string trig = trigger.ToString();
-        SetAnimationTrigger(trig);
+        SetAnimationTrigger(trigger.ToString());
     }
 
     public void ResetAnimationTrigger(string trigger)
