@@ -58,8 +58,8 @@ public class MasterCricketerList : MonoBehaviour {
     private void RepopulateCricketers()
     {
         MasterCricketerList.cricketers = new List<Cricketer>();
-        string[] impArr = dataText.Split(new string[] { "\n" }, System.StringSplitOptions.None);
-		Debug.Log("Players in database: " + (impArr.Length - 1));
+        string[] dataLines = dataText.Split(new string[] { "\n" }, System.StringSplitOptions.None);
+		Debug.Log("Players in database: " + (dataLines.Length - 1));
         for (int i = 0; i < SCData.sCCricketer.Length; i++)
         {
             MasterCricketerList.cricketers.Add(MakeCricketer(SCData.sCCricketer[i]));
@@ -81,23 +81,23 @@ public class MasterCricketerList : MonoBehaviour {
         return MakeCricketer(data);
     }
 
-    public Cricketer MakeCricketer(string[] l)
+    public Cricketer MakeCricketer(string[] data)
     {
-        string fname = l[0];
-        string lName = l[1];
-        int playerId = StringToInt(l[2]);
-        bool isBatterRightHanded = IsBatterRightHanded(l[3]);
-        int batOvr = StringToInt(l[4]);
-        bool isBowlerRightHanded = IsBowlerRightHanded(l[5]);
-        Cricketer.BowlType bowlerType = ConvertBowlerType(l[5]);
-        int bowlOvr = StringToInt(l[6]);
-        int kitNumber = StringToInt(l[7]);
-        string nationality = l[8];
-        int preferredName = StringToInt(l[9]);
+        string fname = data[0];
+        string lName = data[1];
+        int playerId = StringToInt(data[2]);
+        bool isBatterRightHanded = IsBatterRightHanded(data[3]);
+        int batOvr = StringToInt(data[4]);
+        bool isBowlerRightHanded = IsBowlerRightHanded(data[5]);
+        Cricketer.BowlType bowlerType = ConvertBowlerType(data[5]);
+        int bowlOvr = StringToInt(data[6]);
+        int kitNumber = StringToInt(data[7]);
+        string nationality = data[8];
+        int preferredName = StringToInt(data[9]);
 
-        bool keeper = ConvertBool(l[10]);
-		bool legend = ConvertBool(l[11]);
-		bool isFemale = ConvertBool(l[12]);
+        bool keeper = ConvertBool(data[10]);
+		bool legend = ConvertBool(data[11]);
+		bool isFemale = ConvertBool(data[12]);
         return new Cricketer(playerId, fname, lName, kitNumber, preferredName, nationality, batOvr, bowlOvr, keeper, bowlerType, isBowlerRightHanded, isBatterRightHanded, legend, isFemale);
     }
 
@@ -234,7 +234,7 @@ public class MasterCricketerList : MonoBehaviour {
 
 	public static List<Cricketer> GetAllCricketersByOverall(int overall, int margin, bool mustBeBatter, bool mustBeBowler, bool mustBeKeeper)
 	{
-		List<Cricketer> possibleKeepers = new List<Cricketer>();
+		List<Cricketer> possibleCricketers = new List<Cricketer>();
 		for(int i = 0; i < cricketers.Count; i++)
 		{
 			Cricketer c = cricketers[i];
@@ -242,11 +242,11 @@ public class MasterCricketerList : MonoBehaviour {
 			{
 				if (Mathf.Abs(c.GetOvr() - overall) <= margin)
 				{
-					possibleKeepers.Add(c);
+					possibleCricketers.Add(c);
 				}
 			}
 		}
-		return possibleKeepers;
+		return possibleCricketers;
 	}
 
     internal static List<int> GetRandomCricketersByCriteria(int count, PlayerCardType cardType, List<int> duplicateCheckList, string nationality, bool mustBeKeeper, bool mustBeBatter, bool mustBeBowler)
