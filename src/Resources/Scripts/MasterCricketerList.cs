@@ -165,8 +165,7 @@ public class MasterCricketerList : MonoBehaviour {
         if (pack.matchAllInOnePlayer)
         {
             System.Random r = new System.Random();
-            var items = ordering.GroupBy(g => g.intID).Where(g => g.Count() > 1).SelectMany(g => g).Distinct().OrderBy(x => r.NextDouble()).Take(pack.GetPlayerCount()).ToList();
-            return items;
+            return ordering.GroupBy(g => g.intID).Where(g => g.Count() > 1).SelectMany(g => g).Distinct().OrderBy(x => r.NextDouble()).Take(pack.GetPlayerCount()).ToList();
         }
         
 

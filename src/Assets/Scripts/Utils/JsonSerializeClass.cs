@@ -64,8 +64,7 @@ public class JsonSerializeClass
     public static T ReadFromJsonFile<T>(string filePath) where T : new()
     {
         string jsonStr = ReadFromFile(filePath);
-        T t1 = JsonConvert.DeserializeObject<T>(jsonStr);
-        return t1;
+        return JsonConvert.DeserializeObject<T>(jsonStr);
     }
 
 
@@ -100,9 +99,9 @@ public class JsonSerializeClass
         {
             toreturn = JsonConvert.DeserializeObject<T>(DeserializeObject<string>(data));
         }
-        catch (Exception m)
+        catch (Exception e)
         {
-            Debug.Log("Failed deserializing: " + m.Message);
+            Debug.Log("Failed deserializing: " + e.Message);
         }
 
         if (toreturn != null)
@@ -113,22 +112,20 @@ public class JsonSerializeClass
         return toreturn;
     }
 
-    internal static byte[] SaveBytes<T>(T m)
+    internal static byte[] SaveBytes<T>(T objectToSave)
     {
-        Debug.Log("start with:" + m);
+        Debug.Log("start with:" + objectToSave);
 
-        string a = JsonConvert.SerializeObject(m);
+        string json = JsonConvert.SerializeObject(objectToSave);
 
-        Debug.Log("saved string:" + a);
+        Debug.Log("saved string:" + json);
 
-        return SerializeObject(a);
+        return SerializeObject(json);
 
     }
 
     public static byte[] SerializeObject<T>(T serializableObject)
     {
-        T m = serializableObject;
-
         using (MemoryStream memoryStream = new MemoryStream())
         {
 
@@ -136,9 +133,9 @@ public class JsonSerializeClass
 
             // for debug
 
-            Debug.Log("SERIALISE: " + m.ToString());
+            Debug.Log("SERIALISE: " + serializableObject.ToString());
 
-            xmlserializer.Serialize(memoryStream, m);
+            xmlserializer.Serialize(memoryStream, serializableObject);
             return memoryStream.ToArray();
         }
     }
@@ -165,8 +162,7 @@ public class JsonSerializeClass
         using (MemoryStream stream = new MemoryStream(serilizedBytes))
         using (XmlReader xmlReader = XmlReader.Create(stream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
         {
-            var result = xmlSerializer.Deserialize(xmlReader);
-            return (T)result;
+            return (T)xmlSerializer.Deserialize(xmlReader);
         }
     }
 }
