@@ -108,11 +108,11 @@ public class SCMatchData
 
     #endregion
 
-    private void AddCriteria(int value, List<CricketerCriteria> list, string name, CricketerCriteria.CriteriaTypeEnum enn, string extra = "")
+    private void AddCriteria(int value, List<CricketerCriteria> list, string name, CricketerCriteria.CriteriaTypeEnum criteriaType, string extra = "")
     {
         if (value > 0)
         {
-            list.Add(new CricketerCriteria() { criteriaCount = value, nameCopy = name, typeEnum = enn, criteriaValueString = extra });
+            list.Add(new CricketerCriteria() { criteriaCount = value, nameCopy = name, typeEnum = criteriaType, criteriaValueString = extra });
         }
     }
 
@@ -185,10 +185,10 @@ public class SCMatchData
 
     private SCTeam GetRandomlyGeneratedTeam()
     {
-        SCTeam myTeam = SCData.team.Random();
+        SCTeam randomTeam = SCData.team.Random();
         if (opponentOverall == 0)
         {
-            createdOpponentTeam = myTeam;
+            createdOpponentTeam = randomTeam;
             Debug.LogError("ERROR COULDN'T FIND SCData.Team with ID " + opponentTeamID + " in Match " + id);
         }
         else if (createdOpponentTeam == null)
@@ -204,7 +204,7 @@ public class SCMatchData
 
             string subtitle = subtitles[UnityEngine.Random.Range(0, subtitles.Length)].id;
             List<int> cricketers = MasterCricketerList.GetCricketersForTeamByOverall(opponentOverall, 11, 5, 5, 1).Select(r => r.intID).ToList();
-            createdOpponentTeam = new SCTeam(title, subtitle, myTeam.colors, myTeam.pattern, myTeam.logo, cricketers);
+            createdOpponentTeam = new SCTeam(title, subtitle, randomTeam.colors, randomTeam.pattern, randomTeam.logo, cricketers);
             return createdOpponentTeam;
         }
         return createdOpponentTeam;

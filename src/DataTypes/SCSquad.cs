@@ -164,14 +164,14 @@ public class SCSquad
 
     public void AddCricketer(CricketerModified cricketer)
     {
-        CricketerModified a = cricketersList.Find(r => r.id == cricketer.id);
-        if (a == null)
+        CricketerModified existing = cricketersList.Find(r => r.id == cricketer.id);
+        if (existing == null)
         {
             cricketersList.Add(cricketer);
         }
         else
         {
-            a.RenewContract(cricketer.contractMatchesLeft, 0);
+            existing.RenewContract(cricketer.contractMatchesLeft, 0);
         }
     }
 
@@ -210,10 +210,10 @@ public class SCSquad
         var innings = match.GetMyCricketersUsed();
         for (int i = 0; i < innings.Count; ++i)
         {
-            CricketerModified a = cricketersList.Find(r => r.id == innings[i].intID);
-            if (a != null)
+            CricketerModified squadCricketer = cricketersList.Find(r => r.id == innings[i].intID);
+            if (squadCricketer != null)
             {
-                a.MatchComplete(match);
+                squadCricketer.MatchComplete(match);
             }
         }
     }
@@ -301,11 +301,11 @@ public class SCSquad
 
     internal void PromoteCricketerFromBench(Cricketer c)
     {
-        CricketerModified a = cricketersBenchList.Find(r => r.id == c.intID);
-        if (a != null)
+        CricketerModified benchCricketer = cricketersBenchList.Find(r => r.id == c.intID);
+        if (benchCricketer != null)
         {
-            AddCricketer(a);
-            cricketersBenchList.Remove(a);
+            AddCricketer(benchCricketer);
+            cricketersBenchList.Remove(benchCricketer);
         }
         SCMainData.SaveFile();
         if (OnPlayersChanged != null)

@@ -150,9 +150,9 @@ public class CricketerModified : CricketerID{
         contractMatchesLeft = GetMaxContracts();
     }
 
-    public int GetUpgradePointsFromAbsorbingOther(CricketerModified cc)
+    public int GetUpgradePointsFromAbsorbingOther(CricketerModified otherCricketer)
 	{
-		return Mathf.FloorToInt(cc.GetUpgradePointsIncreaseFromAbsorption());
+		return Mathf.FloorToInt(otherCricketer.GetUpgradePointsIncreaseFromAbsorption());
 	}
 
     public int GetUpgradePointsIncreaseFromAbsorption()
@@ -160,9 +160,9 @@ public class CricketerModified : CricketerID{
         return (int)GetCricketer().GetValueBasedOnCardType(5, 10, 50, 100, 200, 400);
     }
 	
-    public void UpgradeFromOtherCricketer(CricketerModified cc)
+    public void UpgradeFromOtherCricketer(CricketerModified otherCricketer)
 	{
-        AddUpgradePoints(GetUpgradePointsFromAbsorbingOther(cc));
+        AddUpgradePoints(GetUpgradePointsFromAbsorbingOther(otherCricketer));
     }
 
     public void MatchComplete(SCMatch match)
