@@ -170,26 +170,25 @@ public class Cricketer
     public static UnityEngine.Color GetStatColor(int stat = 100)
     {
         UnityEngine.Color col = UnityEngine.Color.grey;
-        int _st = stat;
-        if (_st > 90)
+        if (stat > 90)
         {
             col = new UnityEngine.Color(0.05f, 0.5f, 0.05f);
         }
-        else if (_st > 85)
+        else if (stat > 85)
         {
             col = (UnityEngine.Color.green + UnityEngine.Color.yellow) * 0.55f;
         }
-        else if (_st > 80)
+        else if (stat > 80)
         {
             col = new UnityEngine.Color(1, 0.84f, 0.1f);
         }
-        else if (_st > 70)
+        else if (stat > 70)
         {
             col = new UnityEngine.Color(1, 0.54f, 0.1f);
         }
         else
         {
-            col = new UnityEngine.Color(((float)_st) / 70.0f, 0f, 0f);
+            col = new UnityEngine.Color(((float)stat) / 70.0f, 0f, 0f);
         }
         return col;
     }
@@ -197,17 +196,16 @@ public class Cricketer
     public static UnityEngine.Color GetUTColour(int stat = 100)
     {
         UnityEngine.Color col = UnityEngine.Color.grey;
-        int _st = stat;
 
-        if (_st > 90)
+        if (stat > 90)
         {
             col = new UnityEngine.Color(0.15294118f, 0.88235295f, 0.9843137f);
         }
-        else if (_st > 82)
+        else if (stat > 82)
         {
             col = new UnityEngine.Color(0.99215686f, 0.81960785f, 0.3647059f);
         }
-        else if (_st > 70)
+        else if (stat > 70)
         {
             col = new UnityEngine.Color(0.85f, 0.85f, 0.85f);
         }
