@@ -57,10 +57,10 @@ public class Menu_SeriesMap : MenuGroup
                     "This game mode requires an active internet connection to load the latest information.", null, null, true);
         });
 
-        var show = SCMainData.file.userData.Get(SCUserData.CurrencyType.Level) >= SCServerSettings.GetInt("ltur");
+        var show = SCMainData.file.userData.Get(SCUserData.CurrencyType.Level) >= SCServerSettings.GetInt(SCServerSettings.LEVEL_TO_UNLOCK_RANDOMMATCHES);
         btnRandomMatches.gameObject.SetActive(show);
         
-        canShowQuickmatches = SCMainData.file.userData.Get(SCUserData.CurrencyType.Level) >= SCServerSettings.GetInt("ltuq");
+        canShowQuickmatches = SCMainData.file.userData.Get(SCUserData.CurrencyType.Level) >= SCServerSettings.GetInt(SCServerSettings.LEVEL_TO_UNLOCK_QUICKMATCHES);
         btnQuickmatches.gameObject.SetActive(canShowQuickmatches);
 
         var _mySquad = SCMainData.file.mySquad;
