@@ -64,13 +64,13 @@ public class Menu_SeriesChallenges : MenuGroup {
 
         // Find current series and show that tier
         for (int i = 0; i < SCData.series.Length; i++) {
-            SCSeriesProgress w = SCMainData.file.progressData.GetSeriesProgress((SCSeries)SCData.series[i]);
+            SCSeriesProgress seriesProgress = SCMainData.file.progressData.GetSeriesProgress(SCData.series[i]);
 
-            if (w != null) {
-                bool isComplete = w.IsSeriesComplete();
+            if (seriesProgress != null) {
+                bool isComplete = seriesProgress.IsSeriesComplete();
 
                 if (currentSeries == null && !isComplete) {
-                    currentSeries = w;
+                    currentSeries = seriesProgress;
                     currentTier = SCData.seriesTier[currentSeries.GetSeries().seriesTier];
                     currentTierIndex = currentTier.index;
                 }
@@ -244,7 +244,7 @@ public class Menu_SeriesChallenges : MenuGroup {
         List<SCSeries> seriesInTier = new List<SCSeries>();
         for (int i = 0; i < SCData.series.Length; i++) {
             if (SCData.series[i].seriesTier == tier.index)
-                seriesInTier.Add((SCSeries)SCData.series[i]);
+                seriesInTier.Add(SCData.series[i]);
         }
 
         return seriesInTier;
