@@ -25,7 +25,7 @@ public class Menu_PopupMatchDetails : MenuGroup
 
 		SCMatch match = parameters[0] as SCMatch;
 		SCMatchData matchData = parameters[1] as SCMatchData;
-		int ballsToBowl = (int) parameters[2];
+		int pendingEnergyCost = (int) parameters[2];
 		Action onComplete = parameters[3] as Action;
 
 		btnPlay.onClick.RemoveAllListeners();

@@ -25,7 +25,7 @@ public class Menu_PopupMatchDetails_TeamCollection : MenuGroup
 		base.Open(parameters);
 
 		matchData = parameters[0] as SCMatchData;
-		int ballsToBowl = (int) parameters[1];
+		int pendingEnergyCost = (int) parameters[1];
 		SCSeriesProgress seriesProgress = parameters[2] as SCSeriesProgress;
 		onComplete = parameters[3] as Action<SCTeamShard>;
 
