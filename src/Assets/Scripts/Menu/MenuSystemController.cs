@@ -444,7 +444,7 @@ public class MenuSystemController : MonoBehaviour
         // We get it through SCDataTypes.Match[] Data, defined in DataSheet.cs
         // Based on how ID's work, we figure the match ID's should have "Random" in them
         SCMatchData m = System.Linq.Enumerable.ToArray(Enumerable.Where(SCData.match.ToArray(), r => r.id.Contains("Random")))[UnityEngine.Random.Range(0, System.Linq.Enumerable.ToArray(Enumerable.Where(SCData.match.ToArray(), r => r.id.Contains("Random"))).Length)];
-        hasSetupRandomMatch = m;
+        randomMatch = m;
         PlayMatch(m);
     }
 
@@ -858,13 +858,13 @@ public class MenuSystemController : MonoBehaviour
         }
     }
 
-    SCMatchData hasSetupRandomMatch;
+    SCMatchData randomMatch;
     private void OnMatchPlayStarted(SCMatch m, SCMatchData matchData, int pendingEnergyCost = 0)
     {
         this.pendingEnergyCost = pendingEnergyCost;
 
         //After this, every other random match will be a random match in random matchups
-        if (matchData == hasSetupRandomMatch)
+        if (matchData == randomMatch)
             RandomiseSingleplayerMatches.didStartRandomMatch = true;
 
         //Start music (only works when first loding the MenuSystem)
