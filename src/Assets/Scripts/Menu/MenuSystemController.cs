@@ -443,7 +443,7 @@ public class MenuSystemController : MonoBehaviour
         // Then Randomly select a match from the Match sheet of EasyExcel on the Data Sheet
         // We get it through SCDataTypes.Match[] Data, defined in DataSheet.cs
         // Based on how ID's work, we figure the match ID's should have "Random" in them
-        SCMatchData m = System.Linq.Enumerable.ToArray(Enumerable.Where(SCData.match.ToArray(), r => r.id.Contains("Random")))[UnityEngine.Random.Range(0, System.Linq.Enumerable.ToArray(Enumerable.Where(SCData.match.ToArray(), r => r.id.Contains("Random"))).Length)];
+        SCMatchData m = SCData.match.ToArray().Where(r => r.id.Contains("Random")).ToArray()[UnityEngine.Random.Range(0, SCData.match.ToArray().Where(r => r.id.Contains("Random")).ToArray().Length)];
         randomMatch = m;
         PlayMatch(m);
     }
