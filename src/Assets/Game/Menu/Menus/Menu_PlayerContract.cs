@@ -47,20 +47,20 @@ public class Menu_PlayerContract : MenuGroup
 		btnGetRenew.SetListener(OnRenewClick);
 
 		// destroy others
-		foreach (Transform tfm in (uiContractOptionPrototype).transform.parent)
+		foreach (Transform tfm in uiContractOptionPrototype.transform.parent)
 		{
 			if (tfm != uiContractOptionPrototype.transform)
 				GameObject.Destroy(tfm.gameObject);
 		}
 
 		listContract.Clear();
-		(uiContractOptionPrototype).gameObject.SetActive(true);
+		uiContractOptionPrototype.gameObject.SetActive(true);
 		for (int i = 0; i < SCData.costSettings.settings.contractExtendMatches.Length; i++)
 		{
 			listContract.Add(Instantiate(uiContractOptionPrototype));
-			(listContract[i]).transform.parent = (uiContractOptionPrototype).transform.parent;
-			(listContract[i]).transform.localScale = Vector3.one;
-			(listContract[i]).transform.localPosition = Vector3.zero;
+			listContract[i].transform.parent = uiContractOptionPrototype.transform.parent;
+			listContract[i].transform.localScale = Vector3.one;
+			listContract[i].transform.localPosition = Vector3.zero;
 
 			float score = 1;
 
@@ -91,7 +91,7 @@ public class Menu_PlayerContract : MenuGroup
 			listContract[i].SetContract(SCData.costSettings.settings.contractExtendMatches[i], cost, OnExtendClick);
 		}
 
-		(uiContractOptionPrototype).gameObject.SetActive(false);
+		uiContractOptionPrototype.gameObject.SetActive(false);
 	}
 
 	public override void Close()
