@@ -86,7 +86,7 @@ public class Menu_CustomiseTeam : MenuGroup
         MenuSystemController.Instance.threeDeeMenuObjects.ShowStadium();
 
         parent3DStuff.gameObject.SetActive(true);
-        cricketerCreator.Create(MasterCricketerList.GetCricketer((CricketerID)squad.cricketersList[0]), SCMainData.file.mySquad.myTeam, true, true, true, false);
+        cricketerCreator.Create(MasterCricketerList.GetCricketer(squad.cricketersList[0]), SCMainData.file.mySquad.myTeam, true, true, true, false);
         cricketerCreator.SetHelmet(false);
         cricketerCreator.SetGloves(false);
         cricketerCreator.SetPads(false);

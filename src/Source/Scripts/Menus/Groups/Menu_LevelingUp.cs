@@ -78,9 +78,9 @@ public class Menu_LevelingUp : MenuGroup {
         float XPOld = currentXP - xpEarnedInMatch;
 
         float percentageNew = Mathf.Clamp01(((float)currentXP - (float)lastLevelToThisXP) / (float)neededXpForLevel);
-        float percentageOld = Mathf.Clamp01(((float)XPOld - (float)twoLevelsLastXP) / (float)earnedXpForLevel);
+        float percentageOld = Mathf.Clamp01((XPOld - (float)twoLevelsLastXP) / (float)earnedXpForLevel);
         if (!didLevelUp) {
-            percentageOld = ((float)XPOld - (float)lastLevelToThisXP) / (float)neededXpForLevel;
+            percentageOld = (XPOld - (float)lastLevelToThisXP) / (float)neededXpForLevel;
         }
 
 

@@ -288,7 +288,7 @@ public class Menu_SquadSelect : MenuGroup
 
         foreach (var item in SCMainData.file.mySquad.cricketersList)
         {
-            var itemid = (int)(CricketerID)item;
+            var itemid = (int)item;
             notselected.Add(itemid)
                 ;
         }
