@@ -190,10 +190,10 @@ public class Menu_MainHubScreen : MenuGroup
 
 	private void UpdateTime(long time)
 	{
-		long num = 864000000000L;
-		long sessionNumber = time / num;
+		long ticksPerDay = TimeSpan.TicksPerDay;
+		long sessionNumber = time / ticksPerDay;
 		SCQuickmatch.sessionNumber = sessionNumber;
-		long timeRemaining = num - time % num;
+		long timeRemaining = ticksPerDay - time % ticksPerDay;
 		DateTime timeExpire = new DateTime(time).AddTicks(timeRemaining);
 		if (quickmatchesNewIcon != null)
 		{
