@@ -65,7 +65,7 @@ public class Menu_MainHubScreen : MenuGroup
 		base.Open(parameters);
 		if (parameters.Length != 0)
 		{
-			currentSeries = ((SCSeriesProgress)parameters[0]);
+			currentSeries = (SCSeriesProgress)parameters[0];
 		}
 	}
 
@@ -150,7 +150,7 @@ public class Menu_MainHubScreen : MenuGroup
 		}
 		team.Set(SCMainData.file.mySquad);
 		txtVersion.text = SCVersion.version + "/" + SCVersion.androidCode;
-		SCBackend.GetServerTime(new Action<long>(UpdateTime));
+		SCBackend.GetServerTime(UpdateTime);
 		trophies.gameObject.SetActive(SCUtil.isDebugMode);
 		if (SCUtil.isDebugMode)
 		{

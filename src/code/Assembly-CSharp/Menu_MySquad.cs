@@ -38,8 +38,8 @@ public class Menu_MySquad : MenuGroup
 	{
 		squadPlayerList.OnPlayerClicked += this.SelectedPlayer;
 		benchPlayerList.OnPlayerClicked += this.SelectedBenchedPlayer;
-		btnPlayerContract.onClick.AddListener(new UnityAction(ViewSelectedPlayerContract));
-		btnPlayerLeveling.onClick.AddListener(new UnityAction(ViewSelectedPlayerLeveling));
+		btnPlayerContract.onClick.AddListener(ViewSelectedPlayerContract);
+		btnPlayerLeveling.onClick.AddListener(ViewSelectedPlayerLeveling);
 		btnRemoveCricketer.onClick.RemoveAllListeners();
 		btnRemoveCricketer.onClick.AddListener(delegate()
 		{
@@ -49,9 +49,9 @@ public class Menu_MySquad : MenuGroup
 		});
 		btnRemoveCricketer.gameObject.SetActive(true);
 		btnBenchHide.onClick.RemoveAllListeners();
-		btnBenchHide.onClick.AddListener(new UnityAction(this.HideBench));
+		btnBenchHide.onClick.AddListener(this.HideBench);
 		btnBenchShow.onClick.RemoveAllListeners();
-		btnBenchShow.onClick.AddListener(new UnityAction(this.ShowBench));
+		btnBenchShow.onClick.AddListener(this.ShowBench);
 		btnStore.onClick.RemoveAllListeners();
 		btnStore.onClick.AddListener(delegate()
 		{
@@ -63,8 +63,8 @@ public class Menu_MySquad : MenuGroup
 	{
 		squadPlayerList.OnPlayerClicked -= this.SelectedPlayer;
 		benchPlayerList.OnPlayerClicked -= this.SelectedBenchedPlayer;
-		btnPlayerContract.onClick.RemoveListener(new UnityAction(ViewSelectedPlayerContract));
-		btnPlayerLeveling.onClick.RemoveListener(new UnityAction(ViewSelectedPlayerLeveling));
+		btnPlayerContract.onClick.RemoveListener(ViewSelectedPlayerContract);
+		btnPlayerLeveling.onClick.RemoveListener(ViewSelectedPlayerLeveling);
 	}
 
 	public override void Open(params object[] parameters)
