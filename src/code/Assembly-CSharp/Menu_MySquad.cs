@@ -171,9 +171,9 @@ public class Menu_MySquad : MenuGroup
 		squadPlayerList.SetFilter(squadCricketersList);
 		squadPlayerList.RefreshPlayerList();
 		benchCricketersList.Clear();
-		foreach (CricketerModified cricketerModified2 in SCMainData.file.mySquad.cricketersBenchList)
+		foreach (CricketerModified benchCricketer in SCMainData.file.mySquad.cricketersBenchList)
 		{
-			benchCricketersList.Add(cricketerModified2.id);
+			benchCricketersList.Add(benchCricketer.id);
 		}
 		benchPlayerList.SetFilter(benchCricketersList);
 	}
