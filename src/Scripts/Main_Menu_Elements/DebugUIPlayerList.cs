@@ -81,17 +81,15 @@ public class DebugUIPlayerList : MonoBehaviour
     public void RefreshPlayerList()
     {        
         chosenCricketers.Clear();
-        Cricketer cj;
-        foreach (int ci in filterIDs)
+        foreach (int id in filterIDs)
         {
-            if (cachedModifiedCricketers.Exists(r => r.id == ci))
+            if (cachedModifiedCricketers.Exists(r => r.id == id))
             {
-                chosenCricketers.Add(cachedModifiedCricketers.Find(r => r.id == ci).GetCricketer());                
+                chosenCricketers.Add(cachedModifiedCricketers.Find(r => r.id == id).GetCricketer());                
             }
-            else if(!chosenCricketers.Exists(r=>r.intID == ci))
+            else if(!chosenCricketers.Exists(r=>r.intID == id))
             {
-                cj = MasterCricketerList.GetCricketer(ci);
-                chosenCricketers.Add(cj);
+                chosenCricketers.Add(MasterCricketerList.GetCricketer(id));
             }
         }
 
