@@ -68,7 +68,7 @@ public class Menu_TeamCollection : MenuGroup
 
     void Align()
     {
-        string currentSeries = "";
+        string currentCollection = "";
         int rows = grid.constraintCount;
 
         for (int i = 0; i < grid.transform.childCount; i++)
@@ -77,13 +77,13 @@ public class Menu_TeamCollection : MenuGroup
 
             if (uiplayercard != null && uiplayercard.TeamShard != null)
             {
-                var s = uiplayercard.TeamShard.GetUpgradedTeam()
+                var collection = uiplayercard.TeamShard.GetUpgradedTeam()
                     .collection;
 
-                if (currentSeries != s
+                if (currentCollection != collection
                     && i > 0)
                 {
-                    if (currentSeries != "")
+                    if (currentCollection != "")
                     {
                         int remainder = i % rows;
                         int additional = rows - remainder + 1;
@@ -100,7 +100,7 @@ public class Menu_TeamCollection : MenuGroup
                             //it is blank
                         }
                     }
-                    currentSeries = s;
+                    currentCollection = collection;
                 }
             }
         }
