@@ -65,7 +65,7 @@ public class Menu_MainHubScreen : MenuGroup
 		base.Open(parameters);
 		if (parameters.Length != 0)
 		{
-			currentSeries = ((SCSeriesProgress)parameters[0]);
+			currentSeries = (SCSeriesProgress)parameters[0];
 		}
 	}
 
@@ -150,7 +150,7 @@ public class Menu_MainHubScreen : MenuGroup
 		}
 		team.Set(SCMainData.file.mySquad);
 		txtVersion.text = SCVersion.version + "/" + SCVersion.androidCode;
-		SCBackend.GetServerTime(new Action<long>(UpdateTime));
+		SCBackend.GetServerTime(UpdateTime);
 		trophies.gameObject.SetActive(SCUtil.isDebugMode);
 		if (SCUtil.isDebugMode)
 		{
@@ -190,10 +190,10 @@ public class Menu_MainHubScreen : MenuGroup
 
 	private void UpdateTime(long time)
 	{
-		long num = 864000000000L;
-		long sessionNumber = time / num;
+		long ticksPerDay = TimeSpan.TicksPerDay;
+		long sessionNumber = time / ticksPerDay;
 		SCQuickmatch.sessionNumber = sessionNumber;
-		long timeRemaining = num - time % num;
+		long timeRemaining = ticksPerDay - time % ticksPerDay;
 		DateTime timeExpire = new DateTime(time).AddTicks(timeRemaining);
 		if (quickmatchesNewIcon != null)
 		{
