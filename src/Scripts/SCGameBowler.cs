@@ -425,7 +425,7 @@ public class SCGameBowler
         waitTime = 0f;
         placeBallTime = 0f;
 
-        float multiplier = SCServerSettings.GetFloat("bsp");
+        float multiplier = SCServerSettings.GetFloat(SCServerSettings.BOWL_SPEED);
         float finalStat = 0.25f;
         float statPerc = (1f - finalStat) * ((bowlerSpeed - slowestTheoreticalSpeed) / (fastestTheoreticalSpeed - slowestTheoreticalSpeed)) + finalStat;
 

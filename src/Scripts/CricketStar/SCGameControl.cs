@@ -403,7 +403,7 @@ public class SCGameControl : MonoBehaviour
         BallDead();
         int num = gameBatter.lastBallRunningRuns;
         if (num == 0 && !gameBatter.enableManualRunning)
-            num = Mathf.FloorToInt(timeSinceHit * SCServerSettings.GetFloat("rps"));
+            num = Mathf.FloorToInt(timeSinceHit * SCServerSettings.GetFloat(SCServerSettings.RUNS_PER_SECOND));
         thisBallRuns = num;
         if (OnEventRuns != null)
             OnEventRuns(new SCEventRuns { score = thisBallRuns });

@@ -781,12 +781,12 @@ public class SCGameBatter
     {
         if (smashed)
         {
-            shotPlaceDir.y += battingSkillClamped * SCServerSettings.GetFloat("bhwl");
+            shotPlaceDir.y += battingSkillClamped * SCServerSettings.GetFloat(SCServerSettings.BALL_HEIGHT_WHEN_LOFTED);
             Debug.Log("LOFTED");
         }
         else
         {
-            var multiplyBallSpeed = SCServerSettings.GetFloat("bsob");
+            var multiplyBallSpeed = SCServerSettings.GetFloat(SCServerSettings.BALL_SPEED_OFF_BAT_STANDARD);
             Debug.Log("Mulitply ball speed off the bat: " + multiplyBallSpeed + " : and batting skill: " + battingSkillVsBowler);
 
             shotPlaceDir *= battingSkillClamped * multiplyBallSpeed;
@@ -808,8 +808,8 @@ public class SCGameBatter
     }
 
     public static float goodShot { get { return 1f; } }
-    public static float okayShot { get { return SCServerSettings.GetFloat("bto"); } }
-    public static float badShot { get { return SCServerSettings.GetFloat("btb"); } }
+    public static float okayShot { get { return SCServerSettings.GetFloat(SCServerSettings.BATTING_THRESHOLD_OKAY); } }
+    public static float badShot { get { return SCServerSettings.GetFloat(SCServerSettings.BATTING_THRESHOLD_BAD); } }
     public static float horrendousShot { get { return 0.025f; } }
 
 	private static TimingAndDirectionAndPower goodTiming = new TimingAndDirectionAndPower(goodShot, "");
