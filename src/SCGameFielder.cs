@@ -234,8 +234,8 @@ public class SCGameFielder
         target = nullVector;
     }
 
-    public void SetPlayer(Cricketer crcikejter)
+    public void SetPlayer(Cricketer cricketer)
     {
-        this.cricketer = crcikejter;
+        this.cricketer = cricketer;
     }
 }

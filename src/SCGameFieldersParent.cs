@@ -242,11 +242,11 @@ public class SCGameFieldersParent
         {
             if (fielders[i].Creator.transform != target)
             {
-                SCGameFielder freezerFielder = fielders[i];
-                freezerFielder.CelebrateWicket();
+                SCGameFielder fielder = fielders[i];
+                fielder.CelebrateWicket();
                 if (target != null)
                 {
-                    freezerFielder.SetRunTarget(target.position + (freezerFielder.transform.position - target.position) * 0.1f, true);
+                    fielder.SetRunTarget(target.position + (fielder.transform.position - target.position) * 0.1f, true);
                 }
             }
         }
