@@ -160,8 +160,8 @@ public class SCGameBall
 		transform.Translate(velocity * TimeManager.deltaTime, Space.World);
 		if (ballStatus == BallStatus.Hit || ballStatus == BallStatus.HitBounced || ballStatus == BallStatus.Bowled || ballStatus == BallStatus.Missed || ballStatus == BallStatus.Fielded)
 		{
-			Vector3 vector = new Vector3(transform.position.x, groundHeight, transform.position.z);
-			if (vector.sqrMagnitude > groundBoundsRadius * groundBoundsRadius)
+			Vector3 positionOnGround = new Vector3(transform.position.x, groundHeight, transform.position.z);
+			if (positionOnGround.sqrMagnitude > groundBoundsRadius * groundBoundsRadius)
 			{
 				if (ballStatus == BallStatus.Hit)
 				{
@@ -296,44 +296,42 @@ public class SCGameBall
 
 	public Vector3 GetPredictedLandingSpot()
 	{
-		Vector3 vector = transform.position;
-		Vector3 vector2 = transform.position;
-		Vector3 vector3 = acceleration;
-		Vector3 vector4 = velocity;
+		Vector3 predictedPosition = transform.position;
+		Vector3 predictedAcceleration = acceleration;
+		Vector3 predictedVelocity = velocity;
 		for (int i = 0; i < 400; i++)
 		{
-			vector3 = Vector3.Lerp(vector3, new Vector3(vector3.x, 0f - gravity, vector3.z), 8f * TimeManager.deltaTime);
-			vector4.y += vector3.y * TimeManager.deltaTime;
-			vector2 += vector4 * TimeManager.deltaTime;
-			if (vector2.y < groundHeight)
+			predictedAcceleration = Vector3.Lerp(predictedAcceleration, new Vector3(predictedAcceleration.x, 0f - gravity, predictedAcceleration.z), 8f * TimeManager.deltaTime);
+			predictedVelocity.y += predictedAcceleration.y * TimeManager.deltaTime;
+			predictedPosition += predictedVelocity * TimeManager.deltaTime;
+			if (predictedPosition.y < groundHeight)
 			{
 				break;
 			}
 		}
-		vector = vector2;
-		return new Vector3(vector.x, groundHeight, vector.z);
+		return new Vector3(predictedPosition.x, groundHeight, predictedPosition.z);
 	}
 
 	public bool IsHittingStump(Vector3 stumpPos)
 	{
-		float num = 0.5f;
-		float num2 = 1f;
-		float num3 = 0.15f;
-		Debug.DrawLine(stumpPos, stumpPos + (0f - num) * Vector3.left, Color.blue);
-		Debug.DrawLine(stumpPos, stumpPos + num * Vector3.left, Color.blue);
-		Debug.DrawLine(stumpPos, stumpPos + num2 * Vector3.up, Color.blue);
-		Debug.DrawLine(stumpPos, stumpPos + (0f - num2) * Vector3.up, Color.blue);
+		float stumpHalfWidth = 0.5f;
+		float stumpHeight = 1f;
+		float stumpHalfDepth = 0.15f;
+		Debug.DrawLine(stumpPos, stumpPos + (0f - stumpHalfWidth) * Vector3.left, Color.blue);
+		Debug.DrawLine(stumpPos, stumpPos + stumpHalfWidth * Vector3.left, Color.blue);
+		Debug.DrawLine(stumpPos, stumpPos + stumpHeight * Vector3.up, Color.blue);
+		Debug.DrawLine(stumpPos, stumpPos + (0f - stumpHeight) * Vector3.up, Color.blue);
 		new Ray(transform.position, -velocity);
 		Vector3 direction = transform.position - lastFramePosition;
-		Vector3 vector = new Vector3(0f, 0f, 1f);
-		Debug.DrawRay(stumpPos, stumpPos + vector * 10f, Color.white);
-		bool flag = false;
-		float num4 = Vector3.Dot(vector, direction);
-		if (Mathf.Abs(num4) > 0.0001f && Vector3.Dot(stumpPos - lastFramePosition, vector) / num4 >= 0f)
+		Vector3 stumpPlaneNormal = new Vector3(0f, 0f, 1f);
+		Debug.DrawRay(stumpPos, stumpPos + stumpPlaneNormal * 10f, Color.white);
+		bool isMovingTowardStumps = false;
+		float directionAlongNormal = Vector3.Dot(stumpPlaneNormal, direction);
+		if (Mathf.Abs(directionAlongNormal) > 0.0001f && Vector3.Dot(stumpPos - lastFramePosition, stumpPlaneNormal) / directionAlongNormal >= 0f)
 		{
-			flag = true;
+			isMovingTowardStumps = true;
 		}
-		if (flag)
+		if (isMovingTowardStumps)
 		{
 			Debug.DrawLine(lastFramePosition, transform.position, Color.red, 5f);
 		}
@@ -349,7 +347,7 @@ public class SCGameBall
 		{
 			return false;
 		}
-		if (transform.position.x > (0f - num) + stumpPos.x && transform.position.x < num + stumpPos.x && transform.position.z > (0f - num3) + stumpPos.z && transform.position.z < num3 + stumpPos.z && transform.position.y < num2 && transform.position.y > 0f)
+		if (transform.position.x > (0f - stumpHalfWidth) + stumpPos.x && transform.position.x < stumpHalfWidth + stumpPos.x && transform.position.z > (0f - stumpHalfDepth) + stumpPos.z && transform.position.z < stumpHalfDepth + stumpPos.z && transform.position.y < stumpHeight && transform.position.y > 0f)
 		{
 			return true;
 		}
@@ -359,8 +357,8 @@ public class SCGameBall
 	internal bool IsGoingToBoundary()
 	{
 		Vector3 predictedLandingSpot = GetPredictedLandingSpot();
-		Vector3 vector = new Vector3(predictedLandingSpot.x, groundHeight, predictedLandingSpot.z);
-		if (vector.sqrMagnitude > groundBoundsRadius * groundBoundsRadius)
+		Vector3 landingSpotOnGround = new Vector3(predictedLandingSpot.x, groundHeight, predictedLandingSpot.z);
+		if (landingSpotOnGround.sqrMagnitude > groundBoundsRadius * groundBoundsRadius)
 		{
 			return true;
 		}
