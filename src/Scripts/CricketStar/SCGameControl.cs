@@ -204,16 +204,16 @@ public class SCGameControl : MonoBehaviour
 
     private void SetupMatchStuff()
     {
-        SCMatchParticipant scmatchParticipant = matchData.participants.Find(
+        SCMatchParticipant battingParticipant = matchData.participants.Find(
             r => matchData.GetInning().battingParticipantIDs.Contains(r.id)
         );
-        SCMatchParticipant scmatchParticipant2 = matchData.participants.Find(
+        SCMatchParticipant bowlingParticipant = matchData.participants.Find(
             r => matchData.GetInning().bowlingParticipantIDs.Contains(r.id)
         );
 
-        gameBatter.SetTeam(scmatchParticipant.team);
-        gameBowler.SetTeam(scmatchParticipant2.team);
-        gameFielders.SetTeam(scmatchParticipant2.team);
+        gameBatter.SetTeam(battingParticipant.team);
+        gameBowler.SetTeam(bowlingParticipant.team);
+        gameFielders.SetTeam(bowlingParticipant.team);
         gameBatter.NewBall(
             matchData.battingTeam().GetStrikeBatter(),
             matchData.bowlingTeam().GetCurrentBowler(),
@@ -230,12 +230,12 @@ public class SCGameControl : MonoBehaviour
             batter1
         );
         gameBatter.SetDifficultyOverride(matchData.opponentOverall, SCMainData.GetNewness());
-        float num = gameBatter.CalculateDifficulty(
-            scmatchParticipant.team.GetOvr(),
+        float difficulty = gameBatter.CalculateDifficulty(
+            battingParticipant.team.GetOvr(),
             matchData.opponentOverall
         );
-        Debug.Log("CALCULATE DIFFICULTY FOR MATCH: " + num);
-        SCTeam scteam = matchData.IsUserBatting()
+        Debug.Log("CALCULATE DIFFICULTY FOR MATCH: " + difficulty);
+        SCTeam userTeam = matchData.IsUserBatting()
             ? matchData.GetBattingTeam()
             : matchData.GetBowlingTeam();
         SCAnalytics.TrackEvent(
@@ -243,8 +243,8 @@ public class SCGameControl : MonoBehaviour
             new Dictionary<string, object>
             {
                 { "id", matchData.id },
-                { "teamSelected", scteam.id },
-                { "teamOverall", scteam.GetOvr() }
+                { "teamSelected", userTeam.id },
+                { "teamOverall", userTeam.GetOvr() }
             }
         );
     }
@@ -286,26 +286,26 @@ public class SCGameControl : MonoBehaviour
     {
         for (int i = 0; i < 3 + gameFielders.fielders.Length; i++)
         {
-            UITrackTransformPosition uitrackTransformPosition =
+            UITrackTransformPosition marker =
                 UnityEngine.Object.Instantiate<UITrackTransformPosition>(
                     uiPlayerMarker,
                     Vector3.zero,
                     Quaternion.identity
                 );
-            uitrackTransformPosition.transform.SetParent(uiPlayerMarker.transform.parent);
-            if (uitrackTransformPosition.text != null)
-                uitrackTransformPosition.text.text = "PLAYER";
+            marker.transform.SetParent(uiPlayerMarker.transform.parent);
+            if (marker.text != null)
+                marker.text.text = "PLAYER";
 
             if (i == 0)
-                uitrackTransformPosition.tracker = bowler;
+                marker.tracker = bowler;
             else if (i == 1)
-                uitrackTransformPosition.tracker = batter1;
+                marker.tracker = batter1;
             else if (i == 2)
-                uitrackTransformPosition.tracker = batter2;
+                marker.tracker = batter2;
             else
-                uitrackTransformPosition.tracker = gameFielders.fielders[i - 3].transform;
-            uitrackTransformPosition.gameObject.SetActive(false);
-            uiMarkers.Add(uitrackTransformPosition);
+                marker.tracker = gameFielders.fielders[i - 3].transform;
+            marker.gameObject.SetActive(false);
+            uiMarkers.Add(marker);
         }
         uiPlayerMarker.gameObject.SetActive(false);
         marker_Bat.transform.position = Vector3.up * 100000f;
@@ -401,10 +401,10 @@ public class SCGameControl : MonoBehaviour
             return;
         Debug.Log("Fielded");
         BallDead();
-        int num = gameBatter.lastBallRunningRuns;
-        if (num == 0 && !gameBatter.enableManualRunning)
-            num = Mathf.FloorToInt(timeSinceHit * SCServerSettings.GetFloat(SCServerSettings.RUNS_PER_SECOND));
-        thisBallRuns = num;
+        int runs = gameBatter.lastBallRunningRuns;
+        if (runs == 0 && !gameBatter.enableManualRunning)
+            runs = Mathf.FloorToInt(timeSinceHit * SCServerSettings.GetFloat(SCServerSettings.RUNS_PER_SECOND));
+        thisBallRuns = runs;
         if (OnEventRuns != null)
             OnEventRuns(new SCEventRuns { score = thisBallRuns });
         if (gameBatter.IsNotInCrease() && gameBatter.enableManualRunning)
@@ -441,27 +441,27 @@ public class SCGameControl : MonoBehaviour
 
     private void BatterOut()
     {
-        SCBatter scbatter = matchData.battingTeam().LastBatterOut();
+        SCBatter outBatter = matchData.battingTeam().LastBatterOut();
         if (OnEventOut != null)
-            OnEventOut(new SCEventOut { howout = scbatter.outStatus });
-        Cricketer cricketer = null;
+            OnEventOut(new SCEventOut { howout = outBatter.outStatus });
+        Cricketer helper = null;
         if (
-            scbatter.outStatus == SCBatter.HowOut.Caught
-            || scbatter.outStatus == SCBatter.HowOut.Stumped
+            outBatter.outStatus == SCBatter.HowOut.Caught
+            || outBatter.outStatus == SCBatter.HowOut.Stumped
         )
-            cricketer = MasterCricketerList.GetCricketer(scbatter.whoHelped);
+            helper = MasterCricketerList.GetCricketer(outBatter.whoHelped);
         uiControl.Popup(
             typeof(SCUIBatterOutPanel),
             new Action(FinishBall),
-            scbatter.GetCricketer(),
-            scbatter.GetScore(),
-            scbatter.ballsFaced,
-            scbatter.ballsFaced > 0 ? scbatter.GetScore() / (float)scbatter.ballsFaced * 100f : 0f,
-            scbatter.outStatus,
+            outBatter.GetCricketer(),
+            outBatter.GetScore(),
+            outBatter.ballsFaced,
+            outBatter.ballsFaced > 0 ? outBatter.GetScore() / (float)outBatter.ballsFaced * 100f : 0f,
+            outBatter.outStatus,
             matchData.bowlingTeam().GetCurrentBowler().GetCricketer(),
-            cricketer,
-            scbatter.fours,
-            scbatter.sixes
+            helper,
+            outBatter.fours,
+            outBatter.sixes
         );
     }
 
@@ -618,14 +618,14 @@ public class SCGameControl : MonoBehaviour
     {
         Debug.Log("WAITING");
         currentState = ThisBallState.Waiting;
-        int num = matchData.CheckNextBatter();
-        if (num != -1)
+        int nextBatterId = matchData.CheckNextBatter();
+        if (nextBatterId != -1)
         {
             gameCamera.SetAngle("BatterCloseUp", true);
             uiControl.Popup(
                 typeof(SCUINewBatterPanel),
                 new Action(StartNextBall),
-                MasterCricketerList.GetCricketer(num)
+                MasterCricketerList.GetCricketer(nextBatterId)
             );
         }
         else
