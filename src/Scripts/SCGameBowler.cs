@@ -578,7 +578,7 @@ public class SCGameBowler
 
                 float rnd = UnityEngine.Random.Range(0.25f, 0.8f);
 
-                placePoint = GetPlacementByPitchingEnum(chosenPitchPoint) + Vector3.right * (rnd * 0.33f) * 9f;
+                placePoint = GetPlacementByPitchData(chosenPitchPoint) + Vector3.right * (rnd * 0.33f) * 9f;
 
                 if (lastBallPowerUnpressed > thisBallPower - 0.02f && lastBallPowerUnpressed < thisBallPower + 0.02f)
                 {
@@ -639,10 +639,8 @@ public class SCGameBowler
         }
     }
 
-    private Vector3 GetPlacementByPitchingEnum(BallPitchData pitchEnum)
+    private Vector3 GetPlacementByPitchData(BallPitchData pitchData)
     {
-        BallPitchData pitchData = pitchEnum;
-
         Vector3 pitchPosition = pitchData.positioning;
 
         pitchPosition.y = groundY;
@@ -663,11 +661,11 @@ public class SCGameBowler
     private float CalculateBowlingPower(float skillValue)
     {
         float totalDist = (runupEnd.position - runupStart.position).sqrMagnitude;
-        float z = (runupStart.position - bowler.position).sqrMagnitude / totalDist;
+        float runupProgress = (runupStart.position - bowler.position).sqrMagnitude / totalDist;
         float inputMultiplier = 20f - skillValue * 12;
         float offset = -0.5f;
 
-        float power = Mathf.Sin(Mathf.Clamp((z + offset) * inputMultiplier, 0.2f, 3f));
+        float power = Mathf.Sin(Mathf.Clamp((runupProgress + offset) * inputMultiplier, 0.2f, 3f));
         lastBallPowerUnpressed = power;
         return power;
     }
@@ -688,9 +686,9 @@ public class SCGameBowler
         uiTimingText.color = Color.green * value;
     }
 
-    private void PowerUpBowling(BallPitchData pitchEnum, Image ballMarker, Transform uiTiming)
+    private void PowerUpBowling(BallPitchData pitchData, Image ballMarker, Transform uiTiming)
     {
-        Vector3 placePoint = GetPlacementByPitchingEnum(pitchEnum);
+        Vector3 placePoint = GetPlacementByPitchData(pitchData);
 
         PowerUpBowling(placePoint, ballMarker, uiTiming);
     }
@@ -725,7 +723,7 @@ public class SCGameBowler
 
     private void FinishPoweringUp(Image ballMarker, Action OnCompletedPlacement)
     {
-        float accuracyRaw = Vector3.SqrMagnitude(placePoint - GetPlacementByPitchingEnum(chosenPitchPoint));
+        float accuracyRaw = Vector3.SqrMagnitude(placePoint - GetPlacementByPitchData(chosenPitchPoint));
         float accuracy = 1f - Mathf.Clamp(accuracyRaw, 0f, 10f) / 10f;
 
         Debug.Log("Last ball ballAccuracy = " + accuracy + "(" + accuracyRaw + ") and power " + lastBallPowerUnpressed + " | turn: " + ball.ballTurn + " : " + chosenPitchPoint.id);
