@@ -38,7 +38,7 @@ public class SCGameCamera
 
     private bool whilePaused = false;
 
-    private CameraAngle ca;
+    private CameraAngle cameraAngle;
     private float standardFOV = 60f;
 
     private float targetFieldOfView;
@@ -66,11 +66,11 @@ public class SCGameCamera
 
         for (int i = 0; i < cameraAnglesParent.childCount; i++)
         {
-            CameraAngleData cad = cameraAnglesParent.GetChild(i).GetComponent<CameraAngleData>();
+            CameraAngleData angleData = cameraAnglesParent.GetChild(i).GetComponent<CameraAngleData>();
 
-            if (cad)
+            if (angleData)
             {
-                angles.Add(cad.data);
+                angles.Add(angleData.data);
             }
         }
     }
@@ -81,43 +81,43 @@ public class SCGameCamera
     {
         if (angle == currentAngle) return;
 
-        ca = angles.Find(r => r.name.Contains(angle));
-        if (ca != null)
+        cameraAngle = angles.Find(r => r.name.Contains(angle));
+        if (cameraAngle != null)
         {
             this.whilePaused = whilePaused;
 
-            if (ca.angleTransform)
+            if (cameraAngle.angleTransform)
             {
-                thisCamera.transform.localScale = ca.angleTransform.localScale;
-                cameraPos = ca.angleTransform.position;
-                if (ca.angleTransform.GetComponent<Animation>())
+                thisCamera.transform.localScale = cameraAngle.angleTransform.localScale;
+                cameraPos = cameraAngle.angleTransform.position;
+                if (cameraAngle.angleTransform.GetComponent<Animation>())
                 {
-                    ca.angleTransform.GetComponent<Animation>().Play();
+                    cameraAngle.angleTransform.GetComponent<Animation>().Play();
                 }
             }
 
             cameraMoveFrom = thisCamera.transform.position;
             cameraLookatFrom = cameraLookat;
 
-            if (ca.fieldOfViewStartOverride != -1f)
+            if (cameraAngle.fieldOfViewStartOverride != -1f)
             {
-                thisCamera.fieldOfView = ca.fieldOfViewStartOverride;
+                thisCamera.fieldOfView = cameraAngle.fieldOfViewStartOverride;
             }
 
-            targetFieldOfView = standardFOV * ca.fieldOfViewMultiplier;
-            targetFieldOfViewLerp = ca.fieldOfViewMultiplierSpeed;
+            targetFieldOfView = standardFOV * cameraAngle.fieldOfViewMultiplier;
+            targetFieldOfViewLerp = cameraAngle.fieldOfViewMultiplierSpeed;
 
             target = null;
 
-            if (ca.lookAtTransform)
+            if (cameraAngle.lookAtTransform)
             {
-                thisCamera.transform.LookAt(ca.lookAtTransform);
-                target = ca.lookAtTransform;
+                thisCamera.transform.LookAt(cameraAngle.lookAtTransform);
+                target = cameraAngle.lookAtTransform;
             }
 
             currentAngle = angle;
-            this.speed = ca.movementSpeed;
-            lookatSpeed = ca.lookSpeed;
+            this.speed = cameraAngle.movementSpeed;
+            lookatSpeed = cameraAngle.lookSpeed;
         }
     }
 
@@ -130,19 +130,19 @@ public class SCGameCamera
     {
         var dt = whilePaused ? Time.deltaTime:TimeManager.deltaTime;
 
-        float multiplier = ca != null && ca.movementSpeed > 0f ? ca.movementSpeed : 1f;
+        float multiplier = cameraAngle != null && cameraAngle.movementSpeed > 0f ? cameraAngle.movementSpeed : 1f;
 
         thisCamera.transform.position = Vector3.Lerp(thisCamera.transform.position, cameraPos, multiplier * speed * dt);
 
-        if (ca!=null)
+        if (cameraAngle!=null)
         {
-            if (ca.maintainRelativePosition)
+            if (cameraAngle.maintainRelativePosition)
             {
-                cameraPos = target.position + ca.relativePosition;
+                cameraPos = target.position + cameraAngle.relativePosition;
             }
-            else if (ca.angleTransform)
+            else if (cameraAngle.angleTransform)
             {
-                cameraPos = ca.angleTransform.position;
+                cameraPos = cameraAngle.angleTransform.position;
             }
         }
 
