@@ -39,9 +39,9 @@ public static class TimeManager
         timeLastResume = DateTime.Now;
     }
 
-    public static void SetTimeMultiplier(float newDelta = 1)
+    public static void SetTimeMultiplier(float multiplier = 1)
     {
-        timeMultiplier = newDelta;
+        timeMultiplier = multiplier;
     }
 
     internal static void SetTargetDelta(float newTargetDelta)

@@ -77,24 +77,24 @@ public class SCBowlingTeam
 
     internal Cricketer GetKeeper()
     {        
-        Cricketer k = bowlers[0].GetCricketer();
-        int v = 99;
+        Cricketer keeper = bowlers[0].GetCricketer();
+        int lowestBowlingOvr = 99;
         for (int i = 0; i < bowlers.Count; i++)
         {
-            Cricketer c = bowlers[i].GetCricketer();
-            if (c.IsKeeper())
+            Cricketer cricketer = bowlers[i].GetCricketer();
+            if (cricketer.IsKeeper())
             {
-                return c;
+                return cricketer;
             }
             else
             {
-                if(v > c.GetBowlingOvr())
+                if(lowestBowlingOvr > cricketer.GetBowlingOvr())
                 {
-                    v = c.GetBowlingOvr();
-                    k = c;
+                    lowestBowlingOvr = cricketer.GetBowlingOvr();
+                    keeper = cricketer;
                 }
             }
         }
-        return k;
+        return keeper;
     }
 }

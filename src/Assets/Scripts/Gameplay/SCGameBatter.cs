@@ -690,9 +690,9 @@ public class SCGameBatter
         return chosenShot;
     }
 
-    private Vector3 GetDirectionFromShot(ShotPlaces s)
+    private Vector3 GetDirectionFromShot(ShotPlaces shot)
     {
-        switch (s)
+        switch (shot)
         {
             case ShotPlaces.LeftBottom: return new Vector3(-0.5f, 0f, -1);
             case ShotPlaces.LeftMiddle: return new Vector3(-1f, 0f, 0f);
