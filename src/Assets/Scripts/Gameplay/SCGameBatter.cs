@@ -277,7 +277,7 @@ public class SCGameBatter
 		}
 		else if (myOvr < 150)
 		{
-			overallOffsetMax = batterSpeedSlowest;
+			overallOffsetMax = 12;
 		}
 		else if (myOvr < 200)
 		{
