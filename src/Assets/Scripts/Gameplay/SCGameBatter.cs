@@ -450,10 +450,10 @@ public class SCGameBatter
 		{
 			ballTimingRaw = transform.position.z - gameBall.transform.position.z;
             ballTimingRaw += TIMING_DISTANCE_OFFSET; //OFFSET
-			float TIMING_DIFFICULTY = Mathf.Lerp(TIMING_DIFFICULTY_EASIEST, TIMING_DIFFICULTY_HARDEST, overrideDifficulty);
-			if (ballTimingRaw >= 0) thisBallTiming = Mathf.Clamp(timingThreshold / ballTimingRaw, 0f, TIMING_DIFFICULTY);
-			else thisBallTiming = Mathf.Clamp(timingThreshold_BehindBatter / ballTimingRaw, 0f, TIMING_DIFFICULTY);
-			thisBallTiming /= TIMING_DIFFICULTY;
+			float timingDifficulty = Mathf.Lerp(TIMING_DIFFICULTY_EASIEST, TIMING_DIFFICULTY_HARDEST, overrideDifficulty);
+			if (ballTimingRaw >= 0) thisBallTiming = Mathf.Clamp(timingThreshold / ballTimingRaw, 0f, timingDifficulty);
+			else thisBallTiming = Mathf.Clamp(timingThreshold_BehindBatter / ballTimingRaw, 0f, timingDifficulty);
+			thisBallTiming /= timingDifficulty;
 			absBallTiming = Mathf.Abs(thisBallTiming);
 			isAbleToHit = absBallTiming > completelyMissedThreshold;
 
@@ -949,18 +949,18 @@ public class SCGameBatter
 
 	public static float GetShotSuitability(SCGameBall ball, ShotPlaces chosenShot, bool isRightHanded, float batterSkillVsBowler = 1f)
     {
-		float percentageMistimed = 0f;
+		float suitability = 0f;
         chosenShot = GetShotAdjustedForHand(chosenShot, isRightHanded);
 
 		if (percentageDict.ContainsKey(ball.pitchPoint.id))
 		{
 			if (percentageDict[ball.pitchPoint.id].ContainsKey(chosenShot))
 			{
-				percentageMistimed = percentageDict[ball.pitchPoint.id][chosenShot].timing;
+				suitability = percentageDict[ball.pitchPoint.id][chosenShot].timing;
 			}
 		}
 
-        return percentageMistimed;
+        return suitability;
     }
 
 	private static ShotPlaces GetShotAdjustedForHand(ShotPlaces chosenShot, bool isRightHanded)
