@@ -277,7 +277,7 @@ public class SCGameBatter
 		}
 		else if (myOvr < 150)
 		{
-			overallOffsetMax = batterSpeedSlowest;
+			overallOffsetMax = 12;
 		}
 		else if (myOvr < 200)
 		{
@@ -450,10 +450,10 @@ public class SCGameBatter
 		{
 			ballTimingRaw = transform.position.z - gameBall.transform.position.z;
             ballTimingRaw += TIMING_DISTANCE_OFFSET; //OFFSET
-			float TIMING_DIFFICULTY = Mathf.Lerp(TIMING_DIFFICULTY_EASIEST, TIMING_DIFFICULTY_HARDEST, overrideDifficulty);
-			if (ballTimingRaw >= 0) thisBallTiming = Mathf.Clamp(timingThreshold / ballTimingRaw, 0f, TIMING_DIFFICULTY);
-			else thisBallTiming = Mathf.Clamp(timingThreshold_BehindBatter / ballTimingRaw, 0f, TIMING_DIFFICULTY);
-			thisBallTiming /= TIMING_DIFFICULTY;
+			float timingDifficulty = Mathf.Lerp(TIMING_DIFFICULTY_EASIEST, TIMING_DIFFICULTY_HARDEST, overrideDifficulty);
+			if (ballTimingRaw >= 0) thisBallTiming = Mathf.Clamp(timingThreshold / ballTimingRaw, 0f, timingDifficulty);
+			else thisBallTiming = Mathf.Clamp(timingThreshold_BehindBatter / ballTimingRaw, 0f, timingDifficulty);
+			thisBallTiming /= timingDifficulty;
 			absBallTiming = Mathf.Abs(thisBallTiming);
 			isAbleToHit = absBallTiming > completelyMissedThreshold;
 
@@ -690,9 +690,9 @@ public class SCGameBatter
         return chosenShot;
     }
 
-    private Vector3 GetDirectionFromShot(ShotPlaces s)
+    private Vector3 GetDirectionFromShot(ShotPlaces shot)
     {
-        switch (s)
+        switch (shot)
         {
             case ShotPlaces.LeftBottom: return new Vector3(-0.5f, 0f, -1);
             case ShotPlaces.LeftMiddle: return new Vector3(-1f, 0f, 0f);
@@ -781,12 +781,12 @@ public class SCGameBatter
     {
         if (smashed)
         {
-            shotPlaceDir.y += battingSkillClamped * SCServerSettings.GetFloat("bhwl");
+            shotPlaceDir.y += battingSkillClamped * SCServerSettings.GetFloat(SCServerSettings.BALL_HEIGHT_WHEN_LOFTED);
             Debug.Log("LOFTED");
         }
         else
         {
-            var multiplyBallSpeed = SCServerSettings.GetFloat("bsob");
+            var multiplyBallSpeed = SCServerSettings.GetFloat(SCServerSettings.BALL_SPEED_OFF_BAT_STANDARD);
             Debug.Log("Mulitply ball speed off the bat: " + multiplyBallSpeed + " : and batting skill: " + battingSkillVsBowler);
 
             shotPlaceDir *= battingSkillClamped * multiplyBallSpeed;
@@ -808,8 +808,8 @@ public class SCGameBatter
     }
 
     public static float goodShot { get { return 1f; } }
-    public static float okayShot { get { return SCServerSettings.GetFloat("bto"); } }
-    public static float badShot { get { return SCServerSettings.GetFloat("btb"); } }
+    public static float okayShot { get { return SCServerSettings.GetFloat(SCServerSettings.BATTING_THRESHOLD_OKAY); } }
+    public static float badShot { get { return SCServerSettings.GetFloat(SCServerSettings.BATTING_THRESHOLD_BAD); } }
     public static float horrendousShot { get { return 0.025f; } }
 
 	private static TimingAndDirectionAndPower goodTiming = new TimingAndDirectionAndPower(goodShot, "");
@@ -949,18 +949,18 @@ public class SCGameBatter
 
 	public static float GetShotSuitability(SCGameBall ball, ShotPlaces chosenShot, bool isRightHanded, float batterSkillVsBowler = 1f)
     {
-		float percentageMistimed = 0f;
+		float suitability = 0f;
         chosenShot = GetShotAdjustedForHand(chosenShot, isRightHanded);
 
 		if (percentageDict.ContainsKey(ball.pitchPoint.id))
 		{
 			if (percentageDict[ball.pitchPoint.id].ContainsKey(chosenShot))
 			{
-				percentageMistimed = percentageDict[ball.pitchPoint.id][chosenShot].timing;
+				suitability = percentageDict[ball.pitchPoint.id][chosenShot].timing;
 			}
 		}
 
-        return percentageMistimed;
+        return suitability;
     }
 
 	private static ShotPlaces GetShotAdjustedForHand(ShotPlaces chosenShot, bool isRightHanded)
