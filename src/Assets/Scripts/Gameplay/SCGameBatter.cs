@@ -277,7 +277,7 @@ public class SCGameBatter
 		}
 		else if (myOvr < 150)
 		{
-			overallOffsetMax = 12;
+			overallOffsetMax = batterSpeedSlowest;
 		}
 		else if (myOvr < 200)
 		{
