@@ -107,7 +107,7 @@ public class SCMatch
     internal int GetCricketerXP(int id)
     {
         var eachPlayerXP = SCMatchTracker.GetXPEarnedInMatch() / (GetPlayerParticipant().team.players.Length);
-        eachPlayerXP *= (int) SCServerSettings.GetFloat("passive");
+        eachPlayerXP *= (int) SCServerSettings.GetFloat(SCServerSettings.CRICKETER_PASSIVE_XP_MULTIPLIER);
 
         if (IsUserBatting())
         {
@@ -466,11 +466,11 @@ public class SCMatch
         battingTeam().StartBallPlacement();
     }
 
-    internal string GetParticipantIDFromCricketer(int myint)
+    internal string GetParticipantIDFromCricketer(int cricketerID)
     {
         foreach (SCMatchParticipant p in participants)
         {
-            if (SCUtil.ArrayContains(p.team.players, myint))
+            if (SCUtil.ArrayContains(p.team.players, cricketerID))
             {
                 return p.id;
             }
