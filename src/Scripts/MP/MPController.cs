@@ -69,7 +69,7 @@ public class MPController
             Debug.Log("My version " + SCVersion.androidCode + " is lower than the required version: " + versions[0]);
 
             MenuSystemController.Instance.Question("Update Required", "Go to the Google Play Store to get the latest version",
-                delegate { Application.OpenURL("market://details?id=com.calrilor.allstarscricket");  Application.Quit();  }
+                delegate { Application.OpenURL(SCBackend.STORE_LINK_GOOGLEPLAY);  Application.Quit();  }
             , null, true);
         }
         else if (versions[1] > SCVersion.androidCode)
@@ -78,7 +78,7 @@ public class MPController
             //newer version available
             MenuSystemController.Instance.Question("Update Available", "Get the latest version for the new features",
                 delegate {
-                    Application.OpenURL("market://details?id=com.calrilor.allstarscricket");
+                    Application.OpenURL(SCBackend.STORE_LINK_GOOGLEPLAY);
                     if (onCompleteAction != null)
                         onCompleteAction.Invoke();
                 },
