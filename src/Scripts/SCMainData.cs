@@ -50,7 +50,7 @@ public static class SCMainData
 			try
 			{
                     
-				file = (SaveFile)JsonSerializeClass.ReadFromJsonFile<SaveFile>(filePath);
+				file = JsonSerializeClass.ReadFromJsonFile<SaveFile>(filePath);
 
 				Debug.Log("File exists at: " + filePath);
 

@@ -119,8 +119,7 @@ public class SCPack
         string sp = (string)ma["specificPlayers"];
         if (!string.IsNullOrEmpty(sp))
         {
-            int[] _spArr = sp.Split(',').Select(r => int.Parse(r)).ToArray();
-            specificPlayers = _spArr;
+            specificPlayers = sp.Split(',').Select(r => int.Parse(r)).ToArray();
         }
         else
             specificPlayers = new int[0];

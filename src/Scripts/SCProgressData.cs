@@ -91,9 +91,7 @@ public class SCProgressData
 
     public bool HasStartedSeries(SCSeries series)
     {
-        bool result = currentSeriesProgress.Find(r => r.GetSeries().id == series.id) != null;
-
-        return result;
+        return currentSeriesProgress.Find(r => r.GetSeries().id == series.id) != null;
     }
 
     public bool IsSeriesWaitingForUnlock()
