@@ -358,11 +358,11 @@ public class SCMatch
     {
     }
 
-    internal void SetupValuesAndTeams(string title, string subtitle, SCMatchData.eOnlineType offline)
+    internal void SetupValuesAndTeams(string title, string subtitle, SCMatchData.eOnlineType onlineType)
     {
         matchTitle = title;
         this.subtitle = subtitle;
-        onlineType = offline;
+        this.onlineType = onlineType;
     }
 
     internal void SetupInningValues(SCMatchParticipant sCMatchParticipant1, SCMatchParticipant sCMatchParticipant2,

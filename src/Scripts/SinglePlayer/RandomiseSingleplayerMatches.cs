@@ -34,11 +34,11 @@ public class RandomiseSingleplayerMatches
          
             for (int i = 0; i < 3; i++)
             {
-                float probabilityRefuseRandomisingMatch = 0.1f;
+                float probabilityPlayerBowling = 0.1f;
 
-                bool playerBatting =
+                bool playerBowling =
                     Random.value <
-                    probabilityRefuseRandomisingMatch;
+                    probabilityPlayerBowling;
 
                 int numberOfBatters =
                     Mathf.Clamp(Random.Range(2, 6), 2, SCMainData.file.mySquad.cricketersList.Count);
@@ -83,7 +83,7 @@ public class RandomiseSingleplayerMatches
                     reqNationality = "",
                     reqNationalityCount = 0,
 
-                    isPlayerBatting = !playerBatting,
+                    isPlayerBatting = !playerBowling,
 
                     target = runsToWin,
                     balls = ballsLeft,

@@ -99,12 +99,12 @@ public class TournamentLogic
 
     internal static TournamentProgressData GetTourament(SCTournamentData tournament)
     {
-        TournamentProgressData c = null;
+        TournamentProgressData tournamentProgress = null;
         if(SCMainData.file.progressData.currentTournaments.Find(r => r.setup.id == tournament.id) != null)
         {
-            c = LoadTournament(tournament);
+            tournamentProgress = LoadTournament(tournament);
         }
 
-        return c;
+        return tournamentProgress;
     }
 }

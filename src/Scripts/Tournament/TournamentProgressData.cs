@@ -84,13 +84,13 @@ public class TournamentProgressData
 
         if (actualMatch != null)
         {
-            bool bowlingWon = false;
+            bool teamABowling = false;
             if (!matchData.teamA.IsTeam(actualMatch.GetBattingTeam()))
             {
-                bowlingWon = true;
+                teamABowling = true;
             }
-            matchData.result = (actualMatch.matchResult == SCMatchData.SCMatchResult.BattingTeamWon ? (bowlingWon == false ? TournamentMatchWinner.TeamA : TournamentMatchWinner.TeamB) :
-                actualMatch.matchResult == SCMatchData.SCMatchResult.BowlingTeamWon ? (bowlingWon ? TournamentMatchWinner.TeamA : TournamentMatchWinner.TeamB) : TournamentMatchWinner.Tie); 
+            matchData.result = (actualMatch.matchResult == SCMatchData.SCMatchResult.BattingTeamWon ? (teamABowling == false ? TournamentMatchWinner.TeamA : TournamentMatchWinner.TeamB) :
+                actualMatch.matchResult == SCMatchData.SCMatchResult.BowlingTeamWon ? (teamABowling ? TournamentMatchWinner.TeamA : TournamentMatchWinner.TeamB) : TournamentMatchWinner.Tie); 
         }
 
         if (matchData == GetNextMatch())
@@ -113,7 +113,7 @@ public class TournamentProgressData
 
     public bool SimulateAllCurrentGroups()
     {
-        bool b = false;
+        bool simulatedAny = false;
         TournamentMatchData playMatch = GetNextMatch();
         foreach (var g in GetCurrentGroups())
         {
@@ -123,11 +123,11 @@ public class TournamentProgressData
                     if (match.result == TournamentMatchWinner.NotPlayed)
                     {
                         CompleteMatch(match, null);
-                        b = true;
+                        simulatedAny = true;
                     }
             }
         }
-        return b;
+        return simulatedAny;
     }
 
     internal bool IsKnockoutStages()
