@@ -219,8 +219,6 @@ public class TournamentProgressData
             }
         }
 
-        List<TournamentGroupData> old = oldGroups;
-
         //Group stage completed
         if (allWinners.Count == 1)
         {
@@ -257,7 +255,7 @@ public class TournamentProgressData
         if (outputtingWinners)
         {
             currentMatchIndex = 0;
-            previousGroups.Add(old);
+            previousGroups.Add(oldGroups);
         }
     }
 
