@@ -191,7 +191,7 @@ namespace UnityEngine
             foreach (Behaviour b in list)
             {
                 if (b.destroyed || b.pending) continue;
-                if (nowActive) Wake2(b);
+                if (nowActive) WakeOrEnable(b);
                 else
                 {
                     if (b.enableSent) { b.enableSent = false; if (b is MonoBehaviour) SendMessage(b, "OnDisable"); }
@@ -199,7 +199,7 @@ namespace UnityEngine
                 }
             }
         }
-        static void Wake2(Behaviour b)
+        static void WakeOrEnable(Behaviour b)
         {
             if (!b.awoken) { Wake(b); return; }
             if (b.enabledValue && !b.enableSent && b.go.activeInHierarchy) { b.enableSent = true; if (b is MonoBehaviour) SendMessage(b, "OnEnable"); }
