@@ -32,10 +32,10 @@ namespace UnityEngine
         public Plane(Vector3 inNormal, float d) { normal = inNormal.normalized; distance = d; }
         public bool Raycast(Ray ray, out float enter)
         {
-            float d = Vector3.Dot(ray.direction, normal);
-            float num = -Vector3.Dot(ray.origin, normal) - distance;
-            if (Math.Abs(d) < 1e-6f) { enter = 0; return false; }
-            enter = num / d;
+            float denominator = Vector3.Dot(ray.direction, normal);
+            float numerator = -Vector3.Dot(ray.origin, normal) - distance;
+            if (Math.Abs(denominator) < 1e-6f) { enter = 0; return false; }
+            enter = numerator / denominator;
             return enter > 0;
         }
     }
