@@ -38,8 +38,7 @@ namespace UnityEngine
         public Material sharedMaterial { get => material; set => material = value; }
         public Material[] materials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
         public Material[] sharedMaterials { get => materials; set => materials = value; }
-        public Bounds bounds => new Bounds(transform.position, lossy());
-        Vector3 lossy() => transform.lossyScale;
+        public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
