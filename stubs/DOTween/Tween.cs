@@ -27,7 +27,7 @@ namespace DG.Tweening
 
         internal Tween() { DOTween.Add(this); }
 
-        internal float Full => duration <= 0 ? 0 : loops < 0 ? float.PositiveInfinity : duration * loops;
+        internal float FullDuration => duration <= 0 ? 0 : loops < 0 ? float.PositiveInfinity : duration * loops;
 
         public bool IsActive() => active;
         public bool IsPlaying() => active && playing && !done;
@@ -41,7 +41,7 @@ namespace DG.Tweening
             float t = to - delay;
             if (t < 0) return;
             if (!started) { started = true; Startup(); Fire(onStart); if (!active) return; }
-            done = t >= Full;
+            done = t >= FullDuration;
             int loop = done ? Math.Max(loops, 1) - 1 : (int)(t / duration);
             float x = done ? 1 : (t - loop * duration) / duration;
             if (loopType == LoopType.Yoyo && loop % 2 == 1) x = 1 - x;
@@ -57,7 +57,7 @@ namespace DG.Tweening
 
         public void Complete()
         {
-            if (active && !done && !float.IsInfinity(Full)) Goto(delay + Full);
+            if (active && !done && !float.IsInfinity(FullDuration)) Goto(delay + FullDuration);
         }
 
         public void Kill(bool complete = false)
@@ -114,7 +114,7 @@ namespace DG.Tweening
             DOTween.tweens.Remove(t);
             t.parent = this; t.at = lastAt = at;
             items.Add(t);
-            duration = Math.Max(duration, at + t.delay + t.Full);
+            duration = Math.Max(duration, at + t.delay + t.FullDuration);
             return this;
         }
 
