@@ -68,7 +68,7 @@ public class MatchTests
         Vector3 from = game.gameBall.transform.position;
         Engine.Frame();
         float speed = (game.gameBall.transform.position - from).magnitude / TimeManager.deltaTime;
-        Assert.InRange(speed / Mathf.Clamp(game.gameBall.bowlerTiming, 0.85f, 1f), 1f, SCServerSettings.GetFloat("bsp"));
+        Assert.InRange(speed / Mathf.Clamp(game.gameBall.bowlerTiming, 0.85f, 1f), 1f, SCServerSettings.GetFloat(SCServerSettings.BOWL_SPEED));
 
         SCBowlingTeam bowling = game.matchData.bowlingTeam();
         bowling.currentBowler = bowling.bowlers.FindIndex(b => b.IsBowlingSpin());

@@ -151,11 +151,11 @@ public class SquadScreensTests
     public void PostMatchSquadShowsEachCricketerWhoGainedXP()
     {
         string dir = AfterTutorial();
-        string passive = SCServerSettings.Get("passive");
+        string passive = SCServerSettings.Get(SCServerSettings.CRICKETER_PASSIVE_XP_MULTIPLIER);
         try
         {
             StartHere(dir);
-            SCServerSettings.settings["passive"] = "1";
+            SCServerSettings.settings[SCServerSettings.CRICKETER_PASSIVE_XP_MULTIPLIER] = "1";
             SCUtil.isAutomatch = true;
             string[] toMatch = { "tap btnQuickmatch", "wait 1", "tap statePlay#1", "wait 1", "tap Menu_PopupMatchDetails/btnPlay", "wait 5", "tap btnGoToMatch" };
             Array.ForEach(toMatch, c => Program.Run(c));
@@ -170,7 +170,7 @@ public class SquadScreensTests
         finally
         {
             SCUtil.isAutomatch = false;
-            SCServerSettings.settings["passive"] = passive;
+            SCServerSettings.settings[SCServerSettings.CRICKETER_PASSIVE_XP_MULTIPLIER] = passive;
         }
     }
 

@@ -13,7 +13,7 @@ public class StoreScreensTests
         TestData.RunHost(dir, "wait 1\nquit\n");
         TestData.ChangeSave(dir, file =>
         {
-            file["progressData"]["tutorialProgress"] = 1000;
+            file["progressData"]["tutorialProgress"] = (int)SCProgressData.TutorialProgress.Complete;
             change?.Invoke(file);
         });
         return dir;
