@@ -43,9 +43,7 @@ public static partial class Scenes
 
         // fielders: the first child is the prototype; the first position is the keeper's
         control.fieldersParent = Child(g, "fieldersParent").transform;
-        Transform unused;
-        CricketerCreator unusedCreator;
-        Player(control.fieldersParent, "fielder", out unused, out unusedCreator);
+        Player(control.fieldersParent, "fielder", out _, out _);
         control.fielderPositionsParent = Child(g, "fielderPositionsParent").transform;
         // (the tutorial's first ball leaves out 3,4,5,9,10,13: the leg side, +x for a right-handed striker)
         float[] positions = { 0, 14, -2.5f, 15, -22, 8, 22, 8, 20, -5, 25, 35, -20, -5, -8, -20, -25, 35, 8, -20, 35, -10, -12, -38, -36, -8, 12, -38, -8, 16, -40, 12 };
